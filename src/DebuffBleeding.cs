@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class DebuffBleeding : Debuff
+{
+    protected override void StartEvent()
+    {
+        // 디버프가 시작되면 상태변경
+        charStatus.SetBleedingShow(true, true);
+    }
+
+    /// <summary>
+    /// The second argument distinguishes a cure from a plain expiry when the bleeding display is
+    /// turned off.
+    /// </summary>
+    protected override void EndNotCureEvent()
+    {
+        charStatus.SetBleedingShow(false, false);
+    }
+
+    protected override void EndCureEvent()
+    {
+        // 디버프가 해제되면 상태변경
+        charStatus.SetBleedingShow(false, true);
+    }
+
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Status effect with no side effects of its own; all three hooks do nothing.
+/// </summary>
+public class DebuffDehydrated : Debuff
+{
+    protected override void StartEvent()
+    {
+    }
+
+    protected override void EndNotCureEvent()
+    {
+    }
+
+    protected override void EndCureEvent()
+    {
+    }
+}
