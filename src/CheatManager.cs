@@ -1,5 +1,5 @@
 using UnityEngine;
-using Debuff;
+using static Debuff;
 
 
 /// <summary>

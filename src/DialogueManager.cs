@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
-using AssetUtil;
 
 public class DialogueManager : MonoBehaviour
 {
@@ -49,12 +48,12 @@ public class DialogueManager : MonoBehaviour
 
         if (goDialogueUi == null)
         {
-            AssetUtil.Utility.LogError("Prefab/UI/DialogueUi not Found");
+            Utility.LogError("Prefab/UI/DialogueUi not Found");
             return;
         }
         if (goCutSceneUi == null)
         {
-            AssetUtil.Utility.LogError("Prefab/UI/CutSceneUi not Found");
+            Utility.LogError("Prefab/UI/CutSceneUi not Found");
             return;
         }
 
@@ -76,7 +75,7 @@ public class DialogueManager : MonoBehaviour
 
         if (_uiDialogue == null)
         {
-            AssetUtil.Utility.LogError("Not Found uiDialogue");
+            Utility.LogError("Not Found uiDialogue");
             return;
         }
         _uiDialogue.gameObject.SetActive(false);
@@ -108,12 +107,12 @@ public class DialogueManager : MonoBehaviour
 
         if (_uiDialogue == null)
         {
-            AssetUtil.Utility.LogError("Not Found uiDialogue");
+            Utility.LogError("Not Found uiDialogue");
             return;
         }
         if (cutSceneScript == null)
         {
-            AssetUtil.Utility.LogError("Not Found cutSceneScript");
+            Utility.LogError("Not Found cutSceneScript");
             return;
         }
         _uiDialogue.nameLabel.transform.localScale = new Vector3(nowTitleFontSize, nowTitleFontSize, 1.0f);
@@ -128,7 +127,7 @@ public class DialogueManager : MonoBehaviour
     {
         if (_uiDialogue == null)
         {
-            AssetUtil.Utility.LogError("Not Found uiDialogue");
+            Utility.LogError("Not Found uiDialogue");
             return;
         }
 
@@ -146,7 +145,7 @@ public class DialogueManager : MonoBehaviour
     {
         if (_uiDialogue == null)
         {
-            AssetUtil.Utility.LogError("Not Found uiDialogue");
+            Utility.LogError("Not Found uiDialogue");
             return;
         }
 
@@ -438,7 +437,7 @@ public class DialogueManager : MonoBehaviour
     {
         if (rowIds_ == null)
         {
-            AssetUtil.Utility.LogError("rowIds NUll");
+            Utility.LogError("rowIds NUll");
             return false;
         }
 
@@ -627,7 +626,7 @@ public class DialogueManager : MonoBehaviour
 
         if (cutSceneScript == null)
         {
-            AssetUtil.Utility.LogError("Not Found cutSceneScript");
+            Utility.LogError("Not Found cutSceneScript");
             if (moveSceneFunc_ != null)
             {
                 moveSceneFunc_();

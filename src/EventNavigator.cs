@@ -535,8 +535,8 @@ public class EventNavigator : MonoBehaviour
 
 	private void SetDebuffEvent()
 	{
-		// Debuff_None means the zone does nothing.
-		if (this.debuffType == Debuff.E_Debuff.Debuff_None)
+		// None means the zone does nothing.
+		if (this.debuffType == Debuff.E_Debuff.None)
 		{
 			return;
 		}

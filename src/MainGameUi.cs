@@ -1,5 +1,4 @@
 using UnityEngine;
-using Coma2.Character;
 
 /// <summary>
 /// Toggles the in-game HUD and its panels; null panels are skipped.

@@ -30,7 +30,7 @@ public class MapManager : MonoBehaviour {
     /// 맵 진입 시 적용할 카메라 효과
     /// </summary>
     [SerializeField]
-    private CameraEffect.E_CameraEffectType eMapCameraEffect = CameraEffect.E_CameraEffectType.NonEffect;
+    private CameraEffect.E_CameraEffectType eMapCameraEffect = CameraEffect.E_CameraEffectType.NONE;
 
 
     /// <summary>  

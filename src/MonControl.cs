@@ -1154,8 +1154,6 @@ public class MonControl : ObjectEventNavi {
 		switch(eventNavigator.eventNaviType) {
 			case EventNavigator.eEventNaviType.ENTER_DOOR:	// 입장문 이동
 			case EventNavigator.eEventNaviType.EXIT_DOOR:	// 퇴장문 이동
-			case EventNavigator.eEventNaviType.FIND_COUNTER:// 계산대 앞으로 이동
-			case EventNavigator.eEventNaviType.NOFIND_COUNTER:// 계산대 앞에서 Patrol타입 웨이포인트로
 				EnqueueChaseObj(eventNavigator);
 			break;
 			case EventNavigator.eEventNaviType.HIDE_MOVE_CABINET:// 캐비넷으로 이동

@@ -337,20 +337,20 @@ public class SaveUiManager : UiBase {
 	void KeyUpdate() {
 		//上書きセーブの際の確認UI処理
 		if( isOverwriteMode ) {
-			if( SettingManager.PlayerInstance().OnRightKeyMenu() ) {
+			if( SettingManager.PlayerInstance().OnRightKeyMenu(true) ) {
 				SetOverwriteSelectNo();
 			}
 
-			if( SettingManager.PlayerInstance().OnLeftKeyMenu() ) {
+			if( SettingManager.PlayerInstance().OnLeftKeyMenu(true) ) {
 				SetOverwriteSelectYes();
 			}
 
-			if( SettingManager.PlayerInstance().OnInteractionKey() ) {
+			if( SettingManager.PlayerInstance().OnInteractionKey(true) ) {
 				ClickOverWrite();
 				return;
 			}
 
-			if( SettingManager.PlayerInstance().OnEventBackKey() ) {
+			if( SettingManager.PlayerInstance().OnEventBackKey(true) ) {
 				isOverwriteMode = false;
 				saveDataUiList[selectBtnNum].ShowDataReset();
 
@@ -366,34 +366,34 @@ public class SaveUiManager : UiBase {
 
 
 		//上
-		if( SettingManager.PlayerInstance().OnUpKeyMenu() ) {
+		if( SettingManager.PlayerInstance().OnUpKeyMenu(true) ) {
 			SelectSlotUp();
 		}
 
 		//右へ
-		if( SettingManager.PlayerInstance().OnRightKeyMenu() ) {
+		if( SettingManager.PlayerInstance().OnRightKeyMenu(true) ) {
 			SelectSlotRight();
 		}
 
 		//左へ
-		if( SettingManager.PlayerInstance().OnLeftKeyMenu() ) {
+		if( SettingManager.PlayerInstance().OnLeftKeyMenu(true) ) {
 			SelectSlotLeft();
 		}
 
 		//下へ
-		if( SettingManager.PlayerInstance().OnDownKeyMenu() ) {
+		if( SettingManager.PlayerInstance().OnDownKeyMenu(true) ) {
 			SelectSlotDown();
 		}
 
 		//決定
-		if( SettingManager.PlayerInstance().OnInteractionKey() ) {
+		if( SettingManager.PlayerInstance().OnInteractionKey(true) ) {
 			EnterSlot();
 			return;
 		}
 
 		// Back closes a load screen only when an end event is set.
 		if( eLoadUiType == E_UiType.SAVE || eventFunc != null ) {
-			if( SettingManager.PlayerInstance().OnEventBackKey() ) {
+			if( SettingManager.PlayerInstance().OnEventBackKey(true) ) {
 				OnQuit();
 			}
 		}

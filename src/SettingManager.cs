@@ -57,7 +57,7 @@ public class SettingManager : MonoBehaviour {
     #region Class : Player Setting
     /// <summary>
     /// Player layout defaults plus wrappers that turn each game action into a bool for pressed this
-    /// frame or released.
+    /// frame or held.
     /// </summary>
     public class PlayerSetting {
         public float basePositionZforMap = -50f;
@@ -81,30 +81,29 @@ public class SettingManager : MonoBehaviour {
         /// VISION, Down with BAG. The non-short-circuit | always queries both sources.
         /// </summary>
         public bool OnUpKeyMenu(bool isDown) {
-            // false selects RELEASED, not held, so callers get either the press edge or the
-            // release edge, never a held state.
+            // true asks for the press edge, false for the key held.
             return InputManager.Instance.isAction
-               (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.UP)
+               (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.UP)
                | InputManager.Instance.isPadAction
-               (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.MAP);
+               (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.MAP);
         }
         public bool OnRightKeyMenu(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.RIGHT)
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.RIGHT)
                 | InputManager.Instance.isPadAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.NOTE);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.NOTE);
         }
         public bool OnLeftKeyMenu(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.LEFT)
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.LEFT)
                 | InputManager.Instance.isPadAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.VISION);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.VISION);
         }
         public bool OnDownKeyMenu(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.DOWN)
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.DOWN)
                 | InputManager.Instance.isPadAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.BAG);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.BAG);
         }
         /// <summary>
         /// Gameplay direction keys read only isAction, without the pad pairing the menu variants
@@ -112,32 +111,32 @@ public class SettingManager : MonoBehaviour {
         /// </summary>
         public bool OnUpKey(bool isDown) {
             return InputManager.Instance.isAction
-               (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.UP);
+               (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.UP);
         }
         public bool OnRightKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.RIGHT);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.RIGHT);
         }
         public bool OnLeftKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.LEFT);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.LEFT);
         }
         public bool OnDownKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.DOWN);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.DOWN);
         }
 
         public bool OnTabKey(bool isDown)
         {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.TAB);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.TAB);
         }
         public bool OnRunKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.RUN);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.RUN);
         }
         /// <summary>
-        /// Same as OnRunKey(false); kept as a separate entry point for cancelling a run on release.
+        /// The release edge of the run key, for cancelling a run on release.
         /// </summary>
         public bool OnRunCancelKey() {
             return InputManager.Instance.isAction
@@ -145,63 +144,63 @@ public class SettingManager : MonoBehaviour {
         }
         public bool OnFlashKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.FLASH);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.FLASH);
         }
         public bool OnInteractionKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.INTERACTION);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.INTERACTION);
         }
         public bool OnBagRemoveKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.BAG_REMOVE);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.BAG_REMOVE);
         }
         public bool OnEventRKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.EVENTR);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.EVENTR);
         }
         public bool OnSkipKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.SKIP);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.SKIP);
         }
         public bool OnVisionKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.VISION);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.VISION);
         }
         public bool OnBagKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.BAG);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.BAG);
         }
         public bool OnMapKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.MAP);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.MAP);
         }
         public bool OnNoteKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.NOTE);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.NOTE);
         }
         public bool OnTutorialKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.TUTORIAL);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.TUTORIAL);
         }
         public bool OnCancelKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.CANCEL);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.CANCEL);
         }
         public bool OnEventBackKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.EVENT_BACK);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.EVENT_BACK);
         }
         public bool OnPauseKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.PAUSE);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.PAUSE);
         }
         public bool OnEvadeKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.EVADE);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.EVADE);
         }
         public bool OnHoldKey(bool isDown) {
             return InputManager.Instance.isAction
-                (isDown ? InputManager.T_PRESS_TYPE.DOWN : InputManager.T_PRESS_TYPE.RELEASED, InputManager.T_ACTION.HOLD);
+                (isDown ? InputManager.T_PRESS_TYPE.PRESSED : InputManager.T_PRESS_TYPE.HOLD, InputManager.T_ACTION.HOLD);
         }
         #endregion
     }

@@ -53,7 +53,7 @@ public class TextureAnimation : MonoBehaviour
                 {
                     isExit = true;
                 }
-				else if (SettingManager.PlayerInstance().OnInteractionKey())
+				else if (SettingManager.PlayerInstance().OnInteractionKey(true))
 				{
 					isExit = true;
 				}

@@ -1,0 +1,166 @@
+// The start: does the engine host's part. It loads the boot level (0, whose objects are the asset
+// Resources/Levels/APPLICATION_MAIN.json), runs frames, and carries out the typed commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class GameHost
+{
+	public static void Boot()
+	{
+		List<string> names = new List<string>();
+		for (int level = 0; level < (int)SceneManagerComa.E_SCENE_LEVEL.MAX; level++)
+		{
+			names.Add(((SceneManagerComa.E_SCENE_LEVEL)level).ToString());
+		}
+		Engine.levelNames = names.ToArray();
+		Engine.Reset();
+		Engine.LoadLevelNow(0);
+	}
+
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count && !Engine.quitRequested; i++)
+		{
+			Engine.Step();
+		}
+	}
+
+	// Carries out one command line; returns false on quit (or once the game has quit).
+	public static bool Run(string line, TextWriter output)
+	{
+		string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+		{
+			return !Engine.quitRequested;
+		}
+		string argument = words.Length > 1 ? words[1].Trim() : string.Empty;
+		switch (words[0])
+		{
+			case "press":
+				Hold(Enum.Parse<KeyCode>(argument), 1);
+				break;
+			case "hold":
+				string[] parts = argument.Split(' ');
+				Hold(Enum.Parse<KeyCode>(parts[0]), int.Parse(parts[1]));
+				break;
+			case "wait":
+				Frames(int.Parse(argument));
+				break;
+			case "click":
+				Click(argument);
+				break;
+			case "hover":
+				Send(argument, "OnHover", true);
+				Frames(1);
+				break;
+			case "screen":
+				output.Write(Screen());
+				break;
+			case "quit":
+				return false;
+			default:
+				output.WriteLine("unknown command: " + line);
+				break;
+		}
+		return !Engine.quitRequested;
+	}
+
+	private static void Hold(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		Frames(frames);
+		Input.SetKey(key, false);
+		Frames(1);
+	}
+
+	// A click on the UI object of that name, or else on the OnGUI button with that label
+	// ("label#2" for the second button with the same label).
+	private static void Click(string name)
+	{
+		if (!Send(name, "OnClick", null))
+		{
+			UnityEngine.GUI.Click(name);
+		}
+		Frames(1);
+	}
+
+	private static bool Send(string name, string message, object value)
+	{
+		GameObject target = GameObject.Find(name);
+		if (target == null)
+		{
+			return false;
+		}
+		if (value == null)
+		{
+			target.SendMessage(message);
+		}
+		else
+		{
+			target.SendMessage(message, value);
+		}
+		return true;
+	}
+
+	// What a player would see: the text of every active label, the sprite and texture names of the
+	// active widgets that are not fully transparent, and the OnGUI buttons and labels.
+	public static string Screen()
+	{
+		StringBuilder text = new StringBuilder();
+		foreach (Transform root in Roots())
+		{
+			Describe(root, text);
+		}
+		foreach (string drawn in UnityEngine.GUI.drawn)
+		{
+			text.AppendLine("gui: " + drawn);
+		}
+		text.AppendLine("--");
+		return text.ToString();
+	}
+
+	private static IEnumerable<Transform> Roots()
+	{
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+		{
+			if (go.transform.parent == null)
+			{
+				yield return go.transform;
+			}
+		}
+	}
+
+	private static void Describe(Transform t, StringBuilder text)
+	{
+		if (!t.gameObject.activeSelf)
+		{
+			return;
+		}
+		foreach (UIWidget widget in t.GetComponents<UIWidget>())
+		{
+			if (!widget.enabled || widget.alpha <= 0.001f)
+			{
+				continue;
+			}
+			if (widget is UILabel label)
+			{
+				text.AppendLine(t.name + ": \"" + label.text + "\"");
+			}
+			else if (widget is UISprite sprite)
+			{
+				text.AppendLine(t.name + ": sprite " + sprite.spriteName);
+			}
+			else if (widget is UITexture texture && texture.mainTexture != null)
+			{
+				text.AppendLine(t.name + ": texture " + texture.mainTexture.name);
+			}
+		}
+		foreach (Transform child in t)
+		{
+			Describe(child, text);
+		}
+	}
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+namespace Google2u
+{
+	public class SystemText_Spa : Google2uComponentBase, IGoogle2uDB
+	{
+		/// <summary>
+		/// Enum order is the row position, so S_S_2 must be the first row added. Only the ids
+		/// that the code names as literals are listed; ids read from data columns (*TextID) are
+		/// not known yet.
+		/// </summary>
+		public enum rowIds
+		{
+			S_S_2, 
+			S_S_3, 
+			S_S_4, 
+			S_S_5, 
+			S_S_6, 
+			S_S_8, 
+			S_S_9, 
+			S_S_10, 
+			S_S_13, 
+			S_S_14, 
+			S_S_15, 
+			S_S_16, 
+			S_S_17, 
+			S_S_18, 
+			S_S_19, 
+		}
+
+		public string[] rowNames = new string[]
+		{
+			"S_S_2", // 0
+			"S_S_3", // 1
+			"S_S_4", // 2
+			"S_S_5", // 3
+			"S_S_6", // 4
+			"S_S_8", // 5
+			"S_S_9", // 6
+			"S_S_10", // 7
+			"S_S_13", // 8
+			"S_S_14", // 9
+			"S_S_15", // 10
+			"S_S_16", // 11
+			"S_S_17", // 12
+			"S_S_18", // 13
+			"S_S_19", // 14
+		};
+
+		public List<SystemText_SpaRow> Rows = new List<SystemText_SpaRow>();
+
+		#region Access
+
+		public IGoogle2uRow GetGenRow( string in_RowString )
+		{
+			IGoogle2uRow data = null;
+			try
+			{
+				// An unknown name logs and returns null. So does a known name with no row loaded
+				// yet: the List indexer's ArgumentOutOfRangeException is an ArgumentException too.
+				data = this.Rows[ (int)Enum.Parse( typeof(rowIds), in_RowString ) ];
+			}
+			catch ( System.ArgumentException )
+			{
+				Debug.LogError( in_RowString + " is not a member of the rowIds enumeration." );
+			}
+			return data;
+		}
+
+		public IGoogle2uRow GetGenRow( rowIds in_RowID )
+		{
+			IGoogle2uRow data = null;
+			try
+			{
+				// Out-of-range positions throw ArgumentOutOfRangeException, which this catch does
+				// not handle.
+				data = this.Rows[ (int)in_RowID ];
+			}
+			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			{
+				Debug.LogError( in_RowID + " not found: " + exp.Message );
+			}
+			return data;
+		}
+
+		public SystemText_SpaRow GetRow( rowIds in_RowID )
+		{
+			SystemText_SpaRow data = null;
+			try
+			{
+				data = this.Rows[ (int)in_RowID ];
+			}
+			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			{
+				Debug.LogError( in_RowID + " not found: " + exp.Message );
+			}
+			return data;
+		}
+
+		public SystemText_SpaRow GetRow( string in_RowString )
+		{
+			SystemText_SpaRow data = null;
+			try
+			{
+				data = this.Rows[ (int)Enum.Parse( typeof(rowIds), in_RowString ) ];
+			}
+			catch ( System.ArgumentException )
+			{
+				Debug.LogError( in_RowString + " is not a member of the rowIds enumeration." );
+			}
+			return data;
+		}
+		#endregion
+
+		/// <summary>
+		/// Column 0 is the row id, which the row ignores; column 1 is the text.
+		/// </summary>
+		public override void AddRowGeneric( List<string> input )
+		{
+			Rows.Add( new SystemText_SpaRow( input[ 0 ], input[ 1 ] ) );
+		}
+
+		public override void Clear()
+		{
+			this.Rows.Clear();
+		}
+	}
+}
