@@ -18,6 +18,8 @@ public static class GameHost
 		Engine.levelNames = names.ToArray();
 		Engine.Reset();
 		Engine.LoadLevelNow(0);
+		// The boot level's first frame hands over to the title level, whose objects start in the next.
+		Frames(2);
 	}
 
 	public static void Frames(int count)
@@ -145,17 +147,19 @@ public static class GameHost
 			{
 				continue;
 			}
+			string faded = widget.alpha < 0.999f ? string.Format(" (alpha {0:0.00})", widget.alpha) : string.Empty;
 			if (widget is UILabel label)
 			{
-				text.AppendLine(t.name + ": \"" + label.text + "\"");
+				text.AppendLine(t.name + ": \"" + label.text + "\"" + faded);
 			}
 			else if (widget is UISprite sprite)
 			{
-				text.AppendLine(t.name + ": sprite " + sprite.spriteName);
+				string atlas = sprite.atlas != null ? " [" + sprite.atlas.name + "]" : string.Empty;
+				text.AppendLine(t.name + ": sprite " + sprite.spriteName + atlas + faded);
 			}
 			else if (widget is UITexture texture && texture.mainTexture != null)
 			{
-				text.AppendLine(t.name + ": texture " + texture.mainTexture.name);
+				text.AppendLine(t.name + ": texture " + texture.mainTexture.name + faded);
 			}
 		}
 		foreach (Transform child in t)

@@ -116,13 +116,20 @@ namespace UnityEngine
 			GameObject content = Resources.LoadAsset("Levels/" + Application.loadedLevelName);
 			if (content != null)
 			{
-				// The level asset's root holds the level's objects; each becomes a root of the scene.
-				GameObject made = (GameObject)Clone(content, null);
-				foreach (Transform child in made.transform.children.ToArray())
+				// The level asset's root holds the level's objects; each becomes a root of the scene
+				// before any of them wakes.
+				GameObject made = CloneHierarchy(content, new Dictionary<Object, Object>());
+				List<GameObject> levelRoots = new List<GameObject>();
+				foreach (Transform child in made.transform.children)
 				{
-					child.SetParent(null, true);
+					child.parentRef = null;
+					levelRoots.Add(child.gameObjectRef);
 				}
-				DestroyNow(made);
+				roots.AddRange(levelRoots);
+				foreach (GameObject root in levelRoots)
+				{
+					AwakenHierarchy(root);
+				}
 			}
 		}
 
@@ -622,17 +629,9 @@ namespace UnityEngine
 			{
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			}
-			GameObject source = original as GameObject ?? ((Component)original).gameObjectRef;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject copy = CloneObjects(source.transform, map);
-			foreach (KeyValuePair<Object, Object> pair in map)
-			{
-				if (pair.Key is Component from && !(from is Transform))
-				{
-					CopyFields(from, pair.Value, map);
-				}
-			}
-			copy.name = source.name + "(Clone)";
+			GameObject copy = CloneHierarchy(original as GameObject ?? ((Component)original).gameObjectRef, map);
+			copy.name += "(Clone)";
 			if (parent != null)
 			{
 				copy.transform.SetParent(parent, false);
@@ -641,10 +640,29 @@ namespace UnityEngine
 			{
 				roots.Add(copy);
 			}
-			if (copy.activeInHierarchy)
+			AwakenHierarchy(copy);
+			return map[original];
+		}
+
+		private static GameObject CloneHierarchy(GameObject source, Dictionary<Object, Object> map)
+		{
+			GameObject copy = CloneObjects(source.transform, map);
+			foreach (KeyValuePair<Object, Object> pair in map)
+			{
+				if (pair.Key is Component from && !(from is Transform))
+				{
+					CopyFields(from, pair.Value, map);
+				}
+			}
+			return copy;
+		}
+
+		private static void AwakenHierarchy(GameObject go)
+		{
+			if (go.activeInHierarchy)
 			{
 				List<Component> list = new List<Component>();
-				CollectComponents(copy.transform, list, true);
+				CollectComponents(go.transform, list, true);
 				foreach (Component c in list)
 				{
 					if (c.gameObjectRef.activeInHierarchy && !c.destroyed)
@@ -653,7 +671,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			return map[original];
 		}
 
 		private static GameObject CloneObjects(Transform source, Dictionary<Object, Object> map)

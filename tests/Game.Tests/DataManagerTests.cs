@@ -1,26 +1,10 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class DataManagerTests : IDisposable
+public class DataManagerTests : GameTest
 {
-	private readonly string prefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".json");
-
-	public DataManagerTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", prefsFile);
-		PlayerPrefs.Reload();
-		Engine.Reset();
-	}
-
-	public void Dispose()
-	{
-		File.Delete(prefsFile);
-	}
-
 	[Fact]
 	public void OptionsAndTheClearRecordSurviveARestart()
 	{
