@@ -8,9 +8,8 @@ namespace Google2u
 	public class SystemText_Ukr : Google2uComponentBase, IGoogle2uDB
 	{
 		/// <summary>
-		/// Enum order is the row position, so S_S_2 must be the first row added. Only the ids
-		/// that the code names as literals are listed; ids read from data columns (*TextID) are
-		/// not known yet.
+		/// Enum order is the row position, so S_S_2 must be the first row added. The ids are those
+		/// that the code names as literals and those that the data columns (*TextID) name.
 		/// </summary>
 		public enum rowIds
 		{
