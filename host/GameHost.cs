@@ -111,10 +111,16 @@ public static class GameHost
 	// active widgets that are not fully transparent, and the OnGUI buttons and labels.
 	public static string Screen()
 	{
-		StringBuilder text = new StringBuilder();
+		StringBuilder text = new StringBuilder("level: " + Application.loadedLevelName + Environment.NewLine);
 		foreach (Transform root in Roots())
 		{
 			Describe(root, text);
+		}
+		GameObject player = GameObject.FindWithTag("Player");
+		if (player != null)
+		{
+			zneGifAnimation animation = player.GetComponent<GroupAnimator>()?.GetCurrentAnimation();
+			text.AppendLine(string.Format("player: ({0:0.0}, {1:0.0}) facing {2} {3}", player.transform.position.x, player.transform.position.y, player.transform.localScale.x < 0f ? "left" : "right", animation != null ? animation._name : string.Empty));
 		}
 		foreach (string drawn in UnityEngine.GUI.drawn)
 		{
