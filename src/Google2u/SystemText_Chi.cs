@@ -266,6 +266,8 @@ namespace Google2u
 			S_CS_2, 
 			S_CS_3, 
 			S_CS_4, 
+			S_S_20, 
+			S_S_21, 
 		}
 
 		public string[] rowNames = new string[]
@@ -523,6 +525,8 @@ namespace Google2u
 			"S_CS_2", // 250
 			"S_CS_3", // 251
 			"S_CS_4", // 252
+			"S_S_20", // 253
+			"S_S_21", // 254
 		};
 
 		public List<SystemText_ChiRow> Rows = new List<SystemText_ChiRow>();
