@@ -28,6 +28,14 @@ namespace Google2u
 			S_S_17, 
 			S_S_18, 
 			S_S_19, 
+			S_O_1, 
+			S_O_2, 
+			S_O_3, 
+			S_O_4, 
+			S_O_5, 
+			S_O_6, 
+			S_O_7, 
+			S_O_8, 
 		}
 
 		public string[] rowNames = new string[]
@@ -47,6 +55,14 @@ namespace Google2u
 			"S_S_17", // 12
 			"S_S_18", // 13
 			"S_S_19", // 14
+			"S_O_1", // 15
+			"S_O_2", // 16
+			"S_O_3", // 17
+			"S_O_4", // 18
+			"S_O_5", // 19
+			"S_O_6", // 20
+			"S_O_7", // 21
+			"S_O_8", // 22
 		};
 
 		public List<SystemText_GerRow> Rows = new List<SystemText_GerRow>();
