@@ -163,7 +163,7 @@ public class OptionBar : MonoBehaviour
         // right 100 and handle at 0 give 0.5.
         float rateValue = (tmArrow.localPosition.x - tmLeftArrowTarget.localPosition.x) / totalOffset;
 
-        barFillValue = rateValue;
+        barFillValue = Mathf.Clamp01(rateValue);
         SetSpriteBar(rateValue);
     }
 
