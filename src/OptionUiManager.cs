@@ -348,9 +348,8 @@ public class OptionUiManager : UiBase
         {
             return;
         }
-        // Indexes 0 and 1 highlight the video group and the rest the audio group; in full screen
-        // layout index 1 is music, so music lights the video group.
-        if (selectNum < 2)
+        // The resolution and windowed rows highlight the video group and the rest the audio group.
+        if (this.btnLabelArray[selectNum] == this.labelBtnResolution || this.btnLabelArray[selectNum] == this.labelBtnWindowed)
         {
             this.btnLabelGroupArray[0].color = this.activeColor;
             this.btnLabelGroupArray[1].color = this.dimColor;
