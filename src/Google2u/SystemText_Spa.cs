@@ -268,6 +268,14 @@ namespace Google2u
 			S_CS_4, 
 			S_S_20, 
 			S_S_21, 
+			S_O_1, 
+			S_O_2, 
+			S_O_3, 
+			S_O_4, 
+			S_O_5, 
+			S_O_6, 
+			S_O_7, 
+			S_O_8, 
 		}
 
 		public string[] rowNames = new string[]
@@ -527,6 +535,14 @@ namespace Google2u
 			"S_CS_4", // 252
 			"S_S_20", // 253
 			"S_S_21", // 254
+			"S_O_1", // 255
+			"S_O_2", // 256
+			"S_O_3", // 257
+			"S_O_4", // 258
+			"S_O_5", // 259
+			"S_O_6", // 260
+			"S_O_7", // 261
+			"S_O_8", // 262
 		};
 
 		public List<SystemText_SpaRow> Rows = new List<SystemText_SpaRow>();
