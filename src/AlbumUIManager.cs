@@ -123,7 +123,7 @@ public class AlbumUIManager : UiBase
             {
                 // Grid index i is the album row index, so the row order in the table decides where
                 // each image sits in the grid.
-                itemGroupPosScript.SetItemActive(i, achi.clear);
+                itemGroupPosScript.SetItemActive(i, achi.clear || ApplicationManager.forceAllAlbumOn);
                 itemGroupPosScript.SetSpriteName(i, _albumList.Rows[i].IconName);
             }
         }
@@ -207,7 +207,7 @@ public class AlbumUIManager : UiBase
         Achievement achi = GetAchievemet(_albumList.Rows[selectedItemNum].Achievement_ID);
 
         // achi is not checked for null here, unlike in ResetAlbum.
-        if (!achi.clear)
+        if (!achi.clear && !ApplicationManager.forceAllAlbumOn)
         {
             // Locked entries show the clue text and never load the image.
             itemDes1.text = DBRoader.Instance.GetText(achi.row.ClueDesTextID);
