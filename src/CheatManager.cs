@@ -78,6 +78,7 @@ public class CheatManager : MonoBehaviour
 					{
 						SceneManagerComa.Instance.MoveScene((SceneManagerComa.E_SCENE_LEVEL)i, null, (SceneManagerComa.E_TARGET_POSITION)j, 1.0f);
 						sceneMoveShow = !sceneMoveShow;
+						cheatTitleText = "Show";
 						curSceneName = ((SceneManagerComa.E_SCENE_LEVEL)i).ToString();
 					}	
 				}
