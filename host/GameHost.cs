@@ -42,11 +42,11 @@ public static class GameHost
 		switch (words[0])
 		{
 			case "press":
-				Hold(Enum.Parse<KeyCode>(argument), 1);
+				Hold(1, Enum.Parse<KeyCode>(argument));
 				break;
 			case "hold":
 				string[] parts = argument.Split(' ');
-				Hold(Enum.Parse<KeyCode>(parts[0]), int.Parse(parts[1]));
+				Hold(int.Parse(parts[^1]), Array.ConvertAll(parts[..^1], Enum.Parse<KeyCode>));
 				break;
 			case "wait":
 				Frames(int.Parse(argument));
@@ -70,11 +70,12 @@ public static class GameHost
 		return !Engine.quitRequested;
 	}
 
-	private static void Hold(KeyCode key, int frames)
+	// Holds the keys together for the frames, then lets them go.
+	private static void Hold(int frames, params KeyCode[] keys)
 	{
-		Input.SetKey(key, true);
+		Array.ForEach(keys, key => Input.SetKey(key, true));
 		Frames(frames);
-		Input.SetKey(key, false);
+		Array.ForEach(keys, key => Input.SetKey(key, false));
 		Frames(1);
 	}
 
@@ -161,7 +162,7 @@ public static class GameHost
 			else if (widget is UISprite sprite)
 			{
 				string atlas = sprite.atlas != null ? " [" + sprite.atlas.name + "]" : string.Empty;
-				text.AppendLine(t.name + ": sprite " + sprite.spriteName + atlas + faded);
+				text.AppendLine(t.name + ": sprite " + sprite.spriteName + atlas + (sprite.fillAmount < 1f ? string.Format(" fill {0:0.00}", sprite.fillAmount) : string.Empty) + faded);
 			}
 			else if (widget is UITexture texture && texture.mainTexture != null)
 			{
