@@ -100,9 +100,8 @@ public class CharStatus : MonoBehaviour
     {
         isRunPossible = CheckRunPossibleStamina();
         isEvadePossible = CheckEvadePossibleStamina();
-        // Both sides of this test compare against nRunStaminaValue, so it is true only when
-        // stamina is below the run threshold.
-        if ((_status.nCurStamina < _status.nRunStaminaValue) || (_status.nCurStamina < _status.nRunStaminaValue))
+        // Below the run or the evade threshold the looping sound is started again.
+        if ((_status.nCurStamina < _status.nRunStaminaValue) || (_status.nCurStamina < _status.nEvadeStaminaValue))
         {
             // With CanX active the heavy breathing sound is started; otherwise the heartbeat. The
             // flags keep each looping sound from being added twice.
