@@ -51,6 +51,15 @@ public static class GameHost
 			case "wait":
 				Frames(int.Parse(argument));
 				break;
+			case "pad":
+				Input.SetJoystickNames(argument.Length > 0 ? new string[] { argument } : new string[0]);
+				Frames(1);
+				break;
+			case "axis":
+				string[] axis = argument.Split(' ');
+				Input.SetAxis(axis[0], float.Parse(axis[1], System.Globalization.CultureInfo.InvariantCulture));
+				Frames(1);
+				break;
 			case "click":
 				Click(argument);
 				break;
