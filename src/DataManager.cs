@@ -195,9 +195,9 @@ public class DataManager : MonoBehaviour
         data.Achi_List = AchievementManager.Instance.GetList();
         data.lastGetNoteId = ItemManager.Instance.lastGetNoteId;
         data.lastGetInBagItemId = ItemManager.Instance.lastGetInBagItemId;
-        // The sign of the X scale encodes facing: a negative scale is stored as 1, otherwise as
-        // -1.
-        data.playerDirection = ((player.transform.localScale.x < 0.0f) ? (1) : (-1));
+        // The sign of the X scale encodes facing: a negative scale is stored as -1, otherwise as
+        // 1.
+        data.playerDirection = ((player.transform.localScale.x < 0.0f) ? (-1) : (1));
         data.saveDateTime = DateTime.Now;
         data.BgmName = AudioManager.Instance.Get2dBGM_Name();
         data.eDebuffList = StatusManager.Instance.GetPlayerDebuffEnumList();
