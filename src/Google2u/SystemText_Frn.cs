@@ -266,6 +266,36 @@ namespace Google2u
 			S_CS_2, 
 			S_CS_3, 
 			S_CS_4, 
+			S_SV_1A, 
+			S_SV_1B, 
+			S_SV_1C, 
+			S_SV_1D, 
+			S_SV_1E, 
+			S_SV_1F, 
+			S_SV_2A, 
+			S_SV_2B, 
+			S_SV_2D, 
+			S_SV_2E, 
+			S_SV_2F, 
+			S_SV_3F, 
+			S_SV_3E, 
+			S_SV_staff, 
+			S_SV_twbo, 
+			S_SV_art, 
+			S_SV_pe, 
+			S_SV_con, 
+			S_SV_Bpe, 
+			S_SV_B3C, 
+			S_SV_B4F, 
+			S_SV_B1A, 
+			S_SV_B2E, 
+			S_SV_Cafe, 
+			S_SV_Bio1, 
+			S_SV_Geo, 
+			S_SV_US, 
+			S_SV_Bio2, 
+			S_SV_Cafe2, 
+			S_SV_Bio3, 
 		}
 
 		public string[] rowNames = new string[]
@@ -523,6 +553,36 @@ namespace Google2u
 			"S_CS_2", // 250
 			"S_CS_3", // 251
 			"S_CS_4", // 252
+			"S_SV_1A", // 253
+			"S_SV_1B", // 254
+			"S_SV_1C", // 255
+			"S_SV_1D", // 256
+			"S_SV_1E", // 257
+			"S_SV_1F", // 258
+			"S_SV_2A", // 259
+			"S_SV_2B", // 260
+			"S_SV_2D", // 261
+			"S_SV_2E", // 262
+			"S_SV_2F", // 263
+			"S_SV_3F", // 264
+			"S_SV_3E", // 265
+			"S_SV_staff", // 266
+			"S_SV_twbo", // 267
+			"S_SV_art", // 268
+			"S_SV_pe", // 269
+			"S_SV_con", // 270
+			"S_SV_Bpe", // 271
+			"S_SV_B3C", // 272
+			"S_SV_B4F", // 273
+			"S_SV_B1A", // 274
+			"S_SV_B2E", // 275
+			"S_SV_Cafe", // 276
+			"S_SV_Bio1", // 277
+			"S_SV_Geo", // 278
+			"S_SV_US", // 279
+			"S_SV_Bio2", // 280
+			"S_SV_Cafe2", // 281
+			"S_SV_Bio3", // 282
 		};
 
 		public List<SystemText_FrnRow> Rows = new List<SystemText_FrnRow>();
