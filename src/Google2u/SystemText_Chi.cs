@@ -324,6 +324,36 @@ namespace Google2u
 			S_A_D_22, 
 			S_A_D_23, 
 			S_A_D_24, 
+			S_SV_1A, 
+			S_SV_1B, 
+			S_SV_1C, 
+			S_SV_1D, 
+			S_SV_1E, 
+			S_SV_1F, 
+			S_SV_2A, 
+			S_SV_2B, 
+			S_SV_2D, 
+			S_SV_2E, 
+			S_SV_2F, 
+			S_SV_3F, 
+			S_SV_3E, 
+			S_SV_staff, 
+			S_SV_twbo, 
+			S_SV_art, 
+			S_SV_pe, 
+			S_SV_con, 
+			S_SV_Bpe, 
+			S_SV_B3C, 
+			S_SV_B4F, 
+			S_SV_B1A, 
+			S_SV_B2E, 
+			S_SV_Cafe, 
+			S_SV_Bio1, 
+			S_SV_Geo, 
+			S_SV_US, 
+			S_SV_Bio2, 
+			S_SV_Cafe2, 
+			S_SV_Bio3, 
 		}
 
 		public string[] rowNames = new string[]
@@ -639,6 +669,36 @@ namespace Google2u
 			"S_A_D_22", // 308
 			"S_A_D_23", // 309
 			"S_A_D_24", // 310
+			"S_SV_1A", // 311
+			"S_SV_1B", // 312
+			"S_SV_1C", // 313
+			"S_SV_1D", // 314
+			"S_SV_1E", // 315
+			"S_SV_1F", // 316
+			"S_SV_2A", // 317
+			"S_SV_2B", // 318
+			"S_SV_2D", // 319
+			"S_SV_2E", // 320
+			"S_SV_2F", // 321
+			"S_SV_3F", // 322
+			"S_SV_3E", // 323
+			"S_SV_staff", // 324
+			"S_SV_twbo", // 325
+			"S_SV_art", // 326
+			"S_SV_pe", // 327
+			"S_SV_con", // 328
+			"S_SV_Bpe", // 329
+			"S_SV_B3C", // 330
+			"S_SV_B4F", // 331
+			"S_SV_B1A", // 332
+			"S_SV_B2E", // 333
+			"S_SV_Cafe", // 334
+			"S_SV_Bio1", // 335
+			"S_SV_Geo", // 336
+			"S_SV_US", // 337
+			"S_SV_Bio2", // 338
+			"S_SV_Cafe2", // 339
+			"S_SV_Bio3", // 340
 		};
 
 		public List<SystemText_ChiRow> Rows = new List<SystemText_ChiRow>();
