@@ -266,6 +266,31 @@ namespace Google2u
 			S_CS_2, 
 			S_CS_3, 
 			S_CS_4, 
+			S_DB_0, 
+			S_DB_DES_0, 
+			S_DB_1, 
+			S_DB_DES_1, 
+			S_DB_2, 
+			S_DB_DES_2, 
+			S_DB_3, 
+			S_DB_DES_3, 
+			S_DB_4, 
+			S_DB_DES_4, 
+			S_DB_5, 
+			S_DB_DES_5, 
+			S_DB_6, 
+			S_DB_DES_6, 
+			S_DB_7, 
+			S_DB_DES_7, 
+			S_DB_8, 
+			S_DB_DES_8, 
+			S_DB_9, 
+			S_DB_DES_9, 
+			S_DB_10, 
+			S_DB_DES_10, 
+			S_DB_11, 
+			S_DB_DES_11, 
+			S_GO_1, 
 		}
 
 		public string[] rowNames = new string[]
@@ -523,6 +548,31 @@ namespace Google2u
 			"S_CS_2", // 250
 			"S_CS_3", // 251
 			"S_CS_4", // 252
+			"S_DB_0", // 253
+			"S_DB_DES_0", // 254
+			"S_DB_1", // 255
+			"S_DB_DES_1", // 256
+			"S_DB_2", // 257
+			"S_DB_DES_2", // 258
+			"S_DB_3", // 259
+			"S_DB_DES_3", // 260
+			"S_DB_4", // 261
+			"S_DB_DES_4", // 262
+			"S_DB_5", // 263
+			"S_DB_DES_5", // 264
+			"S_DB_6", // 265
+			"S_DB_DES_6", // 266
+			"S_DB_7", // 267
+			"S_DB_DES_7", // 268
+			"S_DB_8", // 269
+			"S_DB_DES_8", // 270
+			"S_DB_9", // 271
+			"S_DB_DES_9", // 272
+			"S_DB_10", // 273
+			"S_DB_DES_10", // 274
+			"S_DB_11", // 275
+			"S_DB_DES_11", // 276
+			"S_GO_1", // 277
 		};
 
 		public List<SystemText_TurRow> Rows = new List<SystemText_TurRow>();
