@@ -58,6 +58,10 @@ public static class GameHost
 				Send(argument, "OnHover", true);
 				Frames(1);
 				break;
+			case "focus":
+				Engine.Focus(argument != "off");
+				Frames(1);
+				break;
 			case "screen":
 				output.Write(Screen());
 				break;

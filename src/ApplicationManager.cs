@@ -140,6 +140,14 @@ public class ApplicationManager : MonoBehaviour
 		}
 	}
 
+	private void OnApplicationFocus(bool hasFocus)
+	{
+		if (!hasFocus && forceFocusGameStopOn)
+		{
+			OnPauseUI();
+		}
+	}
+
 	private void Start()
 	{
 		if (AudioManager.Instance != null)

@@ -102,6 +102,18 @@ namespace UnityEngine
 			}
 		}
 
+		// The window gained or lost focus: OnApplicationFocus(bool) to every active behaviour.
+		public static void Focus(bool hasFocus)
+		{
+			foreach (MonoBehaviour mb in Behaviours())
+			{
+				if (mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+				{
+					Invoke(mb, "OnApplicationFocus", hasFocus);
+				}
+			}
+		}
+
 		public static void LoadLevelNow(int level)
 		{
 			foreach (GameObject go in roots.ToArray())
