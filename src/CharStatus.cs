@@ -543,11 +543,14 @@ public class CharStatus : MonoBehaviour
     {
         int loopCount = (_status.nMaxLife - _status.nCurLife);
         _status.nCurLife = _status.nMaxLife;
+        // One empty heart mark a life given, as SetAddLife does, so the marks follow the hearts.
+        for (int i = 0; i < loopCount; i++)
+        {
+            _status.hpDebuffList.Add(Debuff.E_Debuff.None);
+        }
 
         if (isPlayer && (lifeDisplayManager != null))
         {
-            // These are set directly and do not touch hpDebuffList, so its length can stop
-            // matching current life.
             StartCoroutine(LifeShowCoroutine(true, loopCount));
         }
     }

@@ -199,6 +199,21 @@ public class DebuffStatus : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// The icons are on the HUD, which outlives the character: they go with it (a dead player left
+	/// for the title or a load).
+	/// </summary>
+	private void OnDestroy()
+	{
+		for (int i = 0; i < debuffList.Count; i++)
+		{
+			if (debuffList[i].debuffIcon != null)
+			{
+				Destroy(debuffList[i].debuffIcon.gameObject);
+			}
+		}
+	}
+
 	public List<Debuff.E_Debuff> GetDebuffEnumList()
 	{
 		RemoveDestroyedDebuff();

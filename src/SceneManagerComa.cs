@@ -88,6 +88,8 @@ public class SceneManagerComa : MonoBehaviour
 		QuestManager.Instance.Init();
 		ItemManager.Instance.Init();
 		AchievementManager.Instance.Init();
+		// A game over before this hid the bottom buttons.
+		UiManager.Instance.SetMiddleBottomActive(true);
 
 		// The opening cutscene plays first, and the move into OPENING runs only after it ends.
 		DialogueManager.Instance.CutScene ("C_1", () => {
