@@ -354,6 +354,31 @@ namespace Google2u
 			S_SV_Bio2, 
 			S_SV_Cafe2, 
 			S_SV_Bio3, 
+			S_DB_0, 
+			S_DB_DES_0, 
+			S_DB_1, 
+			S_DB_DES_1, 
+			S_DB_2, 
+			S_DB_DES_2, 
+			S_DB_3, 
+			S_DB_DES_3, 
+			S_DB_4, 
+			S_DB_DES_4, 
+			S_DB_5, 
+			S_DB_DES_5, 
+			S_DB_6, 
+			S_DB_DES_6, 
+			S_DB_7, 
+			S_DB_DES_7, 
+			S_DB_8, 
+			S_DB_DES_8, 
+			S_DB_9, 
+			S_DB_DES_9, 
+			S_DB_10, 
+			S_DB_DES_10, 
+			S_DB_11, 
+			S_DB_DES_11, 
+			S_GO_1, 
 		}
 
 		public string[] rowNames = new string[]
@@ -699,6 +724,31 @@ namespace Google2u
 			"S_SV_Bio2", // 338
 			"S_SV_Cafe2", // 339
 			"S_SV_Bio3", // 340
+			"S_DB_0", // 341
+			"S_DB_DES_0", // 342
+			"S_DB_1", // 343
+			"S_DB_DES_1", // 344
+			"S_DB_2", // 345
+			"S_DB_DES_2", // 346
+			"S_DB_3", // 347
+			"S_DB_DES_3", // 348
+			"S_DB_4", // 349
+			"S_DB_DES_4", // 350
+			"S_DB_5", // 351
+			"S_DB_DES_5", // 352
+			"S_DB_6", // 353
+			"S_DB_DES_6", // 354
+			"S_DB_7", // 355
+			"S_DB_DES_7", // 356
+			"S_DB_8", // 357
+			"S_DB_DES_8", // 358
+			"S_DB_9", // 359
+			"S_DB_DES_9", // 360
+			"S_DB_10", // 361
+			"S_DB_DES_10", // 362
+			"S_DB_11", // 363
+			"S_DB_DES_11", // 364
+			"S_GO_1", // 365
 		};
 
 		public List<SystemText_RsnRow> Rows = new List<SystemText_RsnRow>();
