@@ -324,6 +324,17 @@ namespace Google2u
 			S_A_D_22, 
 			S_A_D_23, 
 			S_A_D_24, 
+			S_D_1, 
+			S_D_2, 
+			S_D_3, 
+			S_D_4, 
+			S_D_5, 
+			S_D_6, 
+			S_D_7, 
+			S_D_8, 
+			S_D_9, 
+			S_D_10, 
+			S_D_11, 
 		}
 
 		public string[] rowNames = new string[]
@@ -639,6 +650,17 @@ namespace Google2u
 			"S_A_D_22", // 308
 			"S_A_D_23", // 309
 			"S_A_D_24", // 310
+			"S_D_1", // 311
+			"S_D_2", // 312
+			"S_D_3", // 313
+			"S_D_4", // 314
+			"S_D_5", // 315
+			"S_D_6", // 316
+			"S_D_7", // 317
+			"S_D_8", // 318
+			"S_D_9", // 319
+			"S_D_10", // 320
+			"S_D_11", // 321
 		};
 
 		public List<SystemText_JpnRow> Rows = new List<SystemText_JpnRow>();
