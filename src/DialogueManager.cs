@@ -374,13 +374,13 @@ public class DialogueManager : MonoBehaviour
 
                 if (isColorCode == false)
                 {
-                    // A colour tag is taken as exactly eight characters like "[FFFFFF]". Near the
-                    // end of the string, where fewer remain, '[' is printed as a plain character.
-                    int colorIndex = i + colorFormat.Length - 1;
+                    // A colour tag is taken as eight characters like "[FFFFFF]", or as the
+                    // characters left where fewer remain, so a closing "[-]" near the end is whole.
+                    int colorIndex = Mathf.Min(i + colorFormat.Length, textTemp.Length) - 1;
                     string checkColorFormat = string.Empty;
                     if (colorIndex < textTemp.Length)
                     {
-                        checkColorFormat = textTemp.Substring(i, colorFormat.Length);
+                        checkColorFormat = textTemp.Substring(i, colorIndex - i + 1);
                         // "[-]" closes a colour. Only three characters are consumed, even though
                         // eight were inspected.
                         if (checkColorFormat.Contains("-]"))
@@ -397,12 +397,12 @@ public class DialogueManager : MonoBehaviour
                 }
             }
 
-            // Set by SkipAutoType. The full original text is restored at once and the coroutine
-            // stops before the next wait.
+            // Set by SkipAutoType. The full text, without its speed tags, is shown at once and the
+            // coroutine stops before the next wait.
             if (controlAniText)
             {
                 showLabel.text = string.Empty;
-                showLabel.text = defaultString;
+                showLabel.text = System.Text.RegularExpressions.Regex.Replace(defaultString, @"\[s(-|[0-9.]+)\]", string.Empty);
                 StopCoroutine("ShowAniTextCoroutine");
             }
             else
