@@ -379,6 +379,17 @@ namespace Google2u
 			S_DB_11, 
 			S_DB_DES_11, 
 			S_GO_1, 
+			S_D_1, 
+			S_D_2, 
+			S_D_3, 
+			S_D_4, 
+			S_D_5, 
+			S_D_6, 
+			S_D_7, 
+			S_D_8, 
+			S_D_9, 
+			S_D_10, 
+			S_D_11, 
 		}
 
 		public string[] rowNames = new string[]
@@ -749,6 +760,17 @@ namespace Google2u
 			"S_DB_11", // 363
 			"S_DB_DES_11", // 364
 			"S_GO_1", // 365
+			"S_D_1", // 366
+			"S_D_2", // 367
+			"S_D_3", // 368
+			"S_D_4", // 369
+			"S_D_5", // 370
+			"S_D_6", // 371
+			"S_D_7", // 372
+			"S_D_8", // 373
+			"S_D_9", // 374
+			"S_D_10", // 375
+			"S_D_11", // 376
 		};
 
 		public List<SystemText_SpaRow> Rows = new List<SystemText_SpaRow>();
