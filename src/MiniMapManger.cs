@@ -75,9 +75,8 @@ public class MiniMapManger : UiBase
             {
                 mapCheckObject[j].Init();
 
-                // Only the current scene's map has its places collected for the player marker;
-                // this compares view and scene index, which are equal when the screen opens.
-                if (currentViewMiniMapNum == currentSceneMiniMapNum)
+                // Only the current scene's map has its places collected for the player marker.
+                if (i == currentSceneMiniMapNum)
                 {
                     currentMiniMapCheckList.Add(mapCheckObject[j]);
                 }

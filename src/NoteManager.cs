@@ -237,7 +237,7 @@ public class NoteManager : UiBase
 
     /// <summary>
     /// Opens on the category and note collected most recently. Nothing changes when no id is
-    /// recorded.
+    /// recorded or the note is on no page.
     /// </summary>
     private void SearchLastGetNote()
     {
@@ -274,6 +274,9 @@ public class NoteManager : UiBase
                 break;
             }
         }
+
+        if (searchNote == -1)
+            return;
 
         SetCategoryPage(searchCategory);
 

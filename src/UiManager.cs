@@ -397,8 +397,7 @@ public class UiManager : MonoBehaviour
 
         if (eCurViewUI != eWantOpenViewUi)
         {
-            if( null != currentUiBase )
-                currentUiBase.Hide();
+            CurrentUiHide();
 
             switch (eWantOpenViewUi)
             {
@@ -516,6 +515,8 @@ public class UiManager : MonoBehaviour
             UiShowOrHide(E_CurViewUI.MAP);
         else if (SettingManager.PlayerInstance().OnNoteKey(true))
             UiShowOrHide(E_CurViewUI.NOTE);
+        else if (SettingManager.PlayerInstance().OnTutorialKey(true))
+            UiShowOrHide(E_CurViewUI.TUTORIAL);
     }
 
     #region AOS UI Event

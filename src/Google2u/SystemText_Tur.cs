@@ -324,6 +324,66 @@ namespace Google2u
 			S_A_D_22, 
 			S_A_D_23, 
 			S_A_D_24, 
+			S_H_TT1, 
+			S_H_TT2, 
+			S_H_TT3, 
+			S_H_TT4, 
+			S_H_TT5, 
+			S_H_TT6, 
+			S_H_TT7, 
+			S_H_TT8, 
+			S_H_TT9, 
+			S_H_TT10, 
+			S_H_TT11, 
+			S_H_TT12, 
+			S_H_TT13, 
+			S_H_TT14, 
+			S_H_TT15, 
+			S_H_TT16, 
+			S_H_TT17, 
+			S_H_TT18, 
+			S_H_TT19, 
+			S_H_TT20, 
+			S_H_TX1, 
+			S_H_TX2, 
+			S_H_TX3, 
+			S_H_TX4, 
+			S_H_TX5, 
+			S_H_TX6, 
+			S_H_TX7, 
+			S_H_TX8, 
+			S_H_TX9, 
+			S_H_TX10, 
+			S_H_TX11, 
+			S_H_TX12, 
+			S_H_TX13, 
+			S_H_TX14, 
+			S_H_TX15, 
+			S_H_TX16, 
+			S_H_TX17, 
+			S_H_TX18, 
+			S_H_TX19, 
+			S_H_TX20, 
+			S_H_V1, 
+			S_H_V2, 
+			S_H_V3, 
+			S_H_V4, 
+			S_H_V5, 
+			S_H_V6, 
+			S_H_V7, 
+			S_H_V8, 
+			S_H_V9, 
+			S_H_V10, 
+			S_H_V11, 
+			S_H_V12, 
+			S_H_V13, 
+			S_H_V14, 
+			S_H_V15, 
+			S_H_V16, 
+			S_H_V17, 
+			S_H_V18, 
+			S_H_V19, 
+			S_H_V20, 
 		}
 
 		public string[] rowNames = new string[]
@@ -639,6 +699,66 @@ namespace Google2u
 			"S_A_D_22", // 308
 			"S_A_D_23", // 309
 			"S_A_D_24", // 310
+			"S_H_TT1", // 311
+			"S_H_TT2", // 312
+			"S_H_TT3", // 313
+			"S_H_TT4", // 314
+			"S_H_TT5", // 315
+			"S_H_TT6", // 316
+			"S_H_TT7", // 317
+			"S_H_TT8", // 318
+			"S_H_TT9", // 319
+			"S_H_TT10", // 320
+			"S_H_TT11", // 321
+			"S_H_TT12", // 322
+			"S_H_TT13", // 323
+			"S_H_TT14", // 324
+			"S_H_TT15", // 325
+			"S_H_TT16", // 326
+			"S_H_TT17", // 327
+			"S_H_TT18", // 328
+			"S_H_TT19", // 329
+			"S_H_TT20", // 330
+			"S_H_TX1", // 331
+			"S_H_TX2", // 332
+			"S_H_TX3", // 333
+			"S_H_TX4", // 334
+			"S_H_TX5", // 335
+			"S_H_TX6", // 336
+			"S_H_TX7", // 337
+			"S_H_TX8", // 338
+			"S_H_TX9", // 339
+			"S_H_TX10", // 340
+			"S_H_TX11", // 341
+			"S_H_TX12", // 342
+			"S_H_TX13", // 343
+			"S_H_TX14", // 344
+			"S_H_TX15", // 345
+			"S_H_TX16", // 346
+			"S_H_TX17", // 347
+			"S_H_TX18", // 348
+			"S_H_TX19", // 349
+			"S_H_TX20", // 350
+			"S_H_V1", // 351
+			"S_H_V2", // 352
+			"S_H_V3", // 353
+			"S_H_V4", // 354
+			"S_H_V5", // 355
+			"S_H_V6", // 356
+			"S_H_V7", // 357
+			"S_H_V8", // 358
+			"S_H_V9", // 359
+			"S_H_V10", // 360
+			"S_H_V11", // 361
+			"S_H_V12", // 362
+			"S_H_V13", // 363
+			"S_H_V14", // 364
+			"S_H_V15", // 365
+			"S_H_V16", // 366
+			"S_H_V17", // 367
+			"S_H_V18", // 368
+			"S_H_V19", // 369
+			"S_H_V20", // 370
 		};
 
 		public List<SystemText_TurRow> Rows = new List<SystemText_TurRow>();
