@@ -390,6 +390,66 @@ namespace Google2u
 			S_D_9, 
 			S_D_10, 
 			S_D_11, 
+			S_H_TT1, 
+			S_H_TT2, 
+			S_H_TT3, 
+			S_H_TT4, 
+			S_H_TT5, 
+			S_H_TT6, 
+			S_H_TT7, 
+			S_H_TT8, 
+			S_H_TT9, 
+			S_H_TT10, 
+			S_H_TT11, 
+			S_H_TT12, 
+			S_H_TT13, 
+			S_H_TT14, 
+			S_H_TT15, 
+			S_H_TT16, 
+			S_H_TT17, 
+			S_H_TT18, 
+			S_H_TT19, 
+			S_H_TT20, 
+			S_H_TX1, 
+			S_H_TX2, 
+			S_H_TX3, 
+			S_H_TX4, 
+			S_H_TX5, 
+			S_H_TX6, 
+			S_H_TX7, 
+			S_H_TX8, 
+			S_H_TX9, 
+			S_H_TX10, 
+			S_H_TX11, 
+			S_H_TX12, 
+			S_H_TX13, 
+			S_H_TX14, 
+			S_H_TX15, 
+			S_H_TX16, 
+			S_H_TX17, 
+			S_H_TX18, 
+			S_H_TX19, 
+			S_H_TX20, 
+			S_H_V1, 
+			S_H_V2, 
+			S_H_V3, 
+			S_H_V4, 
+			S_H_V5, 
+			S_H_V6, 
+			S_H_V7, 
+			S_H_V8, 
+			S_H_V9, 
+			S_H_V10, 
+			S_H_V11, 
+			S_H_V12, 
+			S_H_V13, 
+			S_H_V14, 
+			S_H_V15, 
+			S_H_V16, 
+			S_H_V17, 
+			S_H_V18, 
+			S_H_V19, 
+			S_H_V20, 
 		}
 
 		public string[] rowNames = new string[]
@@ -771,6 +831,66 @@ namespace Google2u
 			"S_D_9", // 374
 			"S_D_10", // 375
 			"S_D_11", // 376
+			"S_H_TT1", // 377
+			"S_H_TT2", // 378
+			"S_H_TT3", // 379
+			"S_H_TT4", // 380
+			"S_H_TT5", // 381
+			"S_H_TT6", // 382
+			"S_H_TT7", // 383
+			"S_H_TT8", // 384
+			"S_H_TT9", // 385
+			"S_H_TT10", // 386
+			"S_H_TT11", // 387
+			"S_H_TT12", // 388
+			"S_H_TT13", // 389
+			"S_H_TT14", // 390
+			"S_H_TT15", // 391
+			"S_H_TT16", // 392
+			"S_H_TT17", // 393
+			"S_H_TT18", // 394
+			"S_H_TT19", // 395
+			"S_H_TT20", // 396
+			"S_H_TX1", // 397
+			"S_H_TX2", // 398
+			"S_H_TX3", // 399
+			"S_H_TX4", // 400
+			"S_H_TX5", // 401
+			"S_H_TX6", // 402
+			"S_H_TX7", // 403
+			"S_H_TX8", // 404
+			"S_H_TX9", // 405
+			"S_H_TX10", // 406
+			"S_H_TX11", // 407
+			"S_H_TX12", // 408
+			"S_H_TX13", // 409
+			"S_H_TX14", // 410
+			"S_H_TX15", // 411
+			"S_H_TX16", // 412
+			"S_H_TX17", // 413
+			"S_H_TX18", // 414
+			"S_H_TX19", // 415
+			"S_H_TX20", // 416
+			"S_H_V1", // 417
+			"S_H_V2", // 418
+			"S_H_V3", // 419
+			"S_H_V4", // 420
+			"S_H_V5", // 421
+			"S_H_V6", // 422
+			"S_H_V7", // 423
+			"S_H_V8", // 424
+			"S_H_V9", // 425
+			"S_H_V10", // 426
+			"S_H_V11", // 427
+			"S_H_V12", // 428
+			"S_H_V13", // 429
+			"S_H_V14", // 430
+			"S_H_V15", // 431
+			"S_H_V16", // 432
+			"S_H_V17", // 433
+			"S_H_V18", // 434
+			"S_H_V19", // 435
+			"S_H_V20", // 436
 		};
 
 		public List<SystemText_SpaRow> Rows = new List<SystemText_SpaRow>();
