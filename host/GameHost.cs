@@ -168,6 +168,8 @@ public static class GameHost
 				continue;
 			}
 			string faded = widget.alpha < 0.999f ? string.Format(" (alpha {0:0.00})", widget.alpha) : string.Empty;
+			Color c = widget.color;
+			faded += c.r < 0.999f || c.g < 0.999f || c.b < 0.999f ? string.Format(" (colour {0:0.00} {1:0.00} {2:0.00})", c.r, c.g, c.b) : string.Empty;
 			if (widget is UILabel label)
 			{
 				text.AppendLine(t.name + ": \"" + label.text + "\"" + faded);
