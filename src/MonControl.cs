@@ -375,7 +375,6 @@ public class MonControl : ObjectEventNavi {
 		// NPC 경우 순찰 없이 정해면 경로로 이동한면됨
 		if(IsNPC) {
 			OnIdle();
-			OnNPCSpawn();
 		}
 		else {
 			OnPatrol();
@@ -975,6 +974,7 @@ public class MonControl : ObjectEventNavi {
 		}
 
 		m_nWayPointIdx = 0;
+		m_bIsMinusCount = false;
 		m_bIsNextWayPoint = false;
 		m_CurWayPointGroup = wayPointGroup;
 
@@ -1080,6 +1080,7 @@ public class MonControl : ObjectEventNavi {
 		// Spawn
 		npcSpawnFunc = StartFunc;
 		npcMoveEndFunc = EndFunc;
+		OnNPCSpawn();
 	}
 
 	private void OnNPCSpawn() {
@@ -1438,9 +1439,8 @@ public class MonControl : ObjectEventNavi {
 	// 다음 포인트 검색
 	private int GetNextWayPointIndex(bool bIsChaseReverse)
 	{
-		// m_bIsMinusCount is shared state and is flipped only in reverse mode. A 4-point round
-		// trip visits 0,1,2,3,2,1,0,1. Non-reverse mode wraps to 0, but a leftover minus flag
-		// makes it step 0 to 0 on every call.
+		// m_bIsMinusCount is flipped only in reverse mode and cleared when a group is set. A
+		// 4-point round trip visits 0,1,2,3,2,1,0,1. Non-reverse mode wraps to 0.
 		int nCurWayPointIndex = m_nWayPointIdx;
 
 		int nPointTotal = m_WayPointList.Count;
