@@ -212,7 +212,7 @@ public class EventNavigator : MonoBehaviour
 					renderer = base.gameObject.transform.GetChild(0).GetComponent<Renderer>();
 				}
 			}
-			else
+			if (renderer != null)
 			{
 				this.eventNaviMaterial = renderer.material;
 				// The material starts fully transparent. FadeIn raises the alpha when the player
