@@ -324,6 +324,7 @@ namespace Google2u
 			S_A_D_22, 
 			S_A_D_23, 
 			S_A_D_24, 
+			S_Z_1, 
 		}
 
 		public string[] rowNames = new string[]
@@ -639,6 +640,7 @@ namespace Google2u
 			"S_A_D_22", // 308
 			"S_A_D_23", // 309
 			"S_A_D_24", // 310
+			"S_Z_1", // 311
 		};
 
 		public List<SystemText_JpnRow> Rows = new List<SystemText_JpnRow>();
