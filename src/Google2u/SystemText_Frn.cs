@@ -450,6 +450,7 @@ namespace Google2u
 			S_H_V18, 
 			S_H_V19, 
 			S_H_V20, 
+			S_Z_1, 
 		}
 
 		public string[] rowNames = new string[]
@@ -891,6 +892,7 @@ namespace Google2u
 			"S_H_V18", // 434
 			"S_H_V19", // 435
 			"S_H_V20", // 436
+			"S_Z_1", // 437
 		};
 
 		public List<SystemText_FrnRow> Rows = new List<SystemText_FrnRow>();
