@@ -9,8 +9,7 @@ public class DialogueTests : GameTest
 	private static MoveChar NewGame()
 	{
 		BootToMenu();
-		Run("press E", "wait 40", "press E", "wait 40", "press X", "wait 140");
-		return MoveChar.FindPlayer();
+		return NewGameFromMenu().GetComponent<MoveChar>();
 	}
 
 	// A DIALOGUE zone as a level holds it, at x on the player's way; the level load then lists it.

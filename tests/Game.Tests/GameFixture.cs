@@ -41,4 +41,11 @@ public abstract class GameTest : IDisposable
 		BootToStartLabel();
 		Run("press E", "wait 60");
 	}
+
+	// From the title menu: New, the cut scene skipped, until the player stands in the opening.
+	protected static GameObject NewGameFromMenu()
+	{
+		Run("press E", "wait 40", "press X", "wait 140");
+		return GameObject.FindWithTag("Player");
+	}
 }

@@ -8,7 +8,7 @@ public class LifeTests : GameTest
 	private static void StartNewGame()
 	{
 		BootToMenu();
-		Run("press E", "wait 40", "press E", "wait 40", "press X", "wait 140");
+		NewGameFromMenu();
 	}
 
 	// An event zone as a level holds it, on the player, so that it fires on entry.

@@ -13,8 +13,7 @@ public class MonstersTests : GameTest
 	private static GameObject NewGame()
 	{
 		BootToMenu();
-		Run("press E", "wait 40", "press E", "wait 40", "press X", "wait 12", "wait 120");
-		return GameObject.FindWithTag("Player");
+		return NewGameFromMenu();
 	}
 
 	private static GameObject Child(GameObject parent, string name)

@@ -101,7 +101,7 @@ public class SaveLoadTests : GameTest
 	private static void StartNewGame()
 	{
 		BootToMenu();
-		Run("press E", "wait 40", "press X", "wait 120");
+		NewGameFromMenu();
 	}
 
 	// A save point as a level holds it: an inactive object given its inspector values, then woken.

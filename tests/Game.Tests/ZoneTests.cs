@@ -18,7 +18,7 @@ public class ZoneTests : GameTest
 		monster.transform.position = new Vector3(45f, 0f, 0f);
 		monster.AddComponent<BoxCollider>();
 		ObjectEventNavi monsterNavi = monster.AddComponent<ObjectEventNavi>();
-		StartNewGame();
+		NewGameFromMenu();
 		Assert.Same(target.transform, monsterNavi.MoveTargetTransform());
 
 		Material prompt = door.transform.GetChild(0).GetComponent<Renderer>().material;
@@ -44,7 +44,7 @@ public class ZoneTests : GameTest
 			z.itemID = "I_2";
 			z.clearQuestID = "Q_20";
 		});
-		StartNewGame();
+		NewGameFromMenu();
 		QuestManager.Instance.ClearQuest("Q_10");
 		Run("press F", "wait 30", "hold D 50");
 
@@ -65,7 +65,7 @@ public class ZoneTests : GameTest
 	{
 		BootToMenu();
 		Zone(EventNavigator.eEventNaviType.ITEM, "Active_12", z => z.itemID = "I_2");
-		StartNewGame();
+		NewGameFromMenu();
 		QuestManager.Instance.ClearQuest("Q_10");
 		string dark = Run("hold D 50", "hold E 50", "wait 20", "screen");
 		Assert.DoesNotContain("Wheel", dark);
@@ -91,7 +91,7 @@ public class ZoneTests : GameTest
 			z.movePos = SceneManagerComa.E_TARGET_POSITION.POS_1;
 			z.charDirectionX = -1f;
 		});
-		StartNewGame();
+		NewGameFromMenu();
 		// The entry marker of the level to come.
 		GameObject marker = Kept(new GameObject("MoveScenePos_POS_1"));
 		marker.AddComponent<MoveScenePos>()._pos = SceneManagerComa.E_TARGET_POSITION.POS_1;
@@ -114,7 +114,7 @@ public class ZoneTests : GameTest
 			z.moveLevel = SceneManagerComa.E_SCENE_LEVEL.NORTH_BUILDING;
 			z.movePos = SceneManagerComa.E_TARGET_POSITION.POS_0;
 		});
-		StartNewGame();
+		NewGameFromMenu();
 
 		string cutScene = Run("hold D 50", "press E", "wait 80", "screen");
 		Assert.Contains("Text: \"A cut scene before the next level.\"", cutScene);
@@ -131,7 +131,7 @@ public class ZoneTests : GameTest
 	{
 		BootToMenu();
 		Zone(EventNavigator.eEventNaviType.VENDING_MACHINE_A, "Active_13", z => { });
-		StartNewGame();
+		NewGameFromMenu();
 		ItemManager.Instance.AddItem("I_1", 2);
 		StatusManager.Instance.AddPlayerCoin(2);
 
@@ -163,7 +163,7 @@ public class ZoneTests : GameTest
 		GameObject map = Kept(new GameObject("Map"));
 		Section(map, "Hall", -20f, CameraEffect.E_CameraEffectType.NONE);
 		Section(map, "Quake", 55f, CameraEffect.E_CameraEffectType.EARTH_QUAKE_1);
-		StartNewGame();
+		NewGameFromMenu();
 		GameObject camera = GameObject.FindWithTag("MainCamera");
 		Assert.False(Shakes(camera, 150));
 
@@ -191,7 +191,7 @@ public class ZoneTests : GameTest
 			z.IsMonsterBan = true;
 			z.noneKeyEnter = true;
 		});
-		StartNewGame();
+		NewGameFromMenu();
 		GameObject player = GameObject.FindWithTag("Player");
 		MapCheckManager check = player.GetComponentInChildren<MapCheckManager>();
 		Assert.Equal(("Hall", MapManager.E_MapGroundType.HALL, false), (check.currentMapName, check.GetCurretMapGroundType(), check.IsMonsterAccessBan()));
@@ -202,11 +202,6 @@ public class ZoneTests : GameTest
 		Assert.Equal("H_Walk_Asphalt", player.GetComponent<AudioSource>().clip.name);
 		Assert.True(check.IsMonsterAccessBan());
 		Assert.Empty(Engine.exceptions);
-	}
-
-	private static void StartNewGame()
-	{
-		Run("press E", "wait 40", "press X", "wait 120");
 	}
 
 	private static GameObject Kept(GameObject go)
