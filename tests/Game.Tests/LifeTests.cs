@@ -284,6 +284,24 @@ public class LifeTests : GameTest
 	}
 
 	[Fact]
+	public void ThePauseMenusOptionsAndTheGameOverLoadOpenTheirScreensOverThem()
+	{
+		StartNewGame();
+		string options = Run("press Escape", "press DownArrow", "press DownArrow", "press DownArrow", "press E", "wait 5", "screen");
+		Assert.Contains("Title: \"Options\"", options);
+		Assert.DoesNotContain("Continue: sprite Continue", options);
+		string back = Run("press Q", "wait 5", "screen");
+		Assert.DoesNotContain("Title: \"Options\"", back);
+		Assert.Contains("Continue: sprite Continue", back);
+		Run("press UpArrow", "press UpArrow", "press UpArrow", "press E", "wait 5");
+
+		Zone(EventNavigator.eEventNaviType.LIFE_ADD, Debuff.E_Debuff.None, -9);
+		string load = Run("wait 70", "press E", "wait 5", "screen");
+		Assert.Contains("Slot1: sprite Saveslot_empty", load);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void LosingTheFocusInALevelOpensThePauseMenuAsTheSettingSays()
 	{
 		BootToMenu();
