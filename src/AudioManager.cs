@@ -46,8 +46,8 @@ public class AudioManager : MonoBehaviour
 		public AudioSource audioSource;
 	}
 
-	public const string BgmPathPrefix = "Coma/Sounds/BGM/";
-	public const string FxPathPrefix = "Coma/Sounds/Fx/";
+	private const string BgmPathPrefix = "Coma/Sounds/BGM/";
+	private const string FxPathPrefix = "Coma/Sounds/Fx/";
 
 	private const string MonsterFadeOutCoroutineName = "MonsterAppearSoundFadeOutCoroutine";
 
@@ -86,8 +86,7 @@ public class AudioManager : MonoBehaviour
 	#endregion
 
 	/// <summary>
-	/// Adds the BGM and effect sources once. Volumes start from the saved options when DataManager
-	/// is already up; ApplicationManager.Start applies them again in any case.
+	/// Adds the BGM and effect sources once; ApplicationManager.Start applies the saved volumes.
 	/// </summary>
 	public void Init()
 	{
@@ -101,12 +100,6 @@ public class AudioManager : MonoBehaviour
 		if (fxAudioSource == null)
 		{
 			fxAudioSource = AddAudioSource(false);
-		}
-
-		if (DataManager.Instance != null)
-		{
-			bgmVolume = DataManager.Instance.GetMusicVolumeValue();
-			fxVolume = DataManager.Instance.GetFxVolumeValue();
 		}
 
 		bgmAudioSource.volume = bgmVolume;

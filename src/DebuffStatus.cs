@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class DebuffStatus : MonoBehaviour
 {
-	public const string DebuffIconPrefabPath = "Prefab/UI/DebuffIcon";
+	private const string DebuffIconPrefabPath = "Prefab/UI/DebuffIcon";
 
 	/// <summary>
 	/// Spacing of the icons when the HUD parent has no UIGrid to lay them out.
@@ -155,13 +155,6 @@ public class DebuffStatus : MonoBehaviour
 	{
 		if (uiParent == null)
 		{
-			return;
-		}
-
-		UIGrid uiGrid = uiParent.GetComponent<UIGrid>();
-		if (uiGrid != null)
-		{
-			uiGrid.Reposition();
 			return;
 		}
 

@@ -382,7 +382,7 @@ public class DialogueManager : MonoBehaviour
                     {
                         checkColorFormat = textTemp.Substring(i, colorIndex - i + 1);
                         // "[-]" closes a colour. Only three characters are consumed, even though
-                        // eight were inspected.
+                        // up to eight were inspected.
                         if (checkColorFormat.Contains("-]"))
                         {
                             textPlay = "[-]";

@@ -1,30 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Puts the current language on the UILabel of this object: its text from the text id, the font
-/// of the language from LocalizationManager, and, when a size type is set, the language's font
-/// size from SettingManager (NGUI sizes a label by its scale). Runs on enable and on Reset after a
-/// change of language.
+/// Puts the current language on the UILabel of this object: its text from the text id and the font
+/// of the language from LocalizationManager. Runs on enable and on Reset after a change of language.
 /// </summary>
 public class LocalizationLabel : MonoBehaviour
 {
-	public enum E_FontSizeType
-	{
-		NONE,
-		TITLE,
-		CONTENT,
-	}
-
 	/// <summary>
 	/// Empty keeps the label's own text (a label whose text the code sets); only its font changes.
 	/// </summary>
 	[SerializeField]
 	private string textId = string.Empty;
-
-	[SerializeField]
-	private E_FontSizeType fontSizeType = E_FontSizeType.NONE;
-
-	private bool isSettingFontSize = false;
 
 	void OnEnable()
 	{
@@ -45,45 +31,13 @@ public class LocalizationLabel : MonoBehaviour
 		{
 			LocalizationManager.Instance.SetLocalFont(m_Label);
 		}
-
-		SetFontSize(m_Label);
 	}
 
 	/// <summary>
-	/// Korean and Russian have their own sizes; every other language uses the English ones, as in
-	/// DialogueManager.
-	/// </summary>
-	private void SetFontSize(UILabel label)
-	{
-		if (fontSizeType == E_FontSizeType.NONE)
-		{
-			return;
-		}
-
-		SettingManager.FontSize fontSize = SettingManager.FontSizeInstance;
-		float titleSize = fontSize.EngSizeTitleText;
-		float contentSize = fontSize.EngSizeContentText;
-		if (ApplicationManager.forceLanguege == ApplicationManager.E_Languege.Korean)
-		{
-			titleSize = fontSize.KorSizeTitleText;
-			contentSize = fontSize.KorSizeContentText;
-		}
-		else if (ApplicationManager.forceLanguege == ApplicationManager.E_Languege.Russian)
-		{
-			titleSize = fontSize.RsnSizeTitleText;
-			contentSize = fontSize.RsnSizeContentText;
-		}
-
-		float size = (fontSizeType == E_FontSizeType.TITLE) ? titleSize : contentSize;
-		label.transform.localScale = new Vector3(size, size, 1.0f);
-		isSettingFontSize = true;
-	}
-
-	/// <summary>
-	/// True once this component has set the label's font size, so callers leave the size alone.
+	/// False: this component sets no font size, so callers size the label themselves.
 	/// </summary>
 	public bool CheckSettingFontSize()
 	{
-		return isSettingFontSize;
+		return false;
 	}
 }

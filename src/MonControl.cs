@@ -375,6 +375,7 @@ public class MonControl : ObjectEventNavi {
 		// NPC 경우 순찰 없이 정해면 경로로 이동한면됨
 		if(IsNPC) {
 			OnIdle();
+			OnNPCSpawn();
 		}
 		else {
 			OnPatrol();

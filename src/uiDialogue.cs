@@ -641,7 +641,7 @@ public class uiDialogue : MonoBehaviour
 			this.selectLabels[i].text = isUse ? texts[i] : string.Empty;
 			if (isUse)
 			{
-				// Hovering a choice selects it; the click itself is read by DialogueManager.
+				// Hovering a choice selects it; the interaction key takes it.
 				Utility.SetButtonMessage(this.selectLabels[i].gameObject, base.gameObject, "OnMouseOverSelect", UIButtonMessage.Trigger.OnMouseOver);
 			}
 		}
