@@ -8,6 +8,8 @@ using UnityEngine;
 
 public static class GameHost
 {
+	private static GameObject hovered;
+
 	public static void Boot()
 	{
 		List<string> names = new List<string>();
@@ -64,7 +66,13 @@ public static class GameHost
 				Click(argument);
 				break;
 			case "hover":
+				// The pointer leaves the object it was over.
+				if (hovered != null && hovered.name != argument)
+				{
+					hovered.SendMessage("OnHover", false);
+				}
 				Send(argument, "OnHover", true);
+				hovered = GameObject.Find(argument);
 				Frames(1);
 				break;
 			case "focus":

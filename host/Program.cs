@@ -1,5 +1,6 @@
 // The console start of the game: boots, then reads one command a line from standard input
-// (press KEY, hold KEY N, wait N, click NAME, hover NAME, focus off|on, screen, quit).
+// (press KEY, hold KEY N, wait N, click NAME, hover NAME, pad NAME, axis NAME VALUE, focus off|on,
+// screen, quit).
 using System;
 
 public static class Program

@@ -221,18 +221,20 @@ namespace UnityEngine
 		[SerializeField]
 		private Material sharedMaterialRef;
 
-		// A renderer with no material gets a plain one the first time the code reads it.
+		private Material instance;
+
+		// The first read gives the renderer a copy of its own (a plain one when it has none).
 		public Material material
 		{
 			get
 			{
-				if (sharedMaterialRef == null)
+				if (instance == null)
 				{
-					sharedMaterialRef = new Material();
+					instance = sharedMaterialRef == null ? new Material() : new Material(sharedMaterialRef);
 				}
-				return sharedMaterialRef;
+				return instance;
 			}
-			set { sharedMaterialRef = value; }
+			set { instance = value; }
 		}
 	}
 

@@ -332,7 +332,7 @@ namespace UnityEngine
 			}
 		}
 
-		// The components of a hierarchy; with activeOnly, those whose own objects are active (below the start).
+		// The components of a hierarchy: the start object and the objects below it that are active.
 		private static void CollectComponents(Transform t, List<Component> list, bool first)
 		{
 			if (!first && !t.gameObjectRef.activeFlag)
@@ -378,8 +378,8 @@ namespace UnityEngine
 		{
 			if (obj is GameObject go)
 			{
-				List<Component> list = new List<Component>();
-				CollectComponents(go.transform, list, true);
+				// Every behaviour below that has woken hears OnDestroy, inactive ones too.
+				List<Component> list = new List<Component>(go.GetComponentsInChildren<Component>(true));
 				bool active = go.activeInHierarchy;
 				foreach (Component c in list)
 				{
@@ -465,7 +465,7 @@ namespace UnityEngine
 			c.done = true;
 			c.owner.coroutines.Remove(c);
 			coroutines.Remove(c);
-			if (c.child != null)
+			if (c.child != null && c.child.nested)
 			{
 				Finish(c.child);
 			}
@@ -518,6 +518,7 @@ namespace UnityEngine
 					{
 						continue;
 					}
+					nested.nested |= current is IEnumerator;
 					nested.parent = c;
 					c.child = nested;
 				}
@@ -596,7 +597,7 @@ namespace UnityEngine
 					Collider b = colliders[j];
 					if ((a.isTrigger || b.isTrigger) && a.gameObjectRef != b.gameObjectRef && a.WorldBounds().Intersects(b.WorldBounds()))
 					{
-						now.Add((a, b));
+						now.Add(touching.Contains((b, a)) ? (b, a) : (a, b));
 					}
 				}
 			}
@@ -815,6 +816,9 @@ namespace UnityEngine
 		internal Coroutine parent;
 
 		internal Coroutine child;
+
+		// Started by a bare "yield return IEnumerator": it ends with the coroutine that waits on it.
+		internal bool nested;
 	}
 
 	public class YieldInstruction

@@ -243,13 +243,13 @@ namespace UnityEngine
 			return (string[])joysticks.Clone();
 		}
 
+		// No press or release is seen this frame; keys still held stay held.
 		public static void ResetInputAxes()
 		{
-			held.Clear();
 			heldLastFrame.Clear();
+			heldLastFrame.UnionWith(held);
 			down.Clear();
 			up.Clear();
-			axes.Clear();
 		}
 	}
 
@@ -257,7 +257,7 @@ namespace UnityEngine
 	{
 		private static Dictionary<string, JsonElement> values;
 
-		// The file that keeps the preferences: GAME_PLAYERPREFS, or playerprefs.json in the user's home.
+		// The file that keeps the preferences: GAME_PLAYERPREFS, or .game-playerprefs.json in the user's home.
 		public static string FilePath
 		{
 			get

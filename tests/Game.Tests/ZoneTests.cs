@@ -79,8 +79,6 @@ public class ZoneTests : GameTest
 		Assert.Empty(Engine.exceptions);
 	}
 
-	// The save screen's view (Prefab/UI/Save/SaveUi) is not in this tree: SaveOn instantiates the
-	// missing view, which throws.
 	[Fact]
 	public void TheSceneZoneLoadsItsLevelAtItsMarker()
 	{
