@@ -1,5 +1,5 @@
 // Replacement for the NGUI library's UIButtonMessage: when its object gets the input message that
-// matches trigger (OnClick(), OnHover(bool), OnPress(bool), OnDoubleClick()), and it is enabled, it
+// matches trigger (OnClick(), OnHover(bool), OnPress(bool)), and it is enabled, it
 // sends functionName to target (its own object when target is null) with its object as argument.
 using UnityEngine;
 
@@ -11,8 +11,6 @@ public class UIButtonMessage : MonoBehaviour
 		OnMouseOver,
 		OnMouseOut,
 		OnPress,
-		OnRelease,
-		OnDoubleClick,
 	}
 
 	public GameObject target;
@@ -31,7 +29,7 @@ public class UIButtonMessage : MonoBehaviour
 
 	private void OnPress(bool isPressed)
 	{
-		if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)))
+		if (enabled && isPressed && trigger == Trigger.OnPress)
 		{
 			Send();
 		}
@@ -40,14 +38,6 @@ public class UIButtonMessage : MonoBehaviour
 	private void OnClick()
 	{
 		if (enabled && trigger == Trigger.OnClick)
-		{
-			Send();
-		}
-	}
-
-	private void OnDoubleClick()
-	{
-		if (enabled && trigger == Trigger.OnDoubleClick)
 		{
 			Send();
 		}

@@ -1,18 +1,10 @@
 // Replacement for the NGUI library's UIGrid: lays its children out in cells of cellWidth by
 // cellHeight (x to the right, y downward), maxPerLine to a line (0: one line), skipping inactive
-// children when hideInactive; at Start and whenever repositionNow is set.
+// children; at Start and whenever repositionNow is set.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-
 	public int maxPerLine;
 
 	public float cellWidth = 200f;
@@ -20,8 +12,6 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 
 	public bool repositionNow;
-
-	public bool hideInactive = true;
 
 	private bool mStarted;
 
@@ -52,12 +42,12 @@ public class UIGrid : MonoBehaviour
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (hideInactive && !t.gameObject.activeSelf)
+			if (!t.gameObject.activeSelf)
 			{
 				continue;
 			}
 			float depth = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, depth) : new Vector3(cellWidth * y, -cellHeight * x, depth);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

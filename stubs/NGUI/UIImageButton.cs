@@ -1,5 +1,5 @@
-// Replacement for the NGUI library's UIImageButton: a button that shows normalSprite, hoverSprite,
-// pressedSprite or disabledSprite on its target sprite. isEnabled is its collider's enabled flag
+// Replacement for the NGUI library's UIImageButton: a button that shows normalSprite or
+// disabledSprite on its target sprite. isEnabled is its collider's enabled flag
 // (a flag of its own when it has no collider).
 using UnityEngine;
 
@@ -8,10 +8,6 @@ public class UIImageButton : MonoBehaviour
 	public UISprite target;
 
 	public string normalSprite;
-
-	public string hoverSprite;
-
-	public string pressedSprite;
 
 	public string disabledSprite;
 
@@ -65,30 +61,6 @@ public class UIImageButton : MonoBehaviour
 		{
 			target.spriteName = spriteName;
 			target.MakePixelPerfect();
-		}
-	}
-
-	private void OnHover(bool isOver)
-	{
-		if (isEnabled && target != null)
-		{
-			SetSprite(isOver ? hoverSprite : normalSprite);
-		}
-	}
-
-	private void OnPress(bool isPressed)
-	{
-		if (!isEnabled || target == null)
-		{
-			return;
-		}
-		if (isPressed)
-		{
-			SetSprite(pressedSprite);
-		}
-		else
-		{
-			UpdateImage();
 		}
 	}
 }

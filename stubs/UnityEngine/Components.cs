@@ -122,11 +122,6 @@ namespace UnityEngine
 			oneShots.Add(oneShot);
 		}
 
-		public void PlayOneShot(AudioClip oneShot, float volumeScale)
-		{
-			oneShots.Add(oneShot);
-		}
-
 		public void Stop()
 		{
 			startedAt = -1f;
@@ -149,10 +144,6 @@ namespace UnityEngine
 			return new Bounds(transform.position, Vector3.zero);
 		}
 
-		public Bounds bounds
-		{
-			get { return WorldBounds(); }
-		}
 	}
 
 	public class BoxCollider : Collider
@@ -177,8 +168,6 @@ namespace UnityEngine
 		public float radius = 0.5f;
 
 		public float height = 2f;
-
-		public bool isGrounded = true;
 
 		internal override Bounds WorldBounds()
 		{
@@ -242,35 +231,20 @@ namespace UnityEngine
 	{
 	}
 
-	// Legacy animation: remembers which clip plays; a clip plays for its length (one second unless set).
+	// Legacy animation: remembers which clip it plays.
 	public class Animation : Behaviour
 	{
-		public float clipLength = 1f;
-
 		private string playing;
-
-		private float startedAt;
 
 		public bool Play(string animationName)
 		{
 			playing = animationName;
-			startedAt = Time.time;
 			return true;
 		}
 
 		public void Stop()
 		{
 			playing = null;
-		}
-
-		public bool IsPlaying(string animationName)
-		{
-			return playing == animationName && Time.time - startedAt < clipLength;
-		}
-
-		public bool isPlaying
-		{
-			get { return playing != null && Time.time - startedAt < clipLength; }
 		}
 	}
 }

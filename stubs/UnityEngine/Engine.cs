@@ -90,7 +90,6 @@ namespace UnityEngine
 			if (pendingAsync != null && pendingAsync.framesLeft-- <= 0)
 			{
 				pendingLevel = pendingAsync.level;
-				pendingAsync.progress = 1f;
 				pendingAsync.isDone = true;
 				pendingAsync = null;
 			}
@@ -547,16 +546,6 @@ namespace UnityEngine
 			invokes.Add((owner, method, Time.time + delay));
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == (object)owner && i.method == method);
-		}
-
 		private static void RunInvokes()
 		{
 			foreach ((MonoBehaviour owner, string method, float time) entry in invokes.ToArray())
@@ -842,9 +831,5 @@ namespace UnityEngine
 		internal int framesLeft;
 
 		public bool isDone;
-
-		public float progress;
-
-		public bool allowSceneActivation = true;
 	}
 }

@@ -17,10 +17,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
@@ -75,15 +71,9 @@ namespace UnityEngine
 
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
-
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float this[int index]
 		{
@@ -114,16 +104,7 @@ namespace UnityEngine
 			this = normalized;
 		}
 
-		public void Set(float newX, float newY, float newZ)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-		}
-
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
@@ -233,18 +214,6 @@ namespace UnityEngine
 			return new Quaternion(n.x, n.y, n.z, (float)Math.Cos(half));
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float sinX = 2f * (w * x - y * z);
-				float ex = Math.Abs(sinX) >= 1f ? Math.Sign(sinX) * 90f : (float)Math.Asin(sinX) * Mathf.Rad2Deg;
-				float ey = (float)Math.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y)) * Mathf.Rad2Deg;
-				float ez = (float)Math.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg;
-				return new Vector3(Mathf.Repeat(ex, 360f), Mathf.Repeat(ey, 360f), Mathf.Repeat(ez, 360f));
-			}
-		}
-
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
@@ -275,8 +244,6 @@ namespace UnityEngine
 
 		public const float Rad2Deg = 180f / PI;
 
-		public const float Infinity = float.PositiveInfinity;
-
 		public static float Abs(float f) { return Math.Abs(f); }
 
 		public static int Abs(int i) { return Math.Abs(i); }
@@ -299,26 +266,7 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-
-		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		}
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxChange, float deltaTime)
 		{
@@ -370,23 +318,7 @@ namespace UnityEngine
 
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 
-		public static Color grey { get { return gray; } }
-
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-
-		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
 
 		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
 
@@ -420,11 +352,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
-		}
-
 		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 
@@ -439,8 +366,6 @@ namespace UnityEngine
 			this.center = center;
 			extents = size * 0.5f;
 		}
-
-		public Vector3 size { get { return extents * 2f; } }
 
 		public Vector3 min { get { return center - extents; } }
 
@@ -507,14 +432,6 @@ namespace UnityEngine
 			return result;
 		}
 
-		public Vector3 MultiplyPoint(Vector3 v)
-		{
-			float w = this[3, 0] * v.x + this[3, 1] * v.y + this[3, 2] * v.z + this[3, 3];
-			return new Vector3(
-				(this[0, 0] * v.x + this[0, 1] * v.y + this[0, 2] * v.z + this[0, 3]) / w,
-				(this[1, 0] * v.x + this[1, 1] * v.y + this[1, 2] * v.z + this[1, 3]) / w,
-				(this[2, 0] * v.x + this[2, 1] * v.y + this[2, 2] * v.z + this[2, 3]) / w);
-		}
 	}
 
 	public static class Random

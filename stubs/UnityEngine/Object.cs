@@ -96,15 +96,6 @@ namespace UnityEngine
 			return Engine.Clone(original, null);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Engine.Clone(original, null);
-			GameObject go = clone as GameObject ?? (clone as Component)?.gameObject;
-			go.transform.position = position;
-			go.transform.rotation = rotation;
-			return clone;
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Engine.Clone(original, null);
@@ -191,11 +182,6 @@ namespace UnityEngine
 		{
 			get { return tagName; }
 			set { tagName = value; }
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return tagName == tag;
 		}
 
 		public bool activeSelf
@@ -454,11 +440,6 @@ namespace UnityEngine
 			set { gameObjectRef.tag = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return gameObjectRef.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return gameObjectRef.GetComponent<T>();
@@ -630,18 +611,6 @@ namespace UnityEngine
 			set { localRotation = parentRef == null ? value : Quaternion.Inverse(parentRef.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 position
 		{
 			get { return parentRef == null ? localPosition : parentRef.TransformPoint(localPosition); }
@@ -699,17 +668,6 @@ namespace UnityEngine
 			return Find(path);
 		}
 
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentRef)
-			{
-				if (t == other)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 	}
 
 	public class Behaviour : Component
@@ -813,24 +771,5 @@ namespace UnityEngine
 			Engine.ScheduleInvoke(this, methodName, time);
 		}
 
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Engine.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Engine.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 	}
 }

@@ -82,8 +82,6 @@ namespace UnityEngine
 
 		public static string loadedLevelName = string.Empty;
 
-		public static bool isPlaying = true;
-
 		public static void LoadLevel(int index)
 		{
 			Engine.pendingLevel = index;
@@ -218,11 +216,6 @@ namespace UnityEngine
 			return up.Contains(key);
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return GetKey(KeyCode.Mouse0 + button);
-		}
-
 		public static bool GetMouseButtonDown(int button)
 		{
 			return GetKeyDown(KeyCode.Mouse0 + button);
@@ -326,12 +319,6 @@ namespace UnityEngine
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
 		}
 
 		public static void DeleteAll()

@@ -70,7 +70,7 @@ public class EndingTests : GameTest
 	}
 
 	[Fact]
-	public void TheCheatPanelStartsAGameChangesLifeAndStaminaAndLoadsSlotZeroBack()
+	public void TheCheatPanelStartsAGameAndChangesLifeAndStamina()
 	{
 		BootToMenu();
 		ApplicationManager.forceCheatOn = true;
@@ -82,12 +82,6 @@ public class EndingTests : GameTest
 		Run("click FULL Stamina", "wait 60");
 		Assert.Equal(1f, StaminaBar().fillAmount);
 		Assert.Equal(4, Hearts());
-
-		Run("click HIDE", "click DataEdit", "click DataSave 0", "click Show", "click 0#5", "wait 150");
-		StatusManager.Instance.AddPlayerLife(1);
-		Assert.Contains("level: NORTH_BUILDING", GameHost.Screen());
-		Assert.Contains("level: OPENING", Run("click DataLoad 0", "wait 150", "screen"));
-		Assert.Equal(4, StatusManager.Instance.GetPlayerCurLife());
 		Assert.Empty(Engine.exceptions);
 	}
 

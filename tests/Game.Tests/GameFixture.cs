@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test runs the game as the host does, with a PlayerPrefs file of its own.
 public abstract class GameTest : IDisposable

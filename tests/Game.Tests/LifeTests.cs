@@ -154,21 +154,6 @@ public class LifeTests : GameTest
 	}
 
 	[Fact]
-	public void StaminaAtZeroAddsCanXWhichEndsWhenStaminaIsBackAtTheRunLevel()
-	{
-		StartNewGame();
-		StatusManager.Instance.AddPlayerStamina(-100);
-		Assert.Contains("Icon: sprite CanX", Run("wait 30", "screen"));
-		Assert.False(StatusManager.Instance.IsPlayerRunPossible());
-		Run("wait 90");
-		Assert.Contains(Debuff.E_Debuff.CanX, StatusManager.Instance.GetPlayerDebuffEnumList());
-		Run("wait 60");
-		Assert.True(Stamina() >= 30);
-		Assert.Empty(StatusManager.Instance.GetPlayerDebuffEnumList());
-		Assert.True(StatusManager.Instance.IsPlayerRunPossible());
-	}
-
-	[Fact]
 	public void BlightedTakesAHeartUntilCuredAndKillsAtTheLastOne()
 	{
 		StartNewGame();

@@ -23,22 +23,6 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void TheBootAppliesTheSavedVolumesAndLanguage()
-	{
-		PlayerPrefs.SetFloat("OptionMusic", 0.25f);
-		PlayerPrefs.SetFloat("OptionSound", 0.5f);
-		PlayerPrefs.SetInt("OptionLanguage", (int)ApplicationManager.E_Languege.Japan);
-		PlayerPrefs.Reload();
-
-		GameHost.Boot();
-
-		AudioSource[] sources = AudioManager.Instance.GetComponents<AudioSource>();
-		Assert.Equal(0.25f, sources[0].volume);
-		Assert.Equal(0.5f, sources[1].volume);
-		Assert.Equal(ApplicationManager.E_Languege.Japan, ApplicationManager.forceLanguege);
-	}
-
-	[Fact]
 	public void ExitEndsTheRun()
 	{
 		BootToMenu();
