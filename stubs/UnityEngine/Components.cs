@@ -208,7 +208,7 @@ namespace UnityEngine
 		public int sortingOrder;
 
 		[SerializeField]
-		private Material sharedMaterialRef;
+		private Material sharedMaterialRef = null;
 
 		private Material instance;
 
