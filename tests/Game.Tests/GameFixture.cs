@@ -45,6 +45,12 @@ public abstract class GameTest : IDisposable
 		Run("press E", "wait 60");
 	}
 
+	protected static void StartNewGame()
+	{
+		BootToMenu();
+		NewGameFromMenu();
+	}
+
 	// From the title menu: New, the cut scene skipped, until the player stands in the opening.
 	protected static GameObject NewGameFromMenu()
 	{

@@ -5,12 +5,6 @@ using Xunit;
 // Life, damage and debuffs, the game over screen and the pause menu (50 frames a second).
 public class LifeTests : GameTest
 {
-	private static void StartNewGame()
-	{
-		BootToMenu();
-		NewGameFromMenu();
-	}
-
 	// An event zone as a level holds it, on the player, so that it fires on entry.
 	private static void Zone(EventNavigator.eEventNaviType type, Debuff.E_Debuff debuff, int lifeAddValue)
 	{

@@ -98,12 +98,6 @@ public class SaveLoadTests : GameTest
 		Assert.Empty(Engine.exceptions);
 	}
 
-	private static void StartNewGame()
-	{
-		BootToMenu();
-		NewGameFromMenu();
-	}
-
 	// A save point as a level holds it: an inactive object given its inspector values, then woken.
 	private static void SavePoint(string saveEventId, float offsetX)
 	{
