@@ -382,7 +382,11 @@ public class OptionUiManager : UiBase
 
     public override void Hide()
     {
-        UiManager.Instance.PlayerUIShowMode(false);
+        // Under the pause menu the player stays stopped until the pause menu closes.
+        if (!ApplicationManager.isStop)
+        {
+            UiManager.Instance.PlayerUIShowMode(false);
+        }
         // The options object is destroyed on close; Show must be called again on a new instance.
         Object.Destroy(base.gameObject);
     }

@@ -65,7 +65,11 @@ public class TutorialManager : UiBase
 
 	public override void Hide()
 	{
-		UiManager.Instance.PlayerUIShowMode(false);
+		// Under the pause menu the player stays stopped until the pause menu closes.
+		if (!ApplicationManager.isStop)
+		{
+			UiManager.Instance.PlayerUIShowMode(false);
+		}
 		this.StopCoroutine("KeyInputCoroutine");
 		this.eventFunc = null;
 		// The screen is destroyed on close; Show must be called again on a new instance.
@@ -195,12 +199,18 @@ public class TutorialManager : UiBase
 		this.SetPage(this.pageNum + 1);
 	}
 
+	/// <summary>
+	/// Opened by the pause menu, the end event runs; opened from the HUD, the screen manager closes
+	/// it, so it stops tracking it.
+	/// </summary>
 	private void BackEvent()
 	{
-		if (this.eventFunc != null)
+		if (this.eventFunc == null)
 		{
-			this.eventFunc();
+			UiManager.Instance.CurrentUiHide();
+			return;
 		}
+		this.eventFunc();
 		this.Hide();
 	}
 

@@ -211,8 +211,9 @@ public class UiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Tutorial, option, album, load and save screens are shown without becoming currentUiBase, so
-    /// CurrentUiHide and eCurViewUI do not track them.
+    /// Option, album, load and save screens, and the tutorial opened here, are shown without
+    /// becoming currentUiBase, so CurrentUiHide and eCurViewUI do not track them; UiShowOrHide
+    /// tracks the tutorial it opens.
     /// </summary>
     public TutorialManager TutorialOn()
     {
@@ -414,7 +415,9 @@ public class UiManager : MonoBehaviour
                 NoteOn();
                 break;
             case E_CurViewUI.TUTORIAL:
-                TutorialOn();
+                currentUiBase = TutorialOn();
+                if (null != currentUiBase)
+                    eCurViewUI = E_CurViewUI.TUTORIAL;
                 break;
             }
         }

@@ -90,7 +90,10 @@ public class HudTests : GameTest
 
 		Run("click Bag", "wait 2");
 		Assert.NotNull(GameObject.Find("BagUI"));
-		Run("press Q", "wait 2");
+		Assert.Null(GameObject.Find("TutorialUi"));
+		Run("press Q", "press H", "wait 2");
+		Assert.NotNull(GameObject.Find("TutorialUi"));
+		Run("press H", "wait 2");
 		Assert.Equal(0, EtcUi().childCount);
 		Assert.Empty(Engine.exceptions);
 	}

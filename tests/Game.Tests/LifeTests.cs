@@ -272,7 +272,10 @@ public class LifeTests : GameTest
 		string back = Run("press Q", "wait 5", "screen");
 		Assert.DoesNotContain("Title: \"Options\"", back);
 		Assert.Contains("Continue: sprite Continue", back);
-		Run("press UpArrow", "press UpArrow", "press UpArrow", "press E", "wait 5");
+		Run("press UpArrow", "wait 5");
+		Assert.Equal("Tutorial", GameObject.Find("Arrow").transform.parent.name);
+		Assert.Equal(MoveChar.ESTATE_MODE.SHOW_SYSTEM_TEXT, MoveChar.FindPlayer().GetState());
+		Run("press UpArrow", "press UpArrow", "press E", "wait 5");
 
 		Zone(EventNavigator.eEventNaviType.LIFE_ADD, Debuff.E_Debuff.None, -9);
 		string load = Run("wait 70", "press E", "wait 5", "screen");
