@@ -111,10 +111,12 @@ public static class GameHost
 		Frames(1);
 	}
 
+	// As the interface library, it reaches no object whose collider is switched off.
 	private static bool Send(string name, string message, object value)
 	{
 		GameObject target = GameObject.Find(name);
-		if (target == null)
+		Collider collider = target != null ? target.GetComponent<Collider>() : null;
+		if (target == null || (collider != null && !collider.enabled))
 		{
 			return false;
 		}

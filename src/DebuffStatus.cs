@@ -12,7 +12,7 @@ public class DebuffStatus : MonoBehaviour
 	private const string DebuffIconPrefabPath = "Prefab/UI/DebuffIcon";
 
 	/// <summary>
-	/// Spacing of the icons when the HUD parent has no UIGrid to lay them out.
+	/// Spacing of the icons, laid out in a row from the left of the HUD parent.
 	/// </summary>
 	private const float IconGapX = 70.0f;
 

@@ -12,6 +12,12 @@ public class LocalizationLabel : MonoBehaviour
 	[SerializeField]
 	private string textId = string.Empty;
 
+	/// <summary>
+	/// Zero sets no size; above zero, Reset applies it through the label's scale.
+	/// </summary>
+	[SerializeField]
+	private float fontSize = 0f;
+
 	void OnEnable()
 	{
 		Reset();
@@ -31,13 +37,18 @@ public class LocalizationLabel : MonoBehaviour
 		{
 			LocalizationManager.Instance.SetLocalFont(m_Label);
 		}
+
+		if (CheckSettingFontSize())
+		{
+			transform.localScale = new Vector3(fontSize, fontSize, 1);
+		}
 	}
 
 	/// <summary>
-	/// False: this component sets no font size, so callers size the label themselves.
+	/// True when this component sets the font size itself, so callers leave the label's size alone.
 	/// </summary>
 	public bool CheckSettingFontSize()
 	{
-		return false;
+		return fontSize > 0f;
 	}
 }

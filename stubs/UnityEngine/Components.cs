@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		public float orthographicSize = 5f;
 
-		public bool orthographic = true;
-
 		public float depth;
 
 		public Matrix4x4 projectionMatrix = Matrix4x4.identity;
@@ -231,20 +229,16 @@ namespace UnityEngine
 	{
 	}
 
-	// Legacy animation: remembers which clip it plays.
+	// Legacy animation: nothing is drawn, so a clip plays at once and stops.
 	public class Animation : Behaviour
 	{
-		private string playing;
-
 		public bool Play(string animationName)
 		{
-			playing = animationName;
 			return true;
 		}
 
 		public void Stop()
 		{
-			playing = null;
 		}
 	}
 }

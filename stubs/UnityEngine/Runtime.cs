@@ -107,21 +107,22 @@ namespace UnityEngine
 		public int height;
 	}
 
+	// Keeps the window mode and size in the preferences file, so a new run comes up as the last one left it.
 	public static class Screen
 	{
-		public static int width = 1920;
+		public static int width { get { return PlayerPrefs.GetInt("Screen width", 1920); } }
 
-		public static int height = 1080;
+		public static int height { get { return PlayerPrefs.GetInt("Screen height", 1080); } }
 
-		public static bool fullScreen = true;
+		public static bool fullScreen { get { return PlayerPrefs.GetInt("Screen fullScreen", 1) == 1; } }
 
 		public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080 }; } }
 
 		public static void SetResolution(int newWidth, int newHeight, bool full)
 		{
-			width = newWidth;
-			height = newHeight;
-			fullScreen = full;
+			PlayerPrefs.SetInt("Screen width", newWidth);
+			PlayerPrefs.SetInt("Screen height", newHeight);
+			PlayerPrefs.SetInt("Screen fullScreen", full ? 1 : 0);
 		}
 	}
 

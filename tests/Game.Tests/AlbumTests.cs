@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -69,28 +68,25 @@ public class AlbumTests : GameTest
 	[Fact]
 	public void TheRecordMergesTheSlotsThatFitAndAddClearSavesIt()
 	{
-		GameObject managers = new GameObject("Managers", typeof(AchievementManager), typeof(DataManager));
-		AchievementManager achievements = managers.GetComponent<AchievementManager>();
-		achievements.Init();
-		DataManager data = managers.GetComponent<DataManager>();
-		data.Init();
+		StartNewGame();
+		AchievementManager achievements = AchievementManager.Instance;
+		DataManager data = DataManager.Instance;
 
 		// Slots 0 and 2 cleared A_5 and A_9; slot 3 holds one entry too many, so its A_1 is not merged.
-		List<Achievement> first = null, second = null, tooLong = null;
-		achievements.GetTempAchiveList(ref first);
-		achievements.GetTempAchiveList(ref second);
-		achievements.GetTempAchiveList(ref tooLong);
-		first[4].clear = true;
-		second[8].clear = true;
-		tooLong[0].clear = true;
-		tooLong.Add(tooLong[1]);
-		List<DataManager.InGameSaveData> slots = new List<DataManager.InGameSaveData>();
-		foreach (List<Achievement> list in new[] { first, null, second, tooLong })
+		foreach ((int slot, string cleared) in new[] { (0, "A_5"), (2, "A_9"), (3, "A_1") })
 		{
-			slots.Add(new DataManager.InGameSaveData { isEmptyData = list == null, Achi_List = list });
+			achievements.AddClear(cleared);
+			if (slot == 3)
+			{
+				achievements.GetList().Add(achievements.GetList()[1]);
+			}
+			data.Save(slot, string.Empty);
+			achievements.SetList(null);
 		}
-		FieldInfo dataKey = typeof(DataManager).GetField("dataKey", BindingFlags.NonPublic | BindingFlags.Static);
-		SaveUtility.SavePrefs((string)dataKey.GetRawConstantValue(), slots);
+		// A record kept from before it held a list, so the next read merges the slots.
+		DataManager.OutGameSaveData kept = data.GetLoadOutGameData();
+		kept.AchievementList = null;
+		data.SaveOutGameData(kept);
 
 		achievements.AddClear("A_3");
 		PlayerPrefs.Reload();

@@ -48,6 +48,27 @@ public class EndingTests : GameTest
 	}
 
 	[Fact]
+	public void TheClearCountButtonsSwapACostumeAtItsRowsCountAndBackBelowIt()
+	{
+		BootToMenu();
+		ApplicationManager.forceCheatOn = true;
+		// A costume object as a level holds it: the row's two children under its check name.
+		GameObject costume = new GameObject("Costume");
+		GameObject before = new GameObject("Before");
+		GameObject after = new GameObject("After");
+		before.transform.parent = costume.transform;
+		after.transform.parent = costume.transform;
+		costume.AddComponent<ActiveCostumeForOutGameData>();
+		Assert.Equal((true, false), (before.activeSelf, after.activeSelf));
+
+		Run("click Show", "click SHOW_EDIT", "click DataEdit", "click ClearCount+");
+		Assert.Equal((false, true), (before.activeSelf, after.activeSelf));
+		Run("click ClearCount-");
+		Assert.Equal((true, false), (before.activeSelf, after.activeSelf));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void TheCheatPanelMovesToTheLevelAndMarkerOfTheButton()
 	{
 		BootToMenu();

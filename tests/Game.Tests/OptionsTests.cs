@@ -48,8 +48,9 @@ public class OptionsTests : GameTest
 		Assert.Empty(Engine.exceptions);
 
 		PlayerPrefs.Reload();
-		OpenOptions();
+		GameHost.Boot();
 		Assert.Equal(0.9f, MusicVolume(), 4);
+		OpenOptions();
 		Assert.Equal(0.9f, GameObject.Find("MusicFill").GetComponent<UISprite>().fillAmount, 4);
 	}
 
@@ -98,37 +99,30 @@ public class OptionsTests : GameTest
 	{
 		GameHost.Boot();
 		ApplicationManager app = Object.FindObjectOfType<ApplicationManager>();
-		try
-		{
-			ApplicationManager.SetScreen(2560, 1080, false);
-			GameHost.Frames(110);
-			Assert.Equal(new Rect(0.125f, 0f, 0.75f, 1f), app.m_UiCamera.rect);
-			Assert.Equal(new Rect(0f, 0f, 0.125f, 1f), app.m_LeftScissorCamera.rect);
-			Assert.Equal(new Rect(0.875f, 0f, 0.125f, 1f), app.m_RightCamera.rect);
-			Assert.True(app.m_LeftScissorCamera.gameObject.activeSelf && app.m_RightCamera.gameObject.activeSelf);
-			Assert.False(app.m_TopScissorCamera.gameObject.activeSelf || app.m_BottomScissorCamera.gameObject.activeSelf);
-			Assert.Equal(65.625f, app.m_MoveCamera.orthographicSize, 3);
+		ApplicationManager.SetScreen(2560, 1080, false);
+		GameHost.Frames(110);
+		Assert.Equal(new Rect(0.125f, 0f, 0.75f, 1f), app.m_UiCamera.rect);
+		Assert.Equal(new Rect(0f, 0f, 0.125f, 1f), app.m_LeftScissorCamera.rect);
+		Assert.Equal(new Rect(0.875f, 0f, 0.125f, 1f), app.m_RightCamera.rect);
+		Assert.True(app.m_LeftScissorCamera.gameObject.activeSelf && app.m_RightCamera.gameObject.activeSelf);
+		Assert.False(app.m_TopScissorCamera.gameObject.activeSelf || app.m_BottomScissorCamera.gameObject.activeSelf);
+		Assert.Equal(65.625f, app.m_MoveCamera.orthographicSize, 3);
 
-			ApplicationManager.SetScreen(1280, 1024, false);
-			GameHost.Frames(110);
-			Assert.Equal(new Rect(0f, 0.1484375f, 1f, 0.703125f), app.m_UiCamera.rect);
-			Assert.Equal(new Rect(0f, 0f, 1f, 0.1484375f), app.m_TopScissorCamera.rect);
-			Assert.Equal(new Rect(0f, 0.8515625f, 1f, 0.1484375f), app.m_BottomScissorCamera.rect);
-			Assert.False(app.m_LeftScissorCamera.gameObject.activeSelf || app.m_RightCamera.gameObject.activeSelf);
-			Assert.Equal(56f, app.m_MoveCamera.orthographicSize);
+		ApplicationManager.SetScreen(1280, 1024, false);
+		GameHost.Frames(110);
+		Assert.Equal(new Rect(0f, 0.1484375f, 1f, 0.703125f), app.m_UiCamera.rect);
+		Assert.Equal(new Rect(0f, 0f, 1f, 0.1484375f), app.m_TopScissorCamera.rect);
+		Assert.Equal(new Rect(0f, 0.8515625f, 1f, 0.1484375f), app.m_BottomScissorCamera.rect);
+		Assert.False(app.m_LeftScissorCamera.gameObject.activeSelf || app.m_RightCamera.gameObject.activeSelf);
+		Assert.Equal(56f, app.m_MoveCamera.orthographicSize);
 
-			ApplicationManager.SetScreen(1280, 720, false);
-			GameHost.Frames(110);
-			Assert.Equal((1920, 1080, false), (Screen.width, Screen.height, Screen.fullScreen));
-			Assert.Equal(new Rect(0f, 0f, 1f, 1f), app.m_UiCamera.rect);
-			Assert.False(app.m_TopScissorCamera.gameObject.activeSelf || app.m_BottomScissorCamera.gameObject.activeSelf);
-			Assert.Equal(50f, app.m_MoveCamera.orthographicSize);
-			Assert.Equal(1f, Time.timeScale);
-		}
-		finally
-		{
-			Screen.SetResolution(1920, 1080, true);
-		}
+		ApplicationManager.SetScreen(1280, 720, false);
+		GameHost.Frames(110);
+		Assert.Equal((1920, 1080, false), (Screen.width, Screen.height, Screen.fullScreen));
+		Assert.Equal(new Rect(0f, 0f, 1f, 1f), app.m_UiCamera.rect);
+		Assert.False(app.m_TopScissorCamera.gameObject.activeSelf || app.m_BottomScissorCamera.gameObject.activeSelf);
+		Assert.Equal(50f, app.m_MoveCamera.orthographicSize);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
