@@ -115,8 +115,12 @@ public static class GameHost
 	private static bool Send(string name, string message, object value)
 	{
 		GameObject target = GameObject.Find(name);
-		Collider collider = target != null ? target.GetComponent<Collider>() : null;
-		if (target == null || (collider != null && !collider.enabled))
+		if (target == null)
+		{
+			return false;
+		}
+		Collider collider = target.GetComponent<Collider>();
+		if (collider != null && !collider.enabled)
 		{
 			return false;
 		}

@@ -382,11 +382,7 @@ public class OptionUiManager : UiBase
 
     public override void Hide()
     {
-        // Under the pause menu the player stays stopped until the pause menu closes.
-        if (!ApplicationManager.isStop)
-        {
-            UiManager.Instance.PlayerUIShowMode(false);
-        }
+        UiManager.Instance.PlayerUIShowMode(false);
         // The options object is destroyed on close; Show must be called again on a new instance.
         Object.Destroy(base.gameObject);
     }

@@ -65,11 +65,7 @@ public class TutorialManager : UiBase
 
 	public override void Hide()
 	{
-		// Under the pause menu the player stays stopped until the pause menu closes.
-		if (!ApplicationManager.isStop)
-		{
-			UiManager.Instance.PlayerUIShowMode(false);
-		}
+		UiManager.Instance.PlayerUIShowMode(false);
 		this.StopCoroutine("KeyInputCoroutine");
 		this.eventFunc = null;
 		// The screen is destroyed on close; Show must be called again on a new instance.

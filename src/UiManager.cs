@@ -211,9 +211,9 @@ public class UiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Option, album, load and save screens, and the tutorial opened here, are shown without
-    /// becoming currentUiBase, so CurrentUiHide and eCurViewUI do not track them; UiShowOrHide
-    /// tracks the tutorial it opens.
+    /// Like the option, album, load and save screens, the tutorial is shown here without becoming
+    /// currentUiBase: the pause menu keeps it as its own child. UiShowOrHide, which opens it from
+    /// the HUD, makes it the tracked screen.
     /// </summary>
     public TutorialManager TutorialOn()
     {
@@ -380,7 +380,9 @@ public class UiManager : MonoBehaviour
 
         if (isOn)
             playerMoveCharScript.SetStateMode(MoveChar.ESTATE_MODE.SHOW_SYSTEM_TEXT);
-        else
+        // Under the pause menu the player stays stopped, whichever child screen closes, until the
+        // pause menu itself closes.
+        else if (!ApplicationManager.isStop)
         {
             playerMoveCharScript.SetStateModeAndHideCheck(MoveChar.ESTATE_MODE.MOVE);
             mainGameUi.GetMainGameUiHandler().AllActiveButton( true );

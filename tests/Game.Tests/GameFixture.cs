@@ -15,6 +15,8 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", prefsFile);
 		PlayerPrefs.Reload();
 		Engine.Reset();
+		// A new run starts unpaused; a test may end with the pause menu open.
+		ApplicationManager.isStop = false;
 	}
 
 	public void Dispose()
