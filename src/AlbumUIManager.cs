@@ -206,7 +206,15 @@ public class AlbumUIManager : UiBase
 
         Achievement achi = GetAchievemet(_albumList.Rows[selectedItemNum].Achievement_ID);
 
-        // achi is not checked for null here, unlike in ResetAlbum.
+        // A row missing from the save shows an empty description, as its cell stays hidden in
+        // ResetAlbum.
+        if (achi == null)
+        {
+            itemDes1.text = string.Empty;
+            uiTexture.mainTexture = null;
+            uiTexture.gameObject.SetActive(false);
+            return;
+        }
         if (!achi.clear && !ApplicationManager.forceAllAlbumOn)
         {
             // Locked entries show the clue text and never load the image.

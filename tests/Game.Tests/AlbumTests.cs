@@ -50,6 +50,21 @@ public class AlbumTests : GameTest
 	}
 
 	[Fact]
+	public void AnEntryMissingFromTheRecordOpensWithNoDescription()
+	{
+		GameHost.Boot();
+		DataManager.OutGameSaveData kept = DataManager.Instance.GetLoadOutGameData();
+		kept.AchievementList.RemoveAll(t => t.id == "A_1");
+		DataManager.Instance.SaveOutGameData(kept);
+		PlayerPrefs.Reload();
+		BootToMenu();
+
+		Assert.Contains("Des: \"\"", OpenAlbum());
+		Assert.Contains("Des: \"Clue to how album picture 2 is unlocked.\"", Run("press D", "screen"));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void AllAlbumOnOpensEveryEntry()
 	{
 		GameHost.Boot();
