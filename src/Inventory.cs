@@ -85,7 +85,7 @@ public class Inventory : MonoBehaviour
     public bool IsUseable()
     {
         // Same bound as ResetItemDes: a cursor on an empty slot means nothing to use.
-        if (selectedItemNum >= _InventoryItemList.Count)
+        if (_InventoryItemList == null || selectedItemNum >= _InventoryItemList.Count)
         {
             return false;
         }
@@ -93,7 +93,7 @@ public class Inventory : MonoBehaviour
     }
     public bool IsRemovePossible()
     {
-        if (selectedItemNum >= _InventoryItemList.Count)
+        if (_InventoryItemList == null || selectedItemNum >= _InventoryItemList.Count)
         {
             return false;
         }
