@@ -66,7 +66,7 @@ public class LocalizationManager : MonoBehaviour
             return;
         }
         // Without a DB, localDataList stays null and the font, texture and atlas getters return
-        // null.
+        // the English ones.
         localDataList = localDB.GetLocalDataList();
     }
 
@@ -75,7 +75,7 @@ public class LocalizationManager : MonoBehaviour
     /// </summary>
 	public int GetActiveLanguegeValueFromLoadData(int value)
     {
-        // Assumes localDataList holds at least 11 entries; a shorter list throws here.
+        // A language past the end of a shorter list counts as active, as in GetTextArray.
         int maxLength = 11;
 
         // Counts active languages up to and including value, so the result is value's position
@@ -83,7 +83,7 @@ public class LocalizationManager : MonoBehaviour
         int selectIdx = -1;
         for (int i = 0; i < maxLength; i++)
         {
-            if (localDataList[i].isActive)
+            if (localDataList.Count <= i || localDataList[i].isActive)
             {
                 selectIdx++;
             }
@@ -112,7 +112,7 @@ public class LocalizationManager : MonoBehaviour
 
         for (int i = 0; i < maxLength; i++)
         {
-            if (localDataList[i].isActive)
+            if (localDataList.Count <= i || localDataList[i].isActive)
                 localEnglish.Add((ApplicationManager.E_Languege)i);
         }
 
@@ -146,14 +146,14 @@ public class LocalizationManager : MonoBehaviour
         for (int i = 0; i < maxLength; i++)
         {
             
-            // The enum name stands in only when the list is short, but the isActive check below
-            // still indexes the list, so a short list throws anyway.
+            // The enum name stands in for a language past the end of a shorter list, which has no
+            // isActive flag and so is listed.
             if (localDataList.Count > i)
                 countryString = DBRoader.Instance.GetText(localDataList[i].selectTextId);
             else
                 countryString = ((ApplicationManager.E_Languege)i).ToString();
 
-            if (localDataList[i].isActive)
+            if (localDataList.Count <= i || localDataList[i].isActive)
             {
                 retStringArray.Add(countryString);
             }
@@ -194,10 +194,9 @@ public class LocalizationManager : MonoBehaviour
     /// <param name="eLanguage">Language.</param>
     UIFont GetLocalFont(ApplicationManager.E_Languege eLanguage)
     {
-        UIFont localFont = null;
+        UIFont localFont = fontEng;
 
-        // When localDataList is null the English fallback is not used and null is returned, so a
-        // label ends up with no font.
+        // When localDataList is null the English font is returned.
         if (localDataList != null)
         {
             LocalizationData localData = GetLocalizationData(eLanguage);
@@ -213,7 +212,7 @@ public class LocalizationManager : MonoBehaviour
     /// <param name="eLanguage">Language.</param>
     Texture2D[] GetLocalTextureArray(ApplicationManager.E_Languege eLanguage)
     {
-        Texture2D[] localTextArray = null;
+        Texture2D[] localTextArray = textureArray_Eng;
 
         if (localDataList != null)
         {
@@ -232,7 +231,7 @@ public class LocalizationManager : MonoBehaviour
     /// <param name="eLanguage">Language.</param>
     UIAtlas []  GetLocalAtlasArray(ApplicationManager.E_Languege eLanguage)
     {
-        UIAtlas[]  localAtlasArray = null ;
+        UIAtlas[]  localAtlasArray = AtlasArray_Eng ;
 
         if (localDataList != null)
         {

@@ -95,6 +95,27 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
+	public void AShortLanguageListNamesTheRestAndNoListGivesTheEnglishFont()
+	{
+		BootToMenu();
+		Object.FindObjectOfType<LocalizationDB>().GetLocalDataList().RemoveRange(7, 4);
+		Run("press S", "press S", "press S", "press E", "wait 2");
+		Assert.Contains("LanguageValue: \"English\"", GameHost.Screen());
+		LocalizationManager manager = LocalizationManager.Instance;
+		Assert.Equal(new[] { "English", "Korean", "Japanese", "Turkey", "German", "Spanish", "Ukrainian" }, manager.GetTextArray());
+		Assert.Equal(ApplicationManager.E_Languege.Turkey, manager.GetActiveLanguegeEnumValue(3));
+		Assert.Equal(6, manager.GetActiveLanguegeValueFromLoadData((int)ApplicationManager.E_Languege.Ukrainian));
+
+		// A manager whose database is not there.
+		GameObject bare = Object.Instantiate(manager.gameObject);
+		Object.DestroyImmediate(bare.GetComponent<LocalizationDB>());
+		bare.GetComponent<LocalizationManager>().Init();
+		UILabel label = new GameObject("Label").AddComponent<UILabel>();
+		LocalizationManager.Instance.SetLocalFont(label);
+		Assert.Equal("Font_Eng", label.font.name);
+	}
+
+	[Fact]
 	public void SetScreenLetterboxesOtherShapesAndTurnsSixteenByNineIntoFullHd()
 	{
 		GameHost.Boot();
