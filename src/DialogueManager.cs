@@ -355,7 +355,7 @@ public class DialogueManager : MonoBehaviour
                                 // typed but unseen because textPlay is emptied.
                                 string checkSpeedFormat = textTemp.Substring(i + 2, count - 2);
                                 float speedValue = 0.0f;
-                                if (float.TryParse(checkSpeedFormat, out speedValue))
+                                if (float.TryParse(checkSpeedFormat, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out speedValue))
                                 {
                                     defTextSpeed = speedValue;
                                     Utility.Log("textSpeedChane TextSpeed : " + speedValue);

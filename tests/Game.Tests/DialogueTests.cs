@@ -141,6 +141,26 @@ public class DialogueTests : GameTest
 	}
 
 	[Fact]
+	public void SpeedTagsAreReadTheSameWhereTheDecimalMarkIsAComma()
+	{
+		NewGame();
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ru-RU");
+		try
+		{
+			DialogueManager.Instance.EventProcess(new[] { "E_8" }, false);
+			GameHost.Frames(8);
+			Assert.Equal("S", DialogueManager.Instance._uiDialogue.text1Label.text);
+			GameHost.Frames(60);
+			Assert.Equal("Slow [00FF00]go[-]", DialogueManager.Instance._uiDialogue.text1Label.text);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
 	public void AMessageWaitsForEOrAClickAndTheYesNoArrowsChooseTheAnswer()
 	{
 		NewGame();
