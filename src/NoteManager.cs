@@ -328,14 +328,14 @@ public class NoteManager : UiBase
     {
         num = Mathf.Clamp(num, 0, categoryMax - 1);
          
-        // This is placed before the early return, so picking the current category again still
-        // scrolls back to the top.
-        uiGrid.transform.localPosition = new Vector3(uiGrid.transform.localPosition.x, gridStartPosY, uiGrid.transform.localPosition.z);
-
+        // Picking the current category again changes nothing, so the grid, the visible window and
+        // the selection stay in step.
         if (selectCategoryNum == num)
         {
             return;
         }
+
+        uiGrid.transform.localPosition = new Vector3(uiGrid.transform.localPosition.x, gridStartPosY, uiGrid.transform.localPosition.z);
         for (int i = 0; i < categoryBtnArray.Length; i++)
         {
             categoryBtnArray[i].isEnabled = false;
