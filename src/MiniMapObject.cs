@@ -36,7 +36,7 @@ public class MiniMapObject : MonoBehaviour {
             mapName = this.gameObject.name;
 
         goMap = GameObject.Find(mapName);   
-        goQuest = gameObject.GetComponentsInChildren<UISprite>(true)[0];
+        goQuest = gameObject.GetComponentInChildren<UISprite>(true);
 
         ActiveQuest();
     }
@@ -50,7 +50,7 @@ public class MiniMapObject : MonoBehaviour {
         goQuest.gameObject.SetActive( false );
 
         // The two lists are read pairwise; entry i of the end list closes entry i of the start
-        // list.
+        // list, and a start entry with no end entry is never closed.
         if( true == string.IsNullOrEmpty(startQuestViewQuestIds) && true == string.IsNullOrEmpty(endQuestViewQuestIds) )
             return;
 
@@ -65,7 +65,7 @@ public class MiniMapObject : MonoBehaviour {
         for( int i=0; i<length; i++ )
         {
             bool startQuestClear = QuestManager.Instance.IsClearQuest( startQuestIds[i] );
-            endQuestClear = QuestManager.Instance.IsClearQuest( endQuestIds[i] );
+            endQuestClear = i < endQuestIds.Length && QuestManager.Instance.IsClearQuest( endQuestIds[i] );
 
             if( true == startQuestClear )
             {

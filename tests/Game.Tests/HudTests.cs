@@ -166,6 +166,9 @@ public class HudTests : GameTest
 		Assert.Equal(0f, grid.localPosition.y);
 		Run("press DownArrow", "press DownArrow");
 		Assert.Equal(40f, grid.localPosition.y);
+		// Left on the first page keeps the scrolled list with its selection.
+		Run("press LeftArrow");
+		Assert.Equal(40f, grid.localPosition.y);
 		Assert.NotNull(GameObject.Find("Note_60").transform.Find("Arrow"));
 
 		ItemManager.Instance.lastGetNoteId = "I_2";
@@ -202,6 +205,21 @@ public class HudTests : GameTest
 		QuestManager.Instance.ClearQuest("Q_450");
 		Assert.Equal(new[] { "MiniMap_BrokenMain", "MiniMap_BrokenNorth" }, OpenMaps());
 		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AMapPlaceWithoutAMarkerOrWithFewerEndQuestsStillSetsUp()
+	{
+		InLevel(SceneManagerComa.E_SCENE_LEVEL.OPENING, "Q_15", "Q_16");
+		new GameObject("Bare").AddComponent<MiniMapObject>().Init();
+
+		// Q_16 has no end quest, so its marker shows though Q_15's pair is over.
+		GameObject place = Object.Instantiate(Resources.Load("Prefab/UI/MiniMap/Scene/MiniMap_Opening") as GameObject).transform.Find("MapGroup/Classroom_2A").gameObject;
+		QuestManager.Instance.ClearQuest("Q_20");
+		MiniMapObject map = place.GetComponent<MiniMapObject>();
+		typeof(MiniMapObject).GetField("startQuestViewQuestIds", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(map, "Q_15,Q_16");
+		map.Init();
+		Assert.True(place.transform.Find("Quest").gameObject.activeSelf);
 	}
 
 	[Fact]
