@@ -112,7 +112,7 @@ namespace Google2u
 				// were loaded in rowIds order.
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}
@@ -126,7 +126,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}

@@ -140,7 +140,7 @@ namespace Google2u
 	            // holds at least (int)in_RowID + 1 entries in enum order.
 	            entry = Rows[(int)in_RowID];
 	        }
-	        catch (System.Collections.Generic.KeyNotFoundException e)
+	        catch (System.ArgumentOutOfRangeException e)
 	        {
 	            Debug.LogError(in_RowID + " not found: " + e.Message);
 	        }
@@ -162,7 +162,7 @@ namespace Google2u
 				// Active_10 reads Rows[9], the tenth row added since the last Clear.
 				entry = Rows[(int)in_RowID];
 			}
-			catch (System.Collections.Generic.KeyNotFoundException e)
+			catch (System.ArgumentOutOfRangeException e)
 			{
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

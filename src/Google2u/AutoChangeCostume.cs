@@ -57,7 +57,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}
@@ -71,7 +71,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}

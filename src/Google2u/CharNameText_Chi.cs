@@ -129,7 +129,7 @@ namespace Google2u
 				// index to exist.
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}
@@ -143,7 +143,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}

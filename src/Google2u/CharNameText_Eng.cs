@@ -190,7 +190,7 @@ namespace Google2u
 				// loaded has no entry at its position.
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}
@@ -204,7 +204,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}

@@ -189,7 +189,7 @@ namespace Google2u
 				// been loaded in rowIds order.
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}
@@ -203,7 +203,7 @@ namespace Google2u
 			{
 				foundRow = Rows[ (int) in_RowID];
 			}
-			catch( System.Collections.Generic.KeyNotFoundException e )
+			catch( System.ArgumentOutOfRangeException e )
 			{
 				UnityEngine.Debug.LogError( in_RowID + " not found: " + e.Message );	
 			}

@@ -44,7 +44,7 @@ namespace Google2u
      		try {
         		retRow = Rows[(int)in_RowID];
      		}
-     		catch(KeyNotFoundException knfe) 
+     		catch(ArgumentOutOfRangeException knfe) 
      		{
         		Debug.LogError(in_RowID+" not found: "+knfe.Message);
      		}
@@ -55,7 +55,7 @@ namespace Google2u
      		try {
         		retRow = Rows[(int)in_RowID];
      		}
-     		catch(KeyNotFoundException knfe) 
+     		catch(ArgumentOutOfRangeException knfe) 
      		{
         		Debug.LogError(in_RowID+" not found: "+knfe.Message);
      		}

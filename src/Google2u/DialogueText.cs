@@ -3481,8 +3481,7 @@ namespace Google2u
         
         /// <summary>
         /// Empties Rows so that a fresh import starts again at index 0. Until rows are re-added,
-        /// every lookup fails. The rowIds overloads throw ArgumentOutOfRangeException, and the
-        /// string overloads log an error and return null.
+        /// every lookup fails: each overload logs an error and returns null.
         /// </summary>
         public override void Clear()
         {
@@ -3527,8 +3526,7 @@ namespace Google2u
         /// <summary>
         /// Precondition: (int)in_RowID must be at least 0 and below Rows.Count. An id past the end
         /// makes the List indexer throw ArgumentOutOfRangeException, and so does an undefined value
-        /// cast to rowIds, such as (rowIds)2000. Such an exception reaches the caller instead of
-        /// producing a log line and null.
+        /// cast to rowIds, such as (rowIds)2000. Such an exception is logged and null returned.
         /// </summary>
         public IGoogle2uRow GetGenRow(rowIds in_RowID)
         {
@@ -3541,7 +3539,7 @@ namespace Google2u
                 // table, rowIds.E_0 gives Rows[0] and rowIds.E_1138 gives Rows[1138].
                 returnRow = this.Rows[((int)(in_RowID))];
             }
-            catch (System.Collections.Generic.KeyNotFoundException exception)
+            catch (System.ArgumentOutOfRangeException exception)
             {
                 UnityEngine.Debug.LogError((in_RowID + (" not found: " + exception.Message)));
             }
@@ -3550,8 +3548,8 @@ namespace Google2u
         
         /// <summary>
         /// Typed lookup by identifier, with the same precondition as GetGenRow(rowIds). An id at or
-        /// past Rows.Count, including one used after Clear and before reloading, throws
-        /// ArgumentOutOfRangeException to the caller. A valid, loaded id returns the stored row.
+        /// past Rows.Count, including one used after Clear and before reloading, is logged and
+        /// gives null. A valid, loaded id returns the stored row.
         /// </summary>
         public DialogueTextRow GetRow(rowIds in_RowID)
         {
@@ -3562,7 +3560,7 @@ namespace Google2u
                 // is the list position, so ids and rows must have been loaded in the same order.
                 returnRow = this.Rows[((int)(in_RowID))];
             }
-            catch (System.Collections.Generic.KeyNotFoundException exception)
+            catch (System.ArgumentOutOfRangeException exception)
             {
                 UnityEngine.Debug.LogError((in_RowID + (" not found: " + exception.Message)));
             }

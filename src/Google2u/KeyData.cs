@@ -39,7 +39,7 @@ namespace Google2u
 			{
 			r = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException ex)
+			catch (System.ArgumentOutOfRangeException ex)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + ex.Message);
 			}
@@ -54,7 +54,7 @@ namespace Google2u
 			{
 			r = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException ex)
+			catch (System.ArgumentOutOfRangeException ex)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + ex.Message);
 			}

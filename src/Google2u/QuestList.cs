@@ -48,7 +48,7 @@ namespace Google2u {
 				// The enum value is used directly as a list index, so Q_n reads Rows[n]. This
 				// holds only while rows were added in enum order, starting from Q_0.
 				_retVal = Rows[(int)in_RowID];
-			} catch (System.Collections.Generic.KeyNotFoundException e) {
+			} catch (System.ArgumentOutOfRangeException e) {
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 			return _retVal;
@@ -78,7 +78,7 @@ namespace Google2u {
 			QuestListRow _retVal = null;
 			try {
 				_retVal = Rows[(int)in_RowID];
-			} catch (System.Collections.Generic.KeyNotFoundException e) {
+			} catch (System.ArgumentOutOfRangeException e) {
 				Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
 			return _retVal;

@@ -1757,7 +1757,7 @@ namespace Google2u {
 				// declared members, made by casting an int, indexes the list the same way.
 				foundRow = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
 			}
@@ -1809,7 +1809,7 @@ namespace Google2u {
 				// position, so rows have to be loaded in rowIds order before this is called.
 				foundRow = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException e)
+			catch (ArgumentOutOfRangeException e)
 			{
 				UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
 			}

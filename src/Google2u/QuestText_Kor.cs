@@ -177,7 +177,7 @@ namespace Google2u
                 // Rows.Count raises ArgumentOutOfRangeException from the List indexer.
                 res = Rows[(int)in_RowID];
             }
-            catch (KeyNotFoundException e)
+            catch (ArgumentOutOfRangeException e)
             {
                 UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
             }
@@ -195,7 +195,7 @@ namespace Google2u
                // directly, and the list must already hold every row up to this id.
                res = (Row)Rows[(int)in_RowID];
            }
-           catch (KeyNotFoundException e)
+           catch (ArgumentOutOfRangeException e)
            {
                UnityEngine.Debug.LogError(in_RowID + " not found: " + e.Message);
            }

@@ -206,11 +206,11 @@ namespace Google2u
 			IGoogle2uRow data = null;
 			try
 			{
-				// List indexing throws ArgumentOutOfRangeException, not KeyNotFoundException, so a
-				// missing row is not caught by this handler.
+				// List indexing throws ArgumentOutOfRangeException for a missing row, which this
+				// handler logs; the result stays null.
 				data = this.Rows[ (int)in_RowID ];
 			}
-			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			catch ( System.ArgumentOutOfRangeException exp )
 			{
 				Debug.LogError( in_RowID + " not found: " + exp.Message );
 			}
@@ -224,7 +224,7 @@ namespace Google2u
 			{
 				data = this.Rows[ (int)in_RowID ];
 			}
-			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			catch ( System.ArgumentOutOfRangeException exp )
 			{
 				Debug.LogError( in_RowID + " not found: " + exp.Message );
 			}

@@ -920,11 +920,11 @@ namespace Google2u
 			IGoogle2uRow data = null;
 			try
 			{
-				// Out-of-range positions throw ArgumentOutOfRangeException, which this catch does
-				// not handle.
+				// Out-of-range positions throw ArgumentOutOfRangeException, which this catch logs;
+				// the result stays null.
 				data = this.Rows[ (int)in_RowID ];
 			}
-			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			catch ( System.ArgumentOutOfRangeException exp )
 			{
 				Debug.LogError( in_RowID + " not found: " + exp.Message );
 			}
@@ -938,7 +938,7 @@ namespace Google2u
 			{
 				data = this.Rows[ (int)in_RowID ];
 			}
-			catch ( System.Collections.Generic.KeyNotFoundException exp )
+			catch ( System.ArgumentOutOfRangeException exp )
 			{
 				Debug.LogError( in_RowID + " not found: " + exp.Message );
 			}
