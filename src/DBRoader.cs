@@ -302,8 +302,8 @@ public class DBRoader : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns an empty string for a null or empty id. A UnityException from the table lookup is
-    /// logged and also yields the empty string.
+    /// Returns an empty string for a null or empty id. An id with no row in the table is logged
+    /// and also yields the empty string.
     /// </summary>
     public string GetCharName(string charNameId)
     {
@@ -374,7 +374,7 @@ public class DBRoader : MonoBehaviour
                     break;
             }
         }
-        catch (UnityException ex)
+        catch (Exception ex)
         {
             Utility.LogError(ex.ToString());
         }

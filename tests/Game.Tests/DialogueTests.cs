@@ -105,6 +105,20 @@ public class DialogueTests : GameTest
 	}
 
 	[Fact]
+	public void ASpeakerIdWithNoNameRowShowsTheLineWithoutAName()
+	{
+		NewGame();
+		DBRoader.Instance.GetDialogueText("E_6").Name_ID = "nobody";
+		Zone(30f, "Active_5", "E_6");
+		Run("hold D 30");
+
+		string line = Next();
+		Assert.Contains("Text2: \"You can leave with Q.\"", line);
+		Assert.DoesNotContain("Name:", line);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void TheTypewriterHidesSpeedTagsKeepsColourTagsWholeAndESkipsToTheText()
 	{
 		NewGame();
