@@ -39,7 +39,7 @@ public class Utility:MonoBehaviour
             tileText = tts[0].gameObject.name;
         }
 
-        return string.Format(" " + mapText + " /" + tileText + " /" + goObject.name);
+        return " " + mapText + " /" + tileText + " /" + goObject.name;
     }
 
     public static void LogError(string text)
