@@ -127,11 +127,15 @@ public class QuestManager : MonoBehaviour {
 		}
 		else
 		{
-			// Copied by position, not by ID: the saved list must be in the table's row order and
-			// no longer than it, or rows shift or the write throws.
+			// Copied by ID, so a save made before table rows were added or reordered lands on its
+			// own quests; a saved quest the table no longer holds is dropped.
 			for(int i = 0; i < _questlist.Count; i++)
 			{
-				questList[i] = _questlist[i];
+				int index = questList.FindIndex(t => t.questID == _questlist[i].questID);
+				if(index >= 0)
+				{
+					questList[index] = _questlist[i];
+				}
 			}
 		}
 

@@ -16,9 +16,7 @@ public class SaveUtility
 		List<T> tempList = new List<T>();
 		tempList.Add(saveData);
 
-		SavePrefs(key, tempList);
-
-		return true;
+		return SavePrefs(key, tempList);
 	}
 
 	public static bool SavePrefs<T>(string key, List<T> saveList)
@@ -33,7 +31,7 @@ public class SaveUtility
 			PlayerPrefs.SetString(SetEncryptedString(tripleDesKey, key), SetEncryptedString(tripleDesValueKey, wantSaveString));
 			ms.Close();
 		}
-		catch (UnityEngine.UnityException ex)
+		catch (Exception ex)
 		{
 			Debug.LogError(ex.ToString());
 			return false;
@@ -73,7 +71,7 @@ public class SaveUtility
 				}
 			}
 		}
-		catch (UnityEngine.UnityException ex)
+		catch (Exception ex)
 		{
 			Debug.LogError(ex.ToString());
 			return null;

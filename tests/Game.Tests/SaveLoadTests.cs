@@ -98,6 +98,38 @@ public class SaveLoadTests : GameTest
 		Assert.Empty(Engine.exceptions);
 	}
 
+	[Fact]
+	public void ASaveFromAnOlderQuestTableLoadsEachQuestByItsId()
+	{
+		StartNewGame();
+		QuestManager.Instance.ClearQuest("Q_4");
+		// As the table stood before: one quest more, in front, that it no longer holds.
+		QuestManager.Instance.GetList().Insert(0, new Quest { questID = "Q_OLD" });
+		ApplicationManager.forceCheatOn = true;
+		Run("click SHOW_EDIT", "click DataEdit", "click DataSave 0");
+		ApplicationManager.forceCheatOn = false;
+
+		Run("press Escape", "wait 2", "press DownArrow", "press E", "wait 2", "press E", "wait 2", "press E", "wait 150");
+		Assert.True(QuestManager.Instance.IsClearQuest("Q_4"));
+		Assert.Null(QuestManager.Instance.GetQuest("Q_OLD"));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AnEditedSaveFileStartsWithEmptySlots()
+	{
+		StartNewGame();
+		SavePoint("S_1A", -20f);
+		Run("hold A 20", "press E", "wait 2", "press E", "wait 2", "press Q", "wait 2");
+		string prefs = System.IO.File.ReadAllText(PlayerPrefs.FilePath);
+		System.IO.File.WriteAllText(PlayerPrefs.FilePath, System.Text.RegularExpressions.Regex.Replace(prefs, "\"[^\"]{1000,}\"", "\"edited\""));
+
+		PlayerPrefs.Reload();
+		BootToMenu();
+		Assert.Contains("Slot1: sprite Saveslot_empty", Run("press S", "press E", "wait 2", "screen"));
+		Assert.Empty(Engine.exceptions);
+	}
+
 	// A save point as a level holds it: an inactive object given its inspector values, then woken.
 	private static void SavePoint(string saveEventId, float offsetX)
 	{
