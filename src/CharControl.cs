@@ -672,6 +672,7 @@ public class CharControl : MonoBehaviour
                 break;
             case eBehavior.EVADE:
                 {
+                    _evading = false;
                     SetBehavior(eBehavior.IDLE);
                 }
                 break;

@@ -632,7 +632,7 @@ public class MoveChar : MonoBehaviour
 			SetMoveRun(true);
 		}
 		// 달리기 실패시에 소음이 사라짐.
-		else if (isMoveRun == false)
+		else
 		{
 			SetMoveRun(false);
 		}

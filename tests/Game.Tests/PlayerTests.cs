@@ -209,6 +209,33 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void AnEvadeEndsWithItsAnimationWhileAnEventLocksTheKeys()
+	{
+		StartInOpening();
+		QuestManager.Instance.ClearQuest("Q_98");
+		Run("press W");
+		// As a door or cut scene does when the player evades into it.
+		player.GetComponent<MoveChar>().SetDontDownKeyForEvent(true);
+		Run("wait 60");
+		float x = X;
+		Run("wait 60");
+		Assert.Equal("idle_x", Animation);
+		Assert.Equal(x, X);
+	}
+
+	[Fact]
+	public void LettingGoOfTheDirectionWithTheRunKeyHeldStopsTheRunNoise()
+	{
+		StartInOpening();
+		Press(20, KeyCode.LeftShift, KeyCode.D);
+		Assert.True(Active("CollisionGroup/Run"));
+		Release(KeyCode.D);
+		Assert.False(Active("CollisionGroup/Run"));
+		Assert.False(player.GetComponent<MoveChar>().IsRun());
+		Release(KeyCode.LeftShift);
+	}
+
+	[Fact]
 	public void HoldingSAfterQ98CrouchesSilentlyUntilLetGoOrOutOfStamina()
 	{
 		StartInOpening();
