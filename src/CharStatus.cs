@@ -110,7 +110,7 @@ public class CharStatus : MonoBehaviour
                 isHeavyBreathingSound = true;
                 AudioManager.Instance.AddEffectBgmAndPlay(AudioManager.E_FxSound.HEAVY_BREATHING, AudioManager.E_SoundType.FX);
             }
-            else if (isHeartBeatSound == false)
+            else if (debuffStatus.GetDebuff(Debuff.E_Debuff.CanX) == false && isHeartBeatSound == false)
             {
                 isHeartBeatSound = true;
                 AudioManager.Instance.AddEffectBgmAndPlay(AudioManager.E_FxSound.HEARTBEAT, AudioManager.E_SoundType.FX);

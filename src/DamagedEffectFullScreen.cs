@@ -46,7 +46,8 @@ public class DamagedEffectFullScreen : MonoBehaviour
         waitTimer = OpacityTime;
          
 
-        StartCoroutine(StopDamage(waitTimer));
+        StopCoroutine("StopDamage");
+        StartCoroutine("StopDamage", waitTimer);
     }
 
     IEnumerator StopDamage(float waitTime)

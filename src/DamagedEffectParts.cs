@@ -103,13 +103,7 @@ public class DamagedEffectParts : MonoBehaviour
 		if (nCurrentIndex < MAX_EFFECT_COUNT -1)
 		{
 			// 처음 나타나는 효과가 연속된다.
-			// 기존의 연속되는 효과를 죽이도록 한다.  
-			if (null != m_SelectedEffectPart)
-			{
-				StopDamagedEffect();
-			}
-
-			StartCoroutine(ConitnueDamage(0.01f));   
+			StartCoroutine("ConitnueDamage", 0.01f);   
 		}
 		else
 		{	
@@ -120,9 +114,9 @@ public class DamagedEffectParts : MonoBehaviour
 
 			float waitTimer = 0;
 
-			// The wait is the smaller of OpacityTime and ScaleValue, plus StopTime.
-			if (OpacityTime > ScaleValue)
-				waitTimer = ScaleValue;
+			// The wait is the smaller of OpacityTime and ScaleingTime, plus StopTime.
+			if (OpacityTime > ScaleingTime)
+				waitTimer = ScaleingTime;
 			else
 				waitTimer = OpacityTime;
 
@@ -136,6 +130,7 @@ public class DamagedEffectParts : MonoBehaviour
     public void StartDamagedEffect()
     {
         nCurrentIndex = 0;
+        StopCoroutine("ConitnueDamage");
         StopDamagedEffect();
 
         GameObject ParentObj = GameObject.FindGameObjectWithTag("MainGameUI");
@@ -179,6 +174,8 @@ public class DamagedEffectParts : MonoBehaviour
     IEnumerator ConitnueDamage(float fWaitTime)
     {
         yield return new WaitForSeconds(fWaitTime);
+        // 기존의 연속되는 효과를 죽이도록 한다.
+        StopDamagedEffect();
         ContinueDamagedEffect();
     }
 

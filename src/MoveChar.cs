@@ -691,7 +691,7 @@ public class MoveChar : MonoBehaviour
 		KeyUpdate();
 	}
 
-	void Enable()
+	void OnEnable()
 	{
 		if(charStatus == null)
 		{

@@ -81,6 +81,45 @@ public class LifeTests : GameTest
 		Assert.Contains("Picture: texture GameOver_Clear2", Run("wait 70", "screen"));
 	}
 
+	// A hit plays the parts effect, a child of the player as a level holds it, at a HUD anchor:
+	// each of its three steps shows in turn, one at a time, and the last goes after its time.
+	[Fact]
+	public void EachStepOfTheDamagePartsEffectShowsInTurnAndTheLastGoes()
+	{
+		BootToMenu();
+		GameObject player = NewGameFromMenu();
+		GameObject parts = new GameObject("Parts");
+		parts.transform.parent = player.transform;
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject part = new GameObject("Part" + i);
+			part.transform.parent = parts.transform;
+			part.SetActive(false);
+		}
+		DamagedEffectParts effect = parts.AddComponent<DamagedEffectParts>();
+		effect.ScaleValue = 2f;
+		effect.ScaleingTime = effect.OpacityTime = 0.2f;
+		effect.StopTime = 0.1f;
+		GameHost.Frames(1);
+
+		effect.StartDamagedEffect();
+		Transform[] anchors = GameObject.FindGameObjectsWithTag("UIAnchor").Select(a => a.transform).ToArray();
+		System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < 40; i++)
+		{
+			string[] now = anchors.SelectMany(a => Enumerable.Range(0, a.childCount).Select(c => a.GetChild(c).name)).ToArray();
+			Assert.True(now.Length <= 1);
+			if (now.Length == 1 && !shown.Contains(now[0]))
+			{
+				shown.Add(now[0]);
+			}
+			GameHost.Frames(1);
+		}
+		Assert.Equal(3, shown.Count);
+		Assert.DoesNotContain(anchors, a => a.childCount > 0);
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void LifeStaysWithinZeroAndMaxAndNotDeadModeKeepsThePlayerAlive()
 	{
