@@ -217,9 +217,8 @@ public class ApplicationManager : MonoBehaviour
 
 	private IEnumerator WaitResolutionCoroutine(int width, int height, bool fullScreen)
 	{
-		// WaitForSeconds uses scaled time, so waits would never finish at time scale 0. The
-		// caller's scale is restored 0.5 s after the layout.
-		float curTimeScale = Time.timeScale;
+		// WaitForSeconds uses scaled time, so waits would never finish at time scale 0. The pause
+		// menu's scale (0 while it is open) is restored 0.5 s after the layout.
 		Time.timeScale = 1f;
 		if (!fullScreen && Screen.fullScreen)
 		{
@@ -233,17 +232,19 @@ public class ApplicationManager : MonoBehaviour
 		else
 		{
 			Screen.SetResolution(width, height, fullScreen);
-			// Polls every 10 ms until Screen.width reports the requested width; time scale stays 1
-			// until then.
-			while (width != Screen.width)
+			// Polls every 10 ms until Screen.width reports the requested width, for at most 1.5 s,
+			// since the platform may apply another width; time scale stays 1 until then.
+			float waitTime = 0f;
+			while (width != Screen.width && waitTime < 1.5f)
 			{
 				yield return new WaitForSeconds(0.01f);
+				waitTime += 0.01f;
 			}
 			UpdateResolution();
 			ResetCameraOrthoSize(width);
 		}
 		yield return new WaitForSeconds(0.5f);
-		Time.timeScale = curTimeScale;
+		Time.timeScale = isStop ? 0f : 1f;
 	}
 
 	public static void ResetCameraOrthoSize(int screenWidth)

@@ -147,6 +147,19 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
+	public void ResolutionChangesUnderThePauseMenuKeepItPausedUntilContinue()
+	{
+		StartNewGame();
+		// Windowed, saved twice while the first change still waits.
+		Run("press Escape", "press DownArrow", "press DownArrow", "press DownArrow", "press E", "wait 5", "press RightArrow", "press E", "press E", "wait 200");
+		Assert.Equal(0f, Time.timeScale);
+
+		// One more change, then Continue before it ends.
+		Run("press E", "press Q", "wait 2", "hover Continue", "click Continue", "wait 200");
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void ADraggedBarPastItsEndsKeepsTheValueWithinZeroToOne()
 	{
 		OpenOptions();
