@@ -237,8 +237,12 @@ public class DataManager : MonoBehaviour
         }
 
         List<InGameSaveData> stateSave = null;
-        // stateSave is not checked for null before it is indexed.
         stateSave = SaveUtility.LoadPrefs<InGameSaveData>(dataKey);
+        // Nothing saved in this slot yet: the player stays and nothing is loaded.
+        if (stateSave == null || stateSave[dataNum].isEmptyData)
+        {
+            return;
+        }
 
 
         GameObject player = GameObject.FindGameObjectWithTag("Player");

@@ -78,6 +78,16 @@ public class SaveLoadTests : GameTest
 	}
 
 	[Fact]
+	public void TheCheatPanelLoadsNothingBeforeAnythingIsSaved()
+	{
+		StartNewGame();
+		ApplicationManager.forceCheatOn = true;
+		Run("click SHOW_EDIT", "click DataEdit", "click DataLoad 0", "wait 150");
+		Assert.NotNull(GameObject.FindWithTag("Player"));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void TheCheatPanelSavesSlotZeroAndThePauseMenuLoadsIt()
 	{
 		StartNewGame();
