@@ -374,12 +374,11 @@ public class DataManager : MonoBehaviour
         List<Achievement> achiList = outGameData.AchievementList;
         try
         {
-            // The highest cleared of A_19, A_12 and A_7 wins. FirstOrDefault gives null for a
-            // missing id, so .clear would throw a NullReferenceException, which this
-            // UnityException catch does not handle.
-            bool isClear7 = achiList.FirstOrDefault(t => t.id.Equals("A_7")).clear;
-            bool isClear12 = achiList.FirstOrDefault(t => t.id.Equals("A_12")).clear;
-            bool isClear19 = achiList.FirstOrDefault(t => t.id.Equals("A_19")).clear;
+            // The highest cleared of A_19, A_12 and A_7 wins. An id missing from the list counts
+            // as not cleared.
+            bool isClear7 = achiList.Any(t => t.id.Equals("A_7") && t.clear);
+            bool isClear12 = achiList.Any(t => t.id.Equals("A_12") && t.clear);
+            bool isClear19 = achiList.Any(t => t.id.Equals("A_19") && t.clear);
 
             if (isClear19)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -45,6 +46,17 @@ public class EndingTests : GameTest
 		Assert.Equal(2, DataManager.Instance.GetLoadOutGameData().clearGameCount);
 		Assert.Equal("MainPage", DataManager.Instance.GetMainPageBgName());
 		Assert.Equal(0, DataManager.Instance.GetClearBgEnding(1));
+	}
+
+	[Fact]
+	public void TheFirstTitleAfterAClearTakesTheBackgroundOfARecordThatLacksSomeIds()
+	{
+		GameHost.Boot();
+		DataManager.OutGameSaveData record = new DataManager.OutGameSaveData { clearGameCount = 1, AchievementList = new List<Achievement> { new Achievement { id = "A_19", clear = true } } };
+		DataManager.Instance.SaveOutGameData(record);
+		BootToMenu();
+		Assert.Contains("Background: texture 19", GameHost.Screen());
+		Assert.Empty(Engine.exceptions);
 	}
 
 	[Fact]
