@@ -330,16 +330,13 @@ public class InputManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the active pad's table is polled each frame, so pressed and hold on the inactive table
-	/// keep whatever they held when that pad was last active.
+	/// Only the table that isPadAction reads is polled each frame: the PS4 table also on the
+	/// keyboard, so a pad that goes leaves no axis held. The XBOX table keeps what it held until
+	/// that pad is back.
 	/// </summary>
 	private void updatePad()
 	{
-		if (this.input_current == InputManager.T_INPUT.KEYBOARD)
-		{
-			return;
-		}
-		if (this.input_current == InputManager.T_INPUT.PS4)
+		if (this.input_current != InputManager.T_INPUT.XBOX)
 		{
 			foreach (KeyValuePair<InputManager.T_ACTION, InputManager.PadBind> keyValuePair in this.dict_ps4)
 			{

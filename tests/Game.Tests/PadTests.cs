@@ -70,6 +70,18 @@ public class PadTests : GameTest
 		Assert.True(input.isAction(InputManager.T_PRESS_TYPE.PRESSED, InputManager.T_ACTION.DOWN));
 	}
 
+	[Fact]
+	public void APadUnpluggedWithTheStickHeldLeavesThePlayerStill()
+	{
+		StartNewGame();
+		Run("pad Wireless Controller", "axis PS4LX 1", "wait 10");
+		// The pad is gone, so its stick reads 0.
+		Run("pad", "axis PS4LX 0");
+		float x = GameObject.FindWithTag("Player").transform.position.x;
+		Run("wait 20");
+		Assert.Equal(x, GameObject.FindWithTag("Player").transform.position.x);
+	}
+
 	private static void Plug(params string[] names)
 	{
 		Input.SetJoystickNames(names);
