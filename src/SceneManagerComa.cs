@@ -672,6 +672,11 @@ public class SceneManagerComa : MonoBehaviour
 	{
 		yield return new WaitForSeconds (3.0f);
 
+		// A move to a menu or ending level has destroyed the player; nothing is left to restore.
+		if (moveChar == null) {
+			yield break;
+		}
+
 		CharControl charControl = moveChar.GetComponent<CharControl> ();
 
 		// Stap values 0 to 3 mean the fade was interrupted before it restored the player. At 4 the
