@@ -92,9 +92,9 @@ public class AchievementManager : MonoBehaviour
 
 	public void SetList(List<Achievement> _achi_list)
 	{
-		// Init wipes all clears first, then saved entries replace DB entries by position and by
-		// reference. The saved list must follow DB row order and be no longer than it; a longer
-		// list throws.
+		// Init wipes all clears first, then saved entries replace DB entries by ID and by
+		// reference, so a save made before rows were added or reordered lands on its own entries;
+		// a saved entry the DB no longer holds is dropped.
 		Init();
 		if (_achi_list == null)
 		{
@@ -102,7 +102,11 @@ public class AchievementManager : MonoBehaviour
 		}
 		for (int i = 0; i < _achi_list.Count; i++)
 		{
-			Achi_List[i] = _achi_list[i];
+			int index = Achi_List.FindIndex(t => t.id == _achi_list[i].id);
+			if (index >= 0)
+			{
+				Achi_List[index] = _achi_list[i];
+			}
 		}
 		ResetViewInfo();
 	}

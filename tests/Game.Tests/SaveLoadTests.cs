@@ -109,12 +109,14 @@ public class SaveLoadTests : GameTest
 	}
 
 	[Fact]
-	public void ASaveFromAnOlderQuestTableLoadsEachQuestByItsId()
+	public void ASaveFromOlderTablesLoadsEachQuestAndAchievementByItsId()
 	{
 		StartNewGame();
 		QuestManager.Instance.ClearQuest("Q_4");
-		// As the table stood before: one quest more, in front, that it no longer holds.
+		AchievementManager.Instance.AddClear("A_4");
+		// As the tables stood before: one row more, in front, that they no longer hold.
 		QuestManager.Instance.GetList().Insert(0, new Quest { questID = "Q_OLD" });
+		AchievementManager.Instance.GetList().Insert(0, new Achievement { id = "A_OLD" });
 		ApplicationManager.forceCheatOn = true;
 		Run("click SHOW_EDIT", "click DataEdit", "click DataSave 0");
 		ApplicationManager.forceCheatOn = false;
@@ -122,6 +124,7 @@ public class SaveLoadTests : GameTest
 		Run("press Escape", "wait 2", "press DownArrow", "press E", "wait 2", "press E", "wait 2", "press E", "wait 150");
 		Assert.True(QuestManager.Instance.IsClearQuest("Q_4"));
 		Assert.Null(QuestManager.Instance.GetQuest("Q_OLD"));
+		Assert.True(AchievementManager.Instance.CheckClear("A_4"));
 		Assert.Empty(Engine.exceptions);
 	}
 
