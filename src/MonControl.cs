@@ -577,10 +577,9 @@ public class MonControl : ObjectEventNavi {
 		}
 
 		JCameraShake cameraShake = GetComponent<JCameraShake>();
-		if(null == cameraShake) {
-			return;
+		if(null != cameraShake) {
+			cameraShake.SetShake(JCameraShake.ShakeState.eFindShake);
 		}
-		cameraShake.SetShake(JCameraShake.ShakeState.eFindShake);
 
 		Utility.LogError("OnFind DestDir: "+m_vDestDir.x+"transform : "+this.transform.localScale);
 		// The side of the killer effect follows the facing set by MoveToX.
@@ -594,19 +593,14 @@ public class MonControl : ObjectEventNavi {
         }   
 	}
 
-	/// <summary>
-	/// Returns early without changing mode when no JCameraShake is attached, so OnIdle requires
-	/// that component.
-	/// </summary>
 	public void OnIdle(bool bIsWait = false, bool bIsInit = false, EMonsterMode returnMode = EMonsterMode.eMonNone, float fWaitTime = 0.0f)
 	{
 		StopCoroutine("OnAttackAfterTime");
 
 		JCameraShake cameraShake = GetComponent<JCameraShake>();
-		if(null == cameraShake) {
-			return;
+		if(null != cameraShake) {
+			cameraShake.StopShakeLoop();
 		}
-		cameraShake.StopShakeLoop();
 
 		m_IsWait = bIsWait;
 		m_ReturnMode = returnMode;
@@ -809,10 +803,9 @@ public class MonControl : ObjectEventNavi {
 		// 타겟이 하이드 모드에 들어갔거나 캐릭터가 공격 범위에 있거나 문이나 계산대에 진입
 		if(true == m_bIsPlayerHideMode || true == m_IsInAttackRange || true == playerMapCheckManager.IsMonsterAccessBan()) {
 			JCameraShake cameraShake = GetComponent<JCameraShake>();
-			if(null == cameraShake) {
-				return;
+			if(null != cameraShake) {
+				cameraShake.StopShakeLoop();
 			}
-			cameraShake.StopShakeLoop();
 		}
 
 
@@ -1385,6 +1378,7 @@ public class MonControl : ObjectEventNavi {
 						{
 							StartCoroutine(OnExit(2.0f, nextWayPointMoveDelay));
 						}
+						return;
 					}
 				}
 			}

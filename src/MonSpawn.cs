@@ -162,6 +162,7 @@ public class MonSpawn : MonoBehaviour
             GameObject newObj = CreateMonsterObject(nMonType);
             if(null != newObj)
             {
+                newObj.transform.SetParent(this.transform);
                 newObj.transform.localPosition = localPos;
                 newObj.transform.position = worldPos;
             }

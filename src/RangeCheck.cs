@@ -21,9 +21,9 @@ public class RangeCheck : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (goCharCollision != null)
+        if (!ReferenceEquals(goCharCollision, null))
         {
-            CharacterController cc = goCharCollision.transform.GetComponentInParent<CharacterController>();
+            CharacterController cc = goCharCollision != null ? goCharCollision.transform.GetComponentInParent<CharacterController>() : null;
             if (cc == null || !cc.gameObject.activeSelf)
             {
                 isDamageCheck = false;

@@ -127,11 +127,10 @@ public class TrapManager : MonoBehaviour
             tmTrapBody = goTrap.transform.Find("plane_etcBody");
         }
 
-        // Init may run before eventNavi is checked here; unlike the guarded block above, this line
-        // needs eventNavi assigned or it throws. The Z offset cancels the trap's own local Z so
-        // the navigator sits at the configured depth.
+        // The Z offset cancels the trap's own local Z so the navigator sits at the configured depth.
         float naviPosZ = SettingManager.EtcObjectInstance().NaviLocalPositionZ - this.transform.localPosition.z;
-        eventNavi.transform.localPosition = new Vector3(0, 0, naviPosZ);
+        if (eventNavi != null)
+            eventNavi.transform.localPosition = new Vector3(0, 0, naviPosZ);
 
         isInit = true;        
     }

@@ -197,6 +197,60 @@ public class MonstersTests : GameTest
 	}
 
 	[Fact]
+	public void AMonsterWithoutACameraShakeStillIdlesAtItsWayPointsAndFindsChasesAndHitsThePlayer()
+	{
+		GameObject player = NewGame();
+		Section("Room1", -200f, 400f);
+		MonControl monster = Spawn(200f, Group(true, false, 150f, 300f));
+		Object.DestroyImmediate(monster.GetComponent<JCameraShake>());
+		Assert.True(Until(() => monster.GetCurrentMode() == Idle, 200));
+		Assert.InRange(monster.transform.position.x, 150f, 155f);
+
+		Input.SetKey(KeyCode.D, true);
+		Assert.True(Until(() => monster.GetCurrentMode() == MonControl.EMonsterMode.eMonFind, 300));
+		Input.SetKey(KeyCode.D, false);
+		Assert.True(GameObject.Find("KillerR").GetComponent<zneGifAnimation>().IsPlaying());
+		Assert.True(Until(() => monster.GetCurrentMode() == MonControl.EMonsterMode.eMonAttack, 300));
+		Run("wait 10");
+		Assert.True(Life(player) < 5);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void WhenItsMoveCountRunsOutAtAWayPointTheMonsterIdlesThereBeforeItGoesOn()
+	{
+		NewGame();
+		Section("Room1", -200f, 400f);
+		Section("Room2", 500f, 900f);
+		MonWayPointGroup group = Group(true, false, 300f, 700f);
+		group.MoveTotalCount = 1;
+		MonControl monster = Spawn(300f, group);
+		Assert.True(Until(() => monster.transform.position.x > 600f, 300));
+		Assert.True(Until(() => monster.GetCurrentMode() == Idle, 10));
+		// The count runs out when the monster leaves the second way point.
+		Assert.True(Until(() => monster.GetCurrentMode() == Patrol, 300));
+		Run("wait 1");
+		Assert.Equal(Idle, monster.GetCurrentMode());
+		Assert.Equal(700f, monster.transform.position.x, 1);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AMonsterChangedAtItsSpawnPointStaysUnderIt()
+	{
+		NewGame();
+		Section("Room1", -200f, 400f);
+		MonControl monster = Spawn(200f, Group(true, false, 150f, 250f));
+		MonSpawn spawn = monster.GetComponentInParent<MonSpawn>();
+		spawn.ChangeMonsterObject(3);
+		Run("wait 1");
+		MonControl changed = spawn.GetComponentInChildren<MonControl>();
+		Assert.NotNull(changed);
+		Assert.StartsWith("object_Monster_3", changed.name);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void InAttackRangeTheMonsterStrikesEveryAttackDelayAndAtFullDebuffPercentGivesADebuff()
 	{
 		GameObject player = NewGame();
@@ -411,6 +465,42 @@ public class MonstersTests : GameTest
 		Assert.False(Hurting(trap));
 		Run("wait 300");
 		Assert.Equal(4, Life(player));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void ATrapWhosePlayerIsDestroyedInItsRangeWaitsOutItsNextIdle()
+	{
+		GameObject player = NewGame();
+		GameObject room = Section("Room1", -200f, 400f);
+		TrapManager trap = Trap(FloorTile(room, 0f));
+		trap.appearDelay = 0f;
+		trap.disappearPrepareDelay = 0f;
+		GroupAnimator body = trap.transform.GetChild(0).GetComponent<GroupAnimator>();
+		Assert.True(Until(() => Hurting(trap), 40));
+		Object.Destroy(player);
+
+		Assert.True(Until(() => body.GetCurrentAnimation()._name == "idle", 200));
+		Run("wait 100");
+		Assert.Equal("idle", body.GetCurrentAnimation()._name);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void ATrapWithNoEventNavigatorAssignedStillIdlesAndStrikes()
+	{
+		NewGame();
+		GameObject room = Section("Room1", -200f, 400f);
+		TileManager tile = FloorTile(room, 100f);
+		GameObject etc = tile.transform.Find("Etc").gameObject;
+		etc.SetActive(false);
+		TrapManager trap = Trap(tile);
+		trap.eventNavi = null;
+		trap.idleDelay = 1f;
+		etc.SetActive(true);
+
+		GroupAnimator body = trap.transform.GetChild(0).GetComponent<GroupAnimator>();
+		Assert.True(Until(() => body.GetCurrentAnimation() != null && body.GetCurrentAnimation()._name == "attack", 200));
 		Assert.Empty(Engine.exceptions);
 	}
 
