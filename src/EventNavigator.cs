@@ -1080,6 +1080,10 @@ public class EventNavigator : MonoBehaviour
 		Utility.Log(eventNaviType.ToString() + " NaviName :" + base.gameObject.name);
 		foreach (GameObject gameObject in this.active_Objects)
 		{
+			if (gameObject == null)
+			{
+				continue;
+			}
 			gameObject.SetActive(!gameObject.activeSelf);
 			Utility.Log(string.Concat(new object[]
 			{
@@ -1091,6 +1095,10 @@ public class EventNavigator : MonoBehaviour
 		}
 		foreach (GameObject gameObject2 in this.reverseActive_Objects)
 		{
+			if (gameObject2 == null)
+			{
+				continue;
+			}
 			gameObject2.SetActive(!gameObject2.activeSelf);
 			Utility.Log(string.Concat(new object[]
 			{

@@ -125,6 +125,25 @@ public class ZoneTests : GameTest
 	}
 
 	[Fact]
+	public void TheSwitchTogglesItsObjectsPastAnEmptySlot()
+	{
+		BootToMenu();
+		GameObject lamp = Kept(new GameObject("Lamp"));
+		GameObject dark = Kept(new GameObject("Dark"));
+		Zone(EventNavigator.eEventNaviType.SWITCH, "Active_10", z =>
+		{
+			z.active_Objects = new GameObject[] { null, lamp };
+			z.reverseActive_Objects = new GameObject[] { null, dark };
+		});
+		NewGameFromMenu();
+		Assert.Equal((true, false), (lamp.activeSelf, dark.activeSelf));
+
+		Run("hold D 50", "press E", "wait 5");
+		Assert.Equal((false, true), (lamp.activeSelf, dark.activeSelf));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void TheVendingMachineSellsForCoinsAndRefusesWhenTheyAreShort()
 	{
 		BootToMenu();
