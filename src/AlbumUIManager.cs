@@ -195,19 +195,9 @@ public class AlbumUIManager : UiBase
         }
 
         // The selection can index a grid cell past the last album row (for example 10 rows with
-        // selection 12), so that case shows an empty description.
-        if (_albumList.Rows.Count - 1 < selectedItemNum)
-        {
-            itemDes1.text = string.Empty;
-            uiTexture.mainTexture = null;
-            uiTexture.gameObject.SetActive(false);
-            return;
-        }
-
-        Achievement achi = GetAchievemet(_albumList.Rows[selectedItemNum].Achievement_ID);
-
-        // A row missing from the save shows an empty description, as its cell stays hidden in
-        // ResetAlbum.
+        // selection 12), and a row can be missing from the save (its cell stays hidden in
+        // ResetAlbum); both show an empty description.
+        Achievement achi = _albumList.Rows.Count - 1 < selectedItemNum ? null : GetAchievemet(_albumList.Rows[selectedItemNum].Achievement_ID);
         if (achi == null)
         {
             itemDes1.text = string.Empty;
