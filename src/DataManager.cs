@@ -152,9 +152,9 @@ public class DataManager : MonoBehaviour
         return maxSaveDataLength;
     }
 
-    public InGameSaveData GetLoadData(int num)
+    public InGameSaveData GetLoadData(int dataNum)
     {
-        if (num < 0 || num >= maxSaveDataLength)
+        if (dataNum < 0 || dataNum >= maxSaveDataLength)
         {
             return null;
         }
@@ -175,7 +175,7 @@ public class DataManager : MonoBehaviour
             SaveUtility.SavePrefs<InGameSaveData>(dataKey, stateSave);
         }
 
-        return stateSave[num];
+        return stateSave[dataNum];
     }
 
     InGameSaveData GetSettingSaveData(string saveEventID)
