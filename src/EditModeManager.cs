@@ -11,11 +11,11 @@ public class EditModeManager : MonoBehaviour
 	/// </summary>
 	void Awake ()
 	{
-		GameObject[] player  = GameObject.FindGameObjectsWithTag("Player");
-		if(player.Length == 0)
+		GameObject[] players  = GameObject.FindGameObjectsWithTag("Player");
+		if(players.Length == 0)
 			return;
 
-		GameObject target  =  player[0];
+		GameObject target  =  players[0];
 				
 		if(viewFlash == null)
 		{
@@ -35,9 +35,9 @@ public class EditModeManager : MonoBehaviour
 	/// </summary>
 	void OnGUI ()
 	{		
-		Rect bt = new Rect(0,0,Screen.width/8,Screen.height/8);
-		bt.x = Screen.width - bt.width;
-		bt.y = Screen.height - bt.height;
+		Rect buttonRect = new Rect(0,0,Screen.width/8,Screen.height/8);
+		buttonRect.x = Screen.width - buttonRect.width;
+		buttonRect.y = Screen.height - buttonRect.height;
 
 		string textTitle = "ViewTiltOn";	
 
@@ -54,7 +54,7 @@ public class EditModeManager : MonoBehaviour
 			viewOn = false;
 		}
 		
-		if( GUI.Button(bt, textTitle) )
+		if( GUI.Button(buttonRect, textTitle) )
 		{
 			if(viewOn == true)
 				viewFlash.SetActive(false);

@@ -77,9 +77,9 @@ public class EventSound : MonoBehaviour
 		EventSound eventSound = null;
 		if (isChildAdd)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.parent = audiosource.transform;
-			eventSound = gameObject.AddComponent<EventSound>();
+			GameObject childObject = new GameObject();
+			childObject.transform.parent = audiosource.transform;
+			eventSound = childObject.AddComponent<EventSound>();
 		}
 		else if (!isChildAdd)
 		{
