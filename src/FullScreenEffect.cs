@@ -55,12 +55,9 @@ public class FullScreenEffect : MonoBehaviour {
         
         TweenAlpha.Begin(effectSprite.gameObject, this.fadeInTime, 1f);
 
-        float waitTime = 0.0f;
-        waitTime = this.opacityTime;
-
         // Each call starts another timer; an earlier one can end the flash while a later one is
         // still holding.
-        StartCoroutine(this.StopDamage(waitTime));
+        StartCoroutine(this.StopDamage(this.opacityTime));
     }
 
     //비활성일 때 잔여 데미지 코루틴 실행시 대응
