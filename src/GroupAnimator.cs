@@ -23,37 +23,36 @@ public class GroupAnimator : MonoBehaviour
 		// is used only when there are no children. groupAnimations must be assigned.
 		if (groupAnimations.childCount > 0)
 		{
-			int num = 0;
+			int childIndex = 0;
 			_animations = new zneGifAnimation[groupAnimations.childCount];
 			foreach (Transform item in groupAnimations)
 			{
-				_animations[num] = item.GetComponent<zneGifAnimation>();
-				num++;
+				_animations[childIndex] = item.GetComponent<zneGifAnimation>();
+				childIndex++;
 			}
 		}
 		if (_animations == null || _animations.Length <= 0)
 		{
 			return;
 		}
-		zneGifAnimation[] animations = _animations;
-		foreach (zneGifAnimation zneGifAnimation2 in animations)
+		foreach (zneGifAnimation gifAnimation in _animations)
 		{
-			if (zneGifAnimation2 == null)
+			if (gifAnimation == null)
 			{
 				// A null entry ends registration for it and every later entry.
 				break;
 			}
-			if (zneGifAnimation2._name == null || zneGifAnimation2._name == "")
+			if (gifAnimation._name == null || gifAnimation._name == "")
 			{
 				Debug.LogError("zneGifAnimation name is none. zneGifAnimation need name in SimpleAnimator!");
 				continue;
 			}
 			// Names are stored lowercased, so SetAnimation finds only lowercase names, and
 			// awakeAniName must be lowercase too. A duplicate name makes Dictionary.Add throw.
-			zneGifAnimation2._name = zneGifAnimation2._name.ToLower();
-			zneGifAnimation2._autoChangeTexture = true;
-			zneGifAnimation2.Stop();
-			_anim_dic.Add(zneGifAnimation2._name, zneGifAnimation2);
+			gifAnimation._name = gifAnimation._name.ToLower();
+			gifAnimation._autoChangeTexture = true;
+			gifAnimation.Stop();
+			_anim_dic.Add(gifAnimation._name, gifAnimation);
 		}
 		if (isAwakePlayAni)
 		{

@@ -294,25 +294,25 @@ public class InputManager : MonoBehaviour
 	/// </summary>
 	private void checkInputDevice()
 	{
-		InputManager.T_INPUT tinput = InputManager.T_INPUT.KEYBOARD;
+		InputManager.T_INPUT detectedInput = InputManager.T_INPUT.KEYBOARD;
 		string[] joystickNames = Input.GetJoystickNames();
-		foreach (string text in joystickNames)
+		foreach (string joystickName in joystickNames)
 		{
-			if (text == "Wireless Controller")
+			if (joystickName == "Wireless Controller")
 			{
-				tinput = InputManager.T_INPUT.PS4;
+				detectedInput = InputManager.T_INPUT.PS4;
 				break;
 			}
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(joystickName))
 			{
-				tinput = InputManager.T_INPUT.XBOX;
+				detectedInput = InputManager.T_INPUT.XBOX;
 				break;
 			}
 		}
 		// Listeners and the cursor are touched only on a real change, not on every frame.
-		if (tinput != this.input_current)
+		if (detectedInput != this.input_current)
 		{
-			this.input_current = tinput;
+			this.input_current = detectedInput;
 			Utility.Log("Input changed to " + this.input_current.ToString());
 			if (this.isPad())
 			{
@@ -347,10 +347,10 @@ public class InputManager : MonoBehaviour
 			}
 			return;
 		}
-		foreach (KeyValuePair<InputManager.T_ACTION, InputManager.PadBind> keyValuePair2 in this.dict_xbox)
+		foreach (KeyValuePair<InputManager.T_ACTION, InputManager.PadBind> keyValuePair in this.dict_xbox)
 		{
-			keyValuePair2.Value.refresh();
-			keyValuePair2.Value.update();
+			keyValuePair.Value.refresh();
+			keyValuePair.Value.update();
 		}
 	}
 
