@@ -34,12 +34,12 @@ public class ItemManager : MonoBehaviour
 
 	public string GetInnerBagTag()
 	{
-		return "B";
+		return innerBagTag;
 	}
 
 	public string GetOutterBagTag()
 	{
-		return "A";
+		return outBagTag;
 	}
 
 	private static void Load(GameObject go)
@@ -119,15 +119,15 @@ public class ItemManager : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = 0;
+		int totalCount = 0;
 		for (int i = 0; i < this.itemList.Count; i++)
 		{
 			if (this.itemList[i].id.Equals(itemId))
 			{
-				num += this.itemList[i].count;
+				totalCount += this.itemList[i].count;
 			}
 		}
-		return num;
+		return totalCount;
 	}
 
 	/// <summary>
@@ -150,12 +150,12 @@ public class ItemManager : MonoBehaviour
 
 	public bool AddItemAndEffectSound(string itemId, int count)
 	{
-		bool flag = this.AddItem(itemId, count);
-		if (flag)
+		bool isAdded = this.AddItem(itemId, count);
+		if (isAdded)
 		{
 			AudioManager.Instance.Play2dEffect(AudioManager.E_FxSound.ITEM_GET);
 		}
-		return flag;
+		return isAdded;
 	}
 
 	public bool IsFullItem(string itemId, int addCount)
@@ -180,27 +180,27 @@ public class ItemManager : MonoBehaviour
 		// Only rows whose Bagtab is "B" or "A" have a limit; any other tab, notes included, is
 		// never full.
 		string bagtab = item.itemRow.Bagtab;
-		int num = 0;
+		int sameTabCount = 0;
 		for (int i = 0; i < this.itemList.Count; i++)
 		{
 			if (this.itemList[i].itemRow.Bagtab.Equals(bagtab))
 			{
-				num++;
+				sameTabCount++;
 			}
 		}
 		bool result = false;
 		switch (bagtab)
 		{
-		case "B":
+		case innerBagTag:
 			// Each list entry counts as one slot whatever its count, so with 23 "B" entries,
 			// adding 1 gives 24, which is not over the 24 limit, and adding 2 is full.
-			if (num + addCount > this.maxInnerBagItemCount)
+			if (sameTabCount + addCount > this.maxInnerBagItemCount)
 			{
 				result = true;
 			}
 			break;
-		case "A":
-			if (num + addCount > this.maxOuterBagItemCount)
+		case outBagTag:
+			if (sameTabCount + addCount > this.maxOuterBagItemCount)
 			{
 				result = true;
 			}
@@ -222,17 +222,17 @@ public class ItemManager : MonoBehaviour
 			{
 				if (eItemInvenType == ItemManager.E_ItemInvenType.NOTE)
 				{
-					invenTag = "C";
+					invenTag = noteTag;
 				}
 			}
 			else
 			{
-				invenTag = "A";
+				invenTag = outBagTag;
 			}
 		}
 		else
 		{
-			invenTag = "B";
+			invenTag = innerBagTag;
 		}
 		return (from t in this.itemList
 		where t.itemRow.Bagtab.Equals(invenTag)
@@ -251,17 +251,17 @@ public class ItemManager : MonoBehaviour
 	/// </summary>
 	public bool AddItem(string itemId, int addCount)
 	{
-		List<Item> list = new List<Item>();
+		List<Item> tutorialItems = new List<Item>();
 		// A negative addCount removes items: each round takes the first entry with that id and
 		// drops it once its count reaches 0. Asking to remove more than is held stops quietly at
 		// none left.
-		string[] array = itemId.Split(new char[]
+		string[] itemIds = itemId.Split(new char[]
 		{
 			','
 		});
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < itemIds.Length; i++)
 		{
-			string sitemId = array[i];
+			string sitemId = itemIds[i];
 			if (string.IsNullOrEmpty(sitemId) || !DBRoader.Instance.GetItemDB().rowNames.Contains(sitemId))
 			{
 				Utility.LogError("Not Found Item Id :" + sitemId);
@@ -293,7 +293,7 @@ public class ItemManager : MonoBehaviour
 					}
 					else if (item.itemRow.Type.Contains(Item.E_ItemType.tutorial.ToString()))
 					{
-						list.Add(item);
+						tutorialItems.Add(item);
 					}
 					else
 					{
@@ -306,34 +306,34 @@ public class ItemManager : MonoBehaviour
 			{
 				for (int k = 0; k < -addCount; k++)
 				{
-					Item item2 = this.itemList.FirstOrDefault((Item t) => t.id.Equals(sitemId));
-					if (item2 != null)
+					Item heldItem = this.itemList.FirstOrDefault((Item t) => t.id.Equals(sitemId));
+					if (heldItem != null)
 					{
-						if (item2.count >= 1)
+						if (heldItem.count >= 1)
 						{
-							item2.count--;
+							heldItem.count--;
 						}
 						// Removing a non-note item clears lastGetInBagItemId if it named this id.
 						// Notes keep lastGetNoteId.
-						if (!item2.itemRow.Type.Contains("Note_"))
+						if (!heldItem.itemRow.Type.Contains("Note_"))
 						{
-							if (item2.id.Equals(this.lastGetInBagItemId))
+							if (heldItem.id.Equals(this.lastGetInBagItemId))
 							{
 								this.lastGetInBagItemId = string.Empty;
 							}
 						}
-						if (item2.count <= 0)
+						if (heldItem.count <= 0)
 						{
-							this.itemList.Remove(item2);
+							this.itemList.Remove(heldItem);
 						}
 					}
 				}
 			}
 			Utility.Log(string.Format("GetNewItem : {0} count :{1}", sitemId, addCount));
 		}
-		if (list.Count > 0)
+		if (tutorialItems.Count > 0)
 		{
-			UiManager.Instance.TutorialPopup(list);
+			UiManager.Instance.TutorialPopup(tutorialItems);
 		}
 		return true;
 	}
@@ -356,15 +356,15 @@ public class ItemManager : MonoBehaviour
 		Utility.Log("updateItem");
 		string itemId = string.Empty;
 		int itemCount = 0;
-		int num = 0;
+		int countDiff = 0;
 		for (int i = 0; i < this.viewItemCount.Length; i++)
 		{
 			itemId = DBRoader.Instance.GetItemDB().rowNames[i];
 			itemCount = this.GetItemCount(itemId);
-			num = this.viewItemCount[i] - itemCount;
-			if (num != 0)
+			countDiff = this.viewItemCount[i] - itemCount;
+			if (countDiff != 0)
 			{
-				this.AddItem(itemId, num);
+				this.AddItem(itemId, countDiff);
 			}
 		}
 		this.ResetItemViewInfo();
