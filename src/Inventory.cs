@@ -227,9 +227,9 @@ public class Inventory : MonoBehaviour
         // none did, Remove gets null and the list is unchanged.
         ItemManager.Instance.RemoveItem(_InventoryItemList[selectedItemNum].id, _InventoryItemList[selectedItemNum].count);
 
-        Item t = _InventoryItemList.FirstOrDefault(item => item.count <= 0);
-        _InventoryItemList.Remove(t);
-        t = null;
+        Item emptiedItem = _InventoryItemList.FirstOrDefault(item => item.count <= 0);
+        _InventoryItemList.Remove(emptiedItem);
+        emptiedItem = null;
 
         ItemManager.Instance.ResetItemViewInfo();
         ResetInventory();

@@ -49,7 +49,7 @@ public class InventoryItemPosGroup : MonoBehaviour
             // Slot i sits at column i % nextLineCount and row i / nextLineCount below the
             // template; with 5 per row, slot 7 is at x + 2*width, y - height.
             Vector3 pos = new Vector3(goItemStartPos.transform.position.x + (x * width), goItemStartPos.transform.position.y + (y * height), goItemStartPos.transform.position.z);
-            GameObject go = GameObject.Instantiate(goItemStartPos) as GameObject;
+            GameObject go = GameObject.Instantiate(goItemStartPos);
 
             go.transform.parent = this.transform;
             go.transform.position = pos;
@@ -78,11 +78,11 @@ public class InventoryItemPosGroup : MonoBehaviour
         }
     }
 
-    public void SetItemActive(int pos, bool isActive)
+    public void SetItemActive(int slotIndex, bool isActive)
     {
         try
         {
-            ItemObjectList[pos].SetActive(isActive);
+            ItemObjectList[slotIndex].SetActive(isActive);
         }
         catch (UnityException ue)
         {
@@ -90,11 +90,11 @@ public class InventoryItemPosGroup : MonoBehaviour
         }
     }
     
-    public void SetSpriteName(int pos, string spriteName)
+    public void SetSpriteName(int slotIndex, string spriteName)
     {
         try
         {
-            UISprite uiSprite = ItemObjectList[pos].GetComponentsInChildren<UISprite>(true)[0];
+            UISprite uiSprite = ItemObjectList[slotIndex].GetComponentsInChildren<UISprite>(true)[0];
             uiSprite.spriteName = spriteName;
             uiSprite.MakePixelPerfect();
         }
@@ -104,13 +104,13 @@ public class InventoryItemPosGroup : MonoBehaviour
         }
     }
 
-    public Vector3 GetItemPos(int pos)
+    public Vector3 GetItemPos(int slotIndex)
     {
         // An index past the built slots gives the origin rather than an exception.
-        if (pos >= ItemObjectList.Count)
+        if (slotIndex >= ItemObjectList.Count)
             return Vector3.zero;
 
-        return ItemObjectList[pos].transform.position;
+        return ItemObjectList[slotIndex].transform.position;
     }
 
     public int GetMaxCount()
