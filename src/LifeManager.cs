@@ -63,37 +63,37 @@ public class LifeManager : MonoBehaviour
     const string poisonSpriteName = "HP4";
     const string bleedingSpriteName = "HP3";
 
-    public void SetLifeBlighted(int num)
+    public void SetLifeBlighted(int lifeIndex)
     {
-        SetLife(num, poisonSpriteName);
+        SetLife(lifeIndex, poisonSpriteName);
     }
 
-    public void SetLifeBleed(int num)
+    public void SetLifeBleed(int lifeIndex)
     {
-        SetLife(num, bleedingSpriteName);
+        SetLife(lifeIndex, bleedingSpriteName);
     }
 
-    public void SetLifeOriginal(int num)
+    public void SetLifeOriginal(int lifeIndex)
     {
-        if (num < 0 || num >= hpSpriteNameArray.Length)
+        if (lifeIndex < 0 || lifeIndex >= hpSpriteNameArray.Length)
         {
             return;
         }
         
-        string spriteName = hpSpriteNameArray[num];
+        string spriteName = hpSpriteNameArray[lifeIndex];
 
-        SetLife(num, spriteName);
+        SetLife(lifeIndex, spriteName);
     }
 
-    void SetLife(int num, string spriteName)
+    void SetLife(int lifeIndex, string spriteName)
     {
-        if (num < 0 || num >= m_LifeList.Count)
+        if (lifeIndex < 0 || lifeIndex >= m_LifeList.Count)
         {
             return;
         }
 
         // The first UISprite in the slot, inactive ones included, is the one recolored.
-        var sprites = ((GameObject)m_LifeList[num]).GetComponentsInChildren<UISprite>(true);
+        var sprites = ((GameObject)m_LifeList[lifeIndex]).GetComponentsInChildren<UISprite>(true);
 
         UISprite sprite = null;
 
@@ -273,7 +273,7 @@ public class LifeManager : MonoBehaviour
             // also moves right by its scaled width plus m_fGap.
             if(i %2 == 0)
             {
-                instance = (GameObject)GameObject.Instantiate(m_LifeObject1);
+                instance = GameObject.Instantiate(m_LifeObject1);
                 scale = m_fScale1;
 
                 offsetX += gap_offsetX;
@@ -281,7 +281,7 @@ public class LifeManager : MonoBehaviour
             }
             else
             {
-                instance = (GameObject)GameObject.Instantiate(m_LifeObject2);
+                instance = GameObject.Instantiate(m_LifeObject2);
                 scale = m_fScale2;
 
                 offsetY = 0;
