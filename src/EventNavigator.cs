@@ -289,11 +289,11 @@ public class EventNavigator : MonoBehaviour
 	{
 		if (this.active_Objects != null)
 		{
-			foreach (GameObject gameObject in this.active_Objects)
+			foreach (GameObject activeObject in this.active_Objects)
 			{
-				if (gameObject != null)
+				if (activeObject != null)
 				{
-					gameObject.SetActive(this.activeObjs_StartActive);
+					activeObject.SetActive(this.activeObjs_StartActive);
 				}
 				else
 				{
@@ -303,11 +303,11 @@ public class EventNavigator : MonoBehaviour
 		}
 		if (this.reverseActive_Objects != null)
 		{
-			foreach (GameObject gameObject2 in this.reverseActive_Objects)
+			foreach (GameObject reverseObject in this.reverseActive_Objects)
 			{
-				if (gameObject2 != null)
+				if (reverseObject != null)
 				{
-					gameObject2.SetActive(!this.activeObjs_StartActive);
+					reverseObject.SetActive(!this.activeObjs_StartActive);
 				}
 				else
 				{
@@ -484,10 +484,10 @@ public class EventNavigator : MonoBehaviour
 
 	/// <summary>
 	/// Counts how many comma-separated ids in clearQuestID are already cleared, then clears the
-	/// quest at that count in questIdArray. Example: ids "a,b,c" with two cleared gives num 2 and
-	/// index 1. If questIdArray has 3 entries, questIdArray[1] is cleared. If num is at least the
-	/// array length, the last entry is cleared. If none are cleared, clearQuestID2 is cleared
-	/// instead, when set.
+	/// quest at that count in questIdArray. Example: ids "a,b,c" with two cleared gives clearedCount
+	/// 2 and index 1. If questIdArray has 3 entries, questIdArray[1] is cleared. If clearedCount is
+	/// at least the array length, the last entry is cleared. If none are cleared, clearQuestID2 is
+	/// cleared instead, when set.
 	/// </summary>
 	private void QuestControlForQuestEvent()
 	{
@@ -499,33 +499,33 @@ public class EventNavigator : MonoBehaviour
 		{
 			return;
 		}
-		string[] array = this.clearQuestID.Split(new char[]
+		string[] clearQuestIds = this.clearQuestID.Split(new char[]
 		{
 			','
 		});
-		if (array == null)
+		if (clearQuestIds == null)
 		{
 			return;
 		}
-		int num = 0;
-		for (int i = 0; i < array.Length; i++)
+		int clearedCount = 0;
+		for (int i = 0; i < clearQuestIds.Length; i++)
 		{
-			if (QuestManager.Instance.IsClearQuest(array[i]))
+			if (QuestManager.Instance.IsClearQuest(clearQuestIds[i]))
 			{
-				num++;
+				clearedCount++;
 			}
 		}
-		int num2 = num - 1;
-		if (num2 < 0)
+		int questIndex = clearedCount - 1;
+		if (questIndex < 0)
 		{
 			if (!string.IsNullOrEmpty(this.clearQuestID2))
 			{
 				QuestManager.Instance.ClearQuest(this.clearQuestID2);
 			}
 		}
-		else if (num < this.questIdArray.Length)
+		else if (clearedCount < this.questIdArray.Length)
 		{
-			QuestManager.Instance.ClearQuest(this.questIdArray[num2]);
+			QuestManager.Instance.ClearQuest(this.questIdArray[questIndex]);
 		}
 		else
 		{
@@ -589,44 +589,44 @@ public class EventNavigator : MonoBehaviour
 	/// </summary>
 	private void MoveAniObject()
 	{
-		GameObject gameObject = GameObject.Find("NpcWayGroup");
-		if (gameObject == null)
+		GameObject npcWayGroup = GameObject.Find("NpcWayGroup");
+		if (npcWayGroup == null)
 		{
-			GameObject gameObject2 = GameObject.Find("Map");
-			gameObject = new GameObject();
-			gameObject.name = "NpcWayGroup";
+			GameObject map = GameObject.Find("Map");
+			npcWayGroup = new GameObject();
+			npcWayGroup.name = "NpcWayGroup";
 			// The group is created under "Map" if it does not exist yet.
-			gameObject.transform.parent = gameObject2.transform;
+			npcWayGroup.transform.parent = map.transform;
 		}
-		GameObject gameObject3 = NGUITools.AddChild(gameObject, Resources.Load("Prefab/Npc/Npc_SpawnPoint") as GameObject);
-		GameObject gameObject4 = NGUITools.AddChild(gameObject, Resources.Load("Prefab/Npc/Npc_WayPointGroup") as GameObject);
-		if (gameObject3 == null)
+		GameObject goSpawnPoint = NGUITools.AddChild(npcWayGroup, Resources.Load("Prefab/Npc/Npc_SpawnPoint") as GameObject);
+		GameObject goWayPointGroup = NGUITools.AddChild(npcWayGroup, Resources.Load("Prefab/Npc/Npc_WayPointGroup") as GameObject);
+		if (goSpawnPoint == null)
 		{
 			return;
 		}
-		MonSpawn component = gameObject3.GetComponent<MonSpawn>();
-		if (component == null)
+		MonSpawn monSpawn = goSpawnPoint.GetComponent<MonSpawn>();
+		if (monSpawn == null)
 		{
 			return;
 		}
-		MonWayPoint componentInChildren = gameObject4.GetComponentInChildren<MonWayPoint>();
-		if (componentInChildren == null)
+		MonWayPoint monWayPoint = goWayPointGroup.GetComponentInChildren<MonWayPoint>();
+		if (monWayPoint == null)
 		{
 			return;
 		}
-		component.Tile = this.moveStartTarget;
-		component.NPCType = (int)this.createObjectType;
-		component.IsNPC = true;
+		monSpawn.Tile = this.moveStartTarget;
+		monSpawn.NPCType = (int)this.createObjectType;
+		monSpawn.IsNPC = true;
 		// A single pass over the way point, so the NPC walks from start to target once.
-		gameObject4.GetComponent<MonWayPointGroup>().MoveTotalCount = 1;
-		componentInChildren.Tile = this.moveTarget;
+		goWayPointGroup.GetComponent<MonWayPointGroup>().MoveTotalCount = 1;
+		monWayPoint.Tile = this.moveTarget;
 		// Player input stays locked until MoveAniObjectEndEvent runs or the end callback releases
 		// it.
 		if (this.isPlayerDontInputKey)
 		{
 			this.playerMoveCharScript.SetDontDownKeyForEvent(true);
 		}
-		base.StartCoroutine(this.MoveAniObejctCoroutine(gameObject3, gameObject4));
+		base.StartCoroutine(this.MoveAniObejctCoroutine(goSpawnPoint, goWayPointGroup));
 	}
 
 	/// <summary>
@@ -653,10 +653,10 @@ public class EventNavigator : MonoBehaviour
 		}
 		if (this.isEndDestroy)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.name = "DestroyEventNavi";
-			DestroyForQuestEvent destroyForQuestEvent = gameObject.AddComponent<DestroyForQuestEvent>();
+			GameObject destroyEventObject = new GameObject();
+			destroyEventObject.transform.parent = base.transform.parent;
+			destroyEventObject.name = "DestroyEventNavi";
+			DestroyForQuestEvent destroyForQuestEvent = destroyEventObject.AddComponent<DestroyForQuestEvent>();
 			if (destroyForQuestEvent != null)
 			{
 				destroyForQuestEvent.SetDestroyQuestId(this.destroyCheckQuestID);
@@ -681,10 +681,10 @@ public class EventNavigator : MonoBehaviour
 		{
 			// Removes the listener added when the player was hidden, so only the re-enabled
 			// player's listener remains.
-			AudioListener component = child.GetComponent<AudioListener>();
-			if (component != null)
+			AudioListener npcListener = child.GetComponent<AudioListener>();
+			if (npcListener != null)
 			{
-				UnityEngine.Object.Destroy(component);
+				UnityEngine.Object.Destroy(npcListener);
 			}
 			this.playerMoveCharScript.gameObject.SetActive(true);
 		}
@@ -1018,27 +1018,27 @@ public class EventNavigator : MonoBehaviour
 					// An empty itemID shows the "nothing found" text and adds no item. Notes use
 					// their own text. Coins are also added to the player's coin count, at
 					// getCount.
-					bool flag = string.IsNullOrEmpty(this.itemID);
-					bool flag2 = !flag && ItemManager.Instance.GetItemType(this.itemID, Item.E_ItemType.Note);
-					bool flag3 = !flag && ItemManager.Instance.GetItemType(this.itemID, Item.E_ItemType.Coin);
-					string itemName2 = ItemManager.Instance.GetItemName(this.itemID);
-					string text2 = string.Empty;
-					if (flag)
+					bool isNoItem = string.IsNullOrEmpty(this.itemID);
+					bool isNote = !isNoItem && ItemManager.Instance.GetItemType(this.itemID, Item.E_ItemType.Note);
+					bool isCoin = !isNoItem && ItemManager.Instance.GetItemType(this.itemID, Item.E_ItemType.Coin);
+					string foundItemName = ItemManager.Instance.GetItemName(this.itemID);
+					string message = string.Empty;
+					if (isNoItem)
 					{
-						text2 = DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemNotGetText);
+						message = DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemNotGetText);
 					}
-					else if (flag2)
+					else if (isNote)
 					{
-						text2 = string.Format(DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemGetNoteText), itemName2);
+						message = string.Format(DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemGetNoteText), foundItemName);
 					}
 					else
 					{
-						text2 = string.Format(DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemGetText), itemName2);
+						message = string.Format(DBRoader.Instance.GetText(SettingManager.StringDefineInstance.ItemGetText), foundItemName);
 					}
 					this.playerMoveCharScript.SetDontDownKeyForEvent(false);
-					DialogueManager.Instance.ShowMessage(text2, delegate
+					DialogueManager.Instance.ShowMessage(message, delegate
 					{
-						if (!flag)
+						if (!isNoItem)
 						{
 							AudioManager.Instance.Play2dEffect(AudioManager.E_FxSound.ITEM_GET);
 							// The item is added when the message opens, not when it closes.
@@ -1053,7 +1053,7 @@ public class EventNavigator : MonoBehaviour
 						QuestManager.Instance.ClearQuest(this.clearQuestID);
 						this.playerMoveCharScript.UpdateActiveNaviEvent(false);
 					}, false);
-					if (flag3)
+					if (isCoin)
 					{
 						StatusManager.Instance.AddPlayerCoin(this.getCount);
 					}
@@ -1076,36 +1076,35 @@ public class EventNavigator : MonoBehaviour
 	/// </summary>
 	private void SetSwitchUnlock()
 	{
-		EventNavigator.eEventNaviType eventNaviType = EventNavigator.eEventNaviType.SWITCH;
-		Utility.Log(eventNaviType.ToString() + " NaviName :" + base.gameObject.name);
-		foreach (GameObject gameObject in this.active_Objects)
+		Utility.Log(EventNavigator.eEventNaviType.SWITCH.ToString() + " NaviName :" + base.gameObject.name);
+		foreach (GameObject activeObject in this.active_Objects)
 		{
-			if (gameObject == null)
+			if (activeObject == null)
 			{
 				continue;
 			}
-			gameObject.SetActive(!gameObject.activeSelf);
+			activeObject.SetActive(!activeObject.activeSelf);
 			Utility.Log(string.Concat(new object[]
 			{
 				"switch ",
-				gameObject.name,
+				activeObject.name,
 				"/active : ",
-				gameObject.activeSelf
+				activeObject.activeSelf
 			}));
 		}
-		foreach (GameObject gameObject2 in this.reverseActive_Objects)
+		foreach (GameObject reverseObject in this.reverseActive_Objects)
 		{
-			if (gameObject2 == null)
+			if (reverseObject == null)
 			{
 				continue;
 			}
-			gameObject2.SetActive(!gameObject2.activeSelf);
+			reverseObject.SetActive(!reverseObject.activeSelf);
 			Utility.Log(string.Concat(new object[]
 			{
 				"switch ",
-				gameObject2.name,
+				reverseObject.name,
 				"/active : ",
-				gameObject2.activeSelf
+				reverseObject.activeSelf
 			}));
 		}
 	}
@@ -1118,13 +1117,13 @@ public class EventNavigator : MonoBehaviour
 			return;
 		}
 		// Only the first object tagged Enemy is alarmed.
-		GameObject gameObject = GameObject.FindWithTag("Enemy");
-		if (gameObject == null)
+		GameObject enemy = GameObject.FindWithTag("Enemy");
+		if (enemy == null)
 		{
 			Utility.LogError("Not Found Enemy GameObject");
 			return;
 		}
-		MonControl monControl = gameObject.GetComponent<MonControl>();
+		MonControl monControl = enemy.GetComponent<MonControl>();
 		if (monControl == null)
 		{
 			Utility.LogError("Not Found MonControl");
@@ -1326,10 +1325,10 @@ public class EventNavigator : MonoBehaviour
 			return;
 		}
 		Utility.Log("Move Scene");
-		MeshRenderer component = base.gameObject.GetComponent<MeshRenderer>();
-		if (component != null)
+		MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
+		if (meshRenderer != null)
 		{
-			component.enabled = false;
+			meshRenderer.enabled = false;
 		}
 		float fadeMoveDelay = this.GetFadeMoveDelay();
 		SceneManagerComa.Instance.SceneMove(fadeMoveDelay, true, true, this.moveLevel, this.movePos, this.charDirectionX);
@@ -1343,15 +1342,15 @@ public class EventNavigator : MonoBehaviour
 			return;
 		}
 		Utility.Log("Cut Scene");
-		MeshRenderer component = base.gameObject.GetComponent<MeshRenderer>();
-		if (component != null)
+		MeshRenderer meshRenderer = base.gameObject.GetComponent<MeshRenderer>();
+		if (meshRenderer != null)
 		{
-			component.enabled = false;
+			meshRenderer.enabled = false;
 		}
 		float fadeMoveDelay = this.GetFadeMoveDelay();
 		// The renderer is passed along, so the scene manager can act on the hidden mesh around the
 		// cut scene.
-		SceneManagerComa.Instance.CutScentAfterSceneMove(fadeMoveDelay, true, true, this.moveLevel, this.movePos, this.charDirectionX, this.cutSceneAfterMoveLevel, this.cutSceneID, component);
+		SceneManagerComa.Instance.CutScentAfterSceneMove(fadeMoveDelay, true, true, this.moveLevel, this.movePos, this.charDirectionX, this.cutSceneAfterMoveLevel, this.cutSceneID, meshRenderer);
 	}
 
 	private void OnEventFrontMove()
@@ -1465,18 +1464,18 @@ public class EventNavigator : MonoBehaviour
 	/// </summary>
 	private float GetFadeMoveDelay()
 	{
-		float result = 0.5f;
+		float result = EventNavigator.fadeSpeedMiddle;
 		if (this.moveFadeDelay == EventNavigator.eMoveFadeDelay.FAST)
 		{
-			result = 0.1f;
+			result = EventNavigator.fadeSpeedFast;
 		}
 		else if (this.moveFadeDelay == EventNavigator.eMoveFadeDelay.MIDDLE)
 		{
-			result = 0.5f;
+			result = EventNavigator.fadeSpeedMiddle;
 		}
 		else if (this.moveFadeDelay == EventNavigator.eMoveFadeDelay.SLOW)
 		{
-			result = 2f;
+			result = EventNavigator.fadeSpeedSlow;
 		}
 		return result;
 	}
