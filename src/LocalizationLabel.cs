@@ -25,17 +25,17 @@ public class LocalizationLabel : MonoBehaviour
 
 	public void Reset()
 	{
-		UILabel m_Label = GetComponent<UILabel>();
-		if (m_Label == null) return;
+		UILabel label = GetComponent<UILabel>();
+		if (label == null) return;
 
 		if (!string.IsNullOrEmpty(textId) && DBRoader.Instance != null)
 		{
-			m_Label.text = DBRoader.Instance.GetText(textId);
+			label.text = DBRoader.Instance.GetText(textId);
 		}
 
 		if (LocalizationManager.Instance != null)
 		{
-			LocalizationManager.Instance.SetLocalFont(m_Label);
+			LocalizationManager.Instance.SetLocalFont(label);
 		}
 
 		if (CheckSettingFontSize())
