@@ -44,9 +44,9 @@ namespace Google2u
      		try {
         		retRow = Rows[(int)in_RowID];
      		}
-     		catch(ArgumentOutOfRangeException knfe) 
+     		catch(ArgumentOutOfRangeException e) 
      		{
-        		Debug.LogError(in_RowID+" not found: "+knfe.Message);
+        		Debug.LogError(in_RowID+" not found: "+e.Message);
      		}
      		return retRow;
 		}public CharNameText_TurRow GetRow(rowIds in_RowID)
@@ -55,9 +55,9 @@ namespace Google2u
      		try {
         		retRow = Rows[(int)in_RowID];
      		}
-     		catch(ArgumentOutOfRangeException knfe) 
+     		catch(ArgumentOutOfRangeException e) 
      		{
-        		Debug.LogError(in_RowID+" not found: "+knfe.Message);
+        		Debug.LogError(in_RowID+" not found: "+e.Message);
      		}
      		return retRow;
 		}
