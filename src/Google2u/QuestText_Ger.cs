@@ -193,7 +193,7 @@ namespace Google2u
            {
                // Follows the same positional rule as GetGenRow(DB.rowIds): the value indexes Rows
                // directly, and the list must already hold every row up to this id.
-               res = (Row)Rows[(int)in_RowID];
+               res = Rows[(int)in_RowID];
            }
            catch (ArgumentOutOfRangeException e)
            {
@@ -212,7 +212,7 @@ namespace Google2u
                // Parsing follows the same rules as GetGenRow(string). Names are case-sensitive,
                // numeric and comma-separated strings turn into positions, and null input or a
                // position past the end of Rows goes to the ArgumentException handler below.
-               res = (Row)Rows[(int)Enum.Parse(typeof(DB.rowIds), in_RowString)];
+               res = Rows[(int)Enum.Parse(typeof(DB.rowIds), in_RowString)];
            }
            catch (ArgumentException)
            {

@@ -42,10 +42,10 @@ namespace Google2u
             switch (index)
             {
                 case 0:
-                    result = ((System.Object)(this.Text)).ToString();
+                    result = this.Text.ToString();
                     break;
                 case 1:
-                    result = ((System.Object)(this.NotUseDesTag)).ToString();
+                    result = this.NotUseDesTag.ToString();
                     break;
             }
             return result;
@@ -59,10 +59,10 @@ namespace Google2u
             switch (colID)
             {
                 case "Text":
-                    result = ((System.Object)(this.Text)).ToString();
+                    result = this.Text.ToString();
                     break;
                 case "NotUseDesTag":
-                    result = ((System.Object)(this.NotUseDesTag)).ToString();
+                    result = this.NotUseDesTag.ToString();
                     break;
             }
             return result;
@@ -73,8 +73,8 @@ namespace Google2u
         /// </summary>
         public override string ToString()
         {
-            return ((string.Empty + "{Text : " + ((System.Object)(this.Text)).ToString() + "} ") 
-                        + ("{NotUseDesTag : " + ((System.Object)(this.NotUseDesTag)).ToString() + "} "));
+            return ((string.Empty + "{Text : " + this.Text.ToString() + "} ") 
+                        + ("{NotUseDesTag : " + this.NotUseDesTag.ToString() + "} "));
         }
     }
 }
