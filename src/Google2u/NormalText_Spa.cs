@@ -8,8 +8,8 @@ namespace Google2u
 	public class NormalText_Spa : Google2uComponentBase, IGoogle2uDB
 	{
 		/// <summary>
-		/// Placeholder: no N_ ids are known yet, so N_0 is the only member until the data supplies
-		/// the real ones. Enum order is the row position, so N_0 must be the first row added.
+		/// No N_ ids are known, so N_0 is the only member. Enum order is the row position, so N_0
+		/// must be the first row added.
 		/// </summary>
 		public enum rowIds
 		{
