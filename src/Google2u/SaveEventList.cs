@@ -189,9 +189,8 @@ namespace Google2u
 			IGoogle2uRow data = null;
 			try
 			{
-				// A name that is not an enum member is logged and yields null, but a valid name
-				// past the end of Rows throws ArgumentOutOfRangeException, which is not caught
-				// here.
+				// A name that is not an enum member, or a valid name past the end of Rows, is
+				// logged and yields null: ArgumentOutOfRangeException is an ArgumentException.
 				data = this.Rows[ (int)Enum.Parse( typeof(rowIds), in_RowString ) ];
 			}
 			catch ( System.ArgumentException )

@@ -145,8 +145,8 @@ namespace Google2u
 			IGoogle2uRow data = null;
 			try
 			{
-				// An unknown name logs and returns null; a known name with no matching row throws
-				// because the list index is out of range.
+				// An unknown name, or a known name with no matching row, logs and returns null:
+				// the out-of-range index throws an ArgumentException too.
 				data = this.Rows[ (int)Enum.Parse( typeof(rowIds), in_RowString ) ];
 			}
 			catch ( System.ArgumentException )
