@@ -74,13 +74,13 @@ public class PauseUiManager : UiBase
         {
             return;
         }
-        UISprite uISprite = null;
+        UISprite buttonSprite = null;
         for (int i = 0; i < this.goButton.Length; i++)
         {
-            uISprite = this.goButton[i].GetComponentInChildren<UISprite>();
-            if (uISprite != null)
+            buttonSprite = this.goButton[i].GetComponentInChildren<UISprite>();
+            if (buttonSprite != null)
             {
-                uISprite.color = ((this.eSelectButtonNum == i) ? Color.white : Color.gray);
+                buttonSprite.color = ((this.eSelectButtonNum == i) ? Color.white : Color.gray);
             }
         }
         // The arrow is reparented to the selected button and sits at its origin, 10 units forward
@@ -95,17 +95,17 @@ public class PauseUiManager : UiBase
         {
             return;
         }
-        bool flag = false;
+        bool isButtonFound = false;
         for (int i = 0; i < this.goButton.Length; i++)
         {
             if (go == this.goButton[i])
             {
-                flag = true;
+                isButtonFound = true;
                 this.eSelectButtonNum = i;
                 break;
             }
         }
-        if (flag)
+        if (isButtonFound)
         {
             // Hovering plays the tap sound as well as moving the highlight.
             this.TapButton();
@@ -215,12 +215,12 @@ public class PauseUiManager : UiBase
         }
         for (int i = 0; i < this.goButton.Length; i++)
         {
-            LocalizationSpriteAtlas[] componentsInChildren = this.goButton[i].GetComponentsInChildren<LocalizationSpriteAtlas>(true);
-            if (componentsInChildren != null)
+            LocalizationSpriteAtlas[] spriteAtlases = this.goButton[i].GetComponentsInChildren<LocalizationSpriteAtlas>(true);
+            if (spriteAtlases != null)
             {
-                for (int j = 0; j < componentsInChildren.Length; j++)
+                for (int j = 0; j < spriteAtlases.Length; j++)
                 {
-                    componentsInChildren[j].Reset();
+                    spriteAtlases[j].Reset();
                 }
             }
         }

@@ -63,15 +63,15 @@ public class SaveDataUi : MonoBehaviour
         this.SetButtonMessage(this.labelYes.gameObject, "ClickOverWrite", UIButtonMessage.Trigger.OnClick);
         this.SetButtonMessage(this.labelNo.gameObject, "SetOverwriteSelectNo", UIButtonMessage.Trigger.OnMouseOver);
         this.SetButtonMessage(this.labelNo.gameObject, "ClickOverWrite", UIButtonMessage.Trigger.OnClick);
-        UIButtonScale component = this.labelYes.gameObject.GetComponent<UIButtonScale>();
-        UIButtonScale uIButtonScale = this.labelNo.gameObject.GetComponent<UIButtonScale>();
-        if (component == null)
+        UIButtonScale yesButtonScale = this.labelYes.gameObject.GetComponent<UIButtonScale>();
+        UIButtonScale noButtonScale = this.labelNo.gameObject.GetComponent<UIButtonScale>();
+        if (yesButtonScale == null)
         {
             this.labelYes.gameObject.AddComponent<UIButtonScale>();
         }
-        if (uIButtonScale == null)
+        if (noButtonScale == null)
         {
-            uIButtonScale = this.labelNo.gameObject.AddComponent<UIButtonScale>();
+            noButtonScale = this.labelNo.gameObject.AddComponent<UIButtonScale>();
         }
     }
 

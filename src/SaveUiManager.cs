@@ -207,24 +207,24 @@ public class SaveUiManager : UiBase {
 	}
 
 	//選択されているボタンのセット
-	void SetSelectBtn( int num, bool isActive ) {
+	void SetSelectBtn( int slotIndex, bool isActive ) {
 		//範囲外
-		if( num < 0 || num >= goSaveDataArray.Length ) {
+		if( slotIndex < 0 || slotIndex >= goSaveDataArray.Length ) {
 			return;
 		}
 
 		if( isActive ) {
-			goSaveDataArray[ num ].transform.localScale = new Vector3( selectScaleValue, selectScaleValue, 1.0f );
+			goSaveDataArray[ slotIndex ].transform.localScale = new Vector3( selectScaleValue, selectScaleValue, 1.0f );
 		} else {
-			goSaveDataArray[ num ].transform.localScale = new Vector3( unselectScaleValue, unselectScaleValue, 1.0f );
+			goSaveDataArray[ slotIndex ].transform.localScale = new Vector3( unselectScaleValue, unselectScaleValue, 1.0f );
 		}
 
 		if( eLoadUiType == E_UiType.SAVE ) {
-			if( saveDataUiList[ num ].IsEmpty() ) {
+			if( saveDataUiList[ slotIndex ].IsEmpty() ) {
 				if( isActive )
-					saveDataUiList[ num ].SetSelectEmpty();
+					saveDataUiList[ slotIndex ].SetSelectEmpty();
 				else
-					saveDataUiList[ num ].SetEmptySlot();
+					saveDataUiList[ slotIndex ].SetEmptySlot();
 			}
 		}
 	}
@@ -261,8 +261,8 @@ public class SaveUiManager : UiBase {
 		saveDataUiList = new List<SaveDataUi>();
 
 		for( int i = 0; i < goSaveDataArray.Length; i++ ) {
-			SaveDataUi script = goSaveDataArray[ i ].GetComponent<SaveDataUi>();
-			saveDataUiList.Add( script );
+			SaveDataUi slotUi = goSaveDataArray[ i ].GetComponent<SaveDataUi>();
+			saveDataUiList.Add( slotUi );
 		}
 
 		ResetData();
@@ -406,17 +406,17 @@ public class SaveUiManager : UiBase {
 		Hide();
 	}
 
-	void SelectData( int num ) {
+	void SelectData( int slotIndex ) {
 		//上書き確認中だったら何もしない
 		if( isOverwriteMode ) {
 			return;
 		}
 		// Clicking the already selected slot confirms it; the first click only selects.
-		if( selectBtnNum == num ) {
+		if( selectBtnNum == slotIndex ) {
 			EnterSlot();
 			return;
 		}
-		selectBtnNum = num;
+		selectBtnNum = slotIndex;
 		ChangeSelectBtn();
 	}
 
