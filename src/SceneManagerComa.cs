@@ -69,18 +69,18 @@ public class SceneManagerComa : MonoBehaviour
 			return;
 		}
 
-		MoveChar initIsFindObject = GameObject.FindObjectOfType<MoveChar>();
+		MoveChar moveChar = GameObject.FindObjectOfType<MoveChar>();
 
-		if (initIsFindObject == null) {
+		if (moveChar == null) {
 			Utility.LogError("Not Found MoveChar Script");
 			return;
 		}
 
 		Utility.Log("update QuestActive Object");
-		initIsFindObject.Init();
-		initIsFindObject.InitEnviroment();
-		initIsFindObject.InitNaviEvent();
-		initIsFindObject.UpdateActiveNaviEvent(false);
+		moveChar.Init();
+		moveChar.InitEnviroment();
+		moveChar.InitNaviEvent();
+		moveChar.UpdateActiveNaviEvent(false);
 	}
 
 	public void GameStart()
@@ -327,9 +327,9 @@ public class SceneManagerComa : MonoBehaviour
 		}
 
 		// 씬 캠 (UI 캠) 컨트롤
-		bool bUiCamera = IsCheckInGameScene(sceneLevel);
+		bool isInGameScene = IsCheckInGameScene(sceneLevel);
 
-		if(bUiCamera == true)
+		if(isInGameScene == true)
 		{
 			sceneState = E_SCENE_STATE.PLAY;
 			UiManager.Instance.SetAllActive(true);
@@ -339,7 +339,7 @@ public class SceneManagerComa : MonoBehaviour
 			sceneState = E_SCENE_STATE.MainUI;
 			UiManager.Instance.SetAllActive(false);
 		}
-		camera2DFollow.gameObject.SetActive(bUiCamera);
+		camera2DFollow.gameObject.SetActive(isInGameScene);
 		
 		uiCamera.gameObject.SetActive(true);
 
@@ -350,7 +350,7 @@ public class SceneManagerComa : MonoBehaviour
 		}
 		// Only one AudioListener stays enabled. The UI camera's listener is on outside play scenes
 		// and off during play.
-		listener.enabled = !bUiCamera;
+		listener.enabled = !isInGameScene;
 	}
 
     public void UiCameraModeOn(bool isUiMode)
@@ -532,14 +532,14 @@ public class SceneManagerComa : MonoBehaviour
 
 			GameObject[] objects = GameObject.FindGameObjectsWithTag("MoveScenePos");
 
-			foreach(GameObject mscp  in objects)
+			foreach(GameObject scenePosObject  in objects)
 			{
-				MoveScenePos msp = null;
+				MoveScenePos scenePos = null;
 
-				msp = mscp.GetComponent<MoveScenePos>();
+				scenePos = scenePosObject.GetComponent<MoveScenePos>();
 
-				if (msp != null && msp._pos == moveData.targetPos) {
-					moveData.moveTarget.transform.position = new Vector3(mscp.transform.position.x, mscp.transform.position.y, mscp.transform.position.z  + SettingManager.PlayerInstance().basePositionZforMap);				
+				if (scenePos != null && scenePos._pos == moveData.targetPos) {
+					moveData.moveTarget.transform.position = new Vector3(scenePosObject.transform.position.x, scenePosObject.transform.position.y, scenePosObject.transform.position.z  + SettingManager.PlayerInstance().basePositionZforMap);				
 					return;
 				}
 			}
