@@ -112,15 +112,12 @@ public class StatusManager : MonoBehaviour {
             return;
         }
 
-        int maxLife = this.playerMaxLife;
-        int maxStamina = this.playerMaxStamina;
-
         playerCharStatusScript = goPlayer.GetComponent<CharStatus>();
 
         Status status = new Status();
         // Argument order is max life, max stamina, run stamina, recovery per second, drain per
         // second; with defaults: 5, 50, 50, 1, -2.
-        status.InitStatus(maxLife, maxStamina, playerRunStaminaValue, playerPlusCureStamina, playerMinusCureStamina);
+        status.InitStatus(playerMaxLife, playerMaxStamina, playerRunStaminaValue, playerPlusCureStamina, playerMinusCureStamina);
         playerCharStatusScript.Init(status, true, playerLifeManager, playerSteminaManager, playerCoinManager);
     }
 
