@@ -162,10 +162,10 @@ public class TrapManager : MonoBehaviour
     
     IEnumerator OnReady()
     {
-        int value = Random.Range(0, randomAppearTileTarget.Length);
+        int tileIndex = Random.Range(0, randomAppearTileTarget.Length);
         // If the chosen tile has no "Etc" child, the trap falls back to its own "Etc" child; if
         // that is missing too, SetParent(null) moves it to the scene root.
-        Transform targetTile = randomAppearTileTarget[value].transform.Find("Etc");
+        Transform targetTile = randomAppearTileTarget[tileIndex].transform.Find("Etc");
 
         if (targetTile == null)
         {

@@ -119,7 +119,7 @@ public class TutorialManager : UiBase
 		return ItemManager.Instance.GetItemCount(row.Item_ID) > 0;
 	}
 
-	private void SetPage(int num)
+	private void SetPage(int pageIndex)
 	{
 		if (this.pageList.Count == 0)
 		{
@@ -136,7 +136,7 @@ public class TutorialManager : UiBase
 			return;
 		}
 
-		this.pageNum = Mathf.Clamp(num, 0, this.pageList.Count - 1);
+		this.pageNum = Mathf.Clamp(pageIndex, 0, this.pageList.Count - 1);
 		Google2u.TutorialDataRow row = this.pageList[this.pageNum];
 
 		Texture2D tex = null;

@@ -93,10 +93,10 @@ public class TutorialPopup : UiBase
 	/// The item's TutorialData row gives picture, title and text; without a row the item's own
 	/// name and description are shown.
 	/// </summary>
-	private void SetPopup(int num)
+	private void SetPopup(int popupIndex)
 	{
-		this.popupNum = num;
-		if (num < 0 || num >= this.popupItemList.Count)
+		this.popupNum = popupIndex;
+		if (popupIndex < 0 || popupIndex >= this.popupItemList.Count)
 		{
 			this.tutorialTexture.mainTexture = null;
 			this.tutorialTexture.gameObject.SetActive(false);
@@ -105,7 +105,7 @@ public class TutorialPopup : UiBase
 			return;
 		}
 
-		Item item = this.popupItemList[num];
+		Item item = this.popupItemList[popupIndex];
 		Google2u.TutorialDataRow row = this.FindTutorialRow(item.id);
 
 		Texture2D tex = null;
