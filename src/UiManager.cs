@@ -125,8 +125,8 @@ public class UiManager : MonoBehaviour
     {
         // Vision is built on a new empty GameObject, not loaded from a prefab, so duplicates are
         // prevented by name lookup instead.
-        Transform find = etcUIRoot.transform.Find("VisionUi");
-        if( null != find )
+        Transform visionUi = etcUIRoot.transform.Find("VisionUi");
+        if( null != visionUi )
             return;
 
         GameObject go = new GameObject();
@@ -309,11 +309,11 @@ public class UiManager : MonoBehaviour
 
     public void SaveUiHide()
     {
-        SaveUiManager findObj = FindObjectOfType<SaveUiManager>();
-        if (null == findObj)
+        SaveUiManager saveUiManager = FindObjectOfType<SaveUiManager>();
+        if (null == saveUiManager)
             return;
 
-        findObj.Hide();
+        saveUiManager.Hide();
     }
 
     /// <summary>
@@ -585,10 +585,10 @@ public class UiManager : MonoBehaviour
         targetFullScreen.StartEffect();             
     }
 
-    public void OnKillerEffectFullScreen(bool fDirection)
+    public void OnKillerEffectFullScreen(bool isRight)
     {
         // true = Right, false = Left
-        if(fDirection == true)
+        if(isRight == true)
         {
             // Stopping first restarts the animation from the start when it is triggered again
             // while playing.

@@ -24,19 +24,19 @@ public class Utility:MonoBehaviour
 
     static string GetParentMapText(GameObject goObject)
     {
-        MapManager[] mts = goObject.GetComponentsInParent<MapManager>(true);
-        TileManager[] tts = goObject.GetComponentsInParent<TileManager>(true);
+        MapManager[] mapManagers = goObject.GetComponentsInParent<MapManager>(true);
+        TileManager[] tileManagers = goObject.GetComponentsInParent<TileManager>(true);
         string mapText = string.Empty;
         string tileText = string.Empty;
 
-        if(mts != null && mts.Length > 0)
+        if(mapManagers != null && mapManagers.Length > 0)
         {
-            mapText = mts[0].gameObject.name;
+            mapText = mapManagers[0].gameObject.name;
         }
 
-        if(tts != null && tts.Length > 0)
+        if(tileManagers != null && tileManagers.Length > 0)
         {
-            tileText = tts[0].gameObject.name;
+            tileText = tileManagers[0].gameObject.name;
         }
 
         return " " + mapText + " /" + tileText + " /" + goObject.name;
