@@ -238,7 +238,7 @@ public class VendingMachineUIManager : UiBase
 		this.labelMyMoney.text = this.GetMoneyText(this.GetMyMoney());
 	}
 
-	private void SetSelect(int num)
+	private void SetSelect(int itemIndex)
 	{
 		if (this.saleItemList.Count == 0)
 		{
@@ -254,7 +254,7 @@ public class VendingMachineUIManager : UiBase
 			return;
 		}
 
-		this.selectNum = Mathf.Clamp(num, 0, Mathf.Min(this.saleItemList.Count, this.goItemSlots.Length) - 1);
+		this.selectNum = Mathf.Clamp(itemIndex, 0, Mathf.Min(this.saleItemList.Count, this.goItemSlots.Length) - 1);
 		for (int i = 0; i < this.goItemSlots.Length && i < this.saleItemList.Count; i++)
 		{
 			this.labelItemNames[i].color = (i == this.selectNum) ? this.activeColor : this.dimColor;
@@ -403,12 +403,12 @@ public class VendingMachineUIManager : UiBase
 		{
 			return;
 		}
-		int num = System.Array.IndexOf(this.goItemSlots, go);
-		if (num < 0 || num == this.selectNum)
+		int slotIndex = System.Array.IndexOf(this.goItemSlots, go);
+		if (slotIndex < 0 || slotIndex == this.selectNum)
 		{
 			return;
 		}
-		this.MoveSelect(num - this.selectNum);
+		this.MoveSelect(slotIndex - this.selectNum);
 	}
 
 	private void OnClickSlot(GameObject go)
@@ -417,12 +417,12 @@ public class VendingMachineUIManager : UiBase
 		{
 			return;
 		}
-		int num = System.Array.IndexOf(this.goItemSlots, go);
-		if (num < 0)
+		int slotIndex = System.Array.IndexOf(this.goItemSlots, go);
+		if (slotIndex < 0)
 		{
 			return;
 		}
-		this.SetSelect(num);
+		this.SetSelect(slotIndex);
 		this.EnterItem();
 	}
 
