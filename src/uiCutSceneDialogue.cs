@@ -71,14 +71,14 @@ public class uiCutSceneDialogue : MonoBehaviour
 		}
 		else
 		{
-			int startNum = Array.IndexOf(cutSceneDB.rowNames, cutSceneId);
-			if (startNum < 0)
+			int startRowIndex = Array.IndexOf(cutSceneDB.rowNames, cutSceneId);
+			if (startRowIndex < 0)
 			{
 				Utility.LogError("Not Found CutScene Id : " + cutSceneId);
 			}
 			else
 			{
-				for (int i = startNum; i < cutSceneDB.Rows.Count; i++)
+				for (int i = startRowIndex; i < cutSceneDB.Rows.Count; i++)
 				{
 					Google2u.CutsceneTextRow row = cutSceneDB.Rows[i];
 					if (this.IsCutSceneEndRow(row))

@@ -290,7 +290,7 @@ public class uiDialogue : MonoBehaviour
 			return;
 		}
 
-		int num = this.selectNum;
+		int choiceIndex = this.selectNum;
 		MoveChar.NavigatorFunc[] funcs = this.selectFuncs;
 		string[] eventIds = this.selectEventIds;
 
@@ -300,20 +300,20 @@ public class uiDialogue : MonoBehaviour
 
 		if (funcs != null)
 		{
-			if (num < funcs.Length && funcs[num] != null)
+			if (choiceIndex < funcs.Length && funcs[choiceIndex] != null)
 			{
-				funcs[num]();
+				funcs[choiceIndex]();
 			}
 			return;
 		}
 
-		if (eventIds == null || num >= eventIds.Length)
+		if (eventIds == null || choiceIndex >= eventIds.Length)
 		{
 			return;
 		}
 
-		string eventId = eventIds[num].Trim();
-		Utility.Log("Dialogue Select : " + num + " / " + eventId);
+		string eventId = eventIds[choiceIndex].Trim();
+		Utility.Log("Dialogue Select : " + choiceIndex + " / " + eventId);
 		this.rowIdList.Clear();
 		this.AddSelectEventRows(eventId);
 	}
@@ -525,16 +525,16 @@ public class uiDialogue : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(row.RewardItem_ID) && row.RewardItemNum != 0)
 		{
-			bool isAdd = false;
+			bool isItemChanged = false;
 			if (row.RewardItemNum > 0)
 			{
-				isAdd = ItemManager.Instance.AddItemAndEffectSound(row.RewardItem_ID, row.RewardItemNum);
+				isItemChanged = ItemManager.Instance.AddItemAndEffectSound(row.RewardItem_ID, row.RewardItemNum);
 			}
 			else
 			{
-				isAdd = ItemManager.Instance.RemoveItem(row.RewardItem_ID, -row.RewardItemNum);
+				isItemChanged = ItemManager.Instance.RemoveItem(row.RewardItem_ID, -row.RewardItemNum);
 			}
-			if (isAdd)
+			if (isItemChanged)
 			{
 				ItemManager.Instance.ResetItemViewInfo();
 				// The coin display counts coins again from the inventory.
@@ -672,17 +672,17 @@ public class uiDialogue : MonoBehaviour
 		}
 	}
 
-	private void SetSelect(int num)
+	private void SetSelect(int choiceIndex)
 	{
-		bool isChange = this.selectNum != num;
-		this.selectNum = num;
+		bool isChange = this.selectNum != choiceIndex;
+		this.selectNum = choiceIndex;
 		for (int i = 0; i < this.selectCount; i++)
 		{
-			this.selectLabels[i].color = (i == num) ? this.activeColor : this.dimColor;
+			this.selectLabels[i].color = (i == choiceIndex) ? this.activeColor : this.dimColor;
 		}
 		if (this.tmSelectArrow != null)
 		{
-			this.tmSelectArrow.parent = this.selectLabels[num].transform;
+			this.tmSelectArrow.parent = this.selectLabels[choiceIndex].transform;
 			this.tmSelectArrow.localPosition = this.selectArrowLocalPos;
 		}
 		if (isChange && AudioManager.Instance != null)
