@@ -142,10 +142,10 @@ public class AchievementManager : MonoBehaviour
 			Utility.LogError("OutGameData Achi List Null");
 			return;
 		}
-		Achievement achievement2 = loadOutGameData.AchievementList.FirstOrDefault((Achievement t) => t.id.Equals(id));
-		if (achievement2 != null)
+		Achievement savedAchievement = loadOutGameData.AchievementList.FirstOrDefault((Achievement t) => t.id.Equals(id));
+		if (savedAchievement != null)
 		{
-			achievement2.clear = true;
+			savedAchievement.clear = true;
 		}
 		DataManager.Instance.SaveOutGameData(loadOutGameData);
 	}
