@@ -160,9 +160,9 @@ public class ApplicationManager : MonoBehaviour
 		if (forceRealMode)
 		{
 			int languageValue = DataManager.Instance.GetLanguageValue();
-			// 11 is the number of languages before MAX. An out-of-range saved value keeps the
+			// MAX is the number of languages. An out-of-range saved value keeps the
 			// inspector language. The saved language applies only in real mode.
-			if (languageValue < 11 && languageValue >= 0)
+			if (languageValue < (int)E_Languege.MAX && languageValue >= 0)
 			{
 				forceLanguege = (E_Languege)languageValue;
 			}
@@ -195,7 +195,7 @@ public class ApplicationManager : MonoBehaviour
 		{
 			// Exact float match against 16:9: 1280x720 gives the same float and becomes 1920x1080.
 			// 1366x768 (1.7786) keeps its own size.
-			if ((float)width / (float)height == 1.7777778f)
+			if ((float)width / height == 1.7777778f)
 			{
 				width = 1920;
 				height = 1080;
@@ -292,21 +292,21 @@ public class ApplicationManager : MonoBehaviour
 		// 0.1484, size 50 x 1.371 = 68.55. An exact 16:9 screen leaves the size unchanged.
 		default:
 		{
-			float num = (float)Screen.width / 16f;
-			float num2 = (float)Screen.height / 9f;
-			if (num < num2)
+			float widthUnit = Screen.width / 16f;
+			float heightUnit = Screen.height / 9f;
+			if (widthUnit < heightUnit)
 			{
-				float num3 = (num2 - num) * 0.5f;
-				num3 /= num2;
-				float num4 = 2.5f * num3;
-				moveCamera.orthographicSize = 50f * (1f + num4);
+				float barFraction = (heightUnit - widthUnit) * 0.5f;
+				barFraction /= heightUnit;
+				float sizeGrowth = 2.5f * barFraction;
+				moveCamera.orthographicSize = 50f * (1f + sizeGrowth);
 			}
-			else if (num > num2)
+			else if (widthUnit > heightUnit)
 			{
-				float num5 = (num - num2) * 0.5f;
-				num5 /= num;
-				float num6 = 2.5f * num5;
-				moveCamera.orthographicSize = 50f * (1f + num6);
+				float barFraction = (widthUnit - heightUnit) * 0.5f;
+				barFraction /= widthUnit;
+				float sizeGrowth = 2.5f * barFraction;
+				moveCamera.orthographicSize = 50f * (1f + sizeGrowth);
 			}
 			return;
 		}
@@ -320,17 +320,17 @@ public class ApplicationManager : MonoBehaviour
 		float y = 0f;
 		float width = 1f;
 		float height = 1f;
-		float num = 1920f;
-		float num2 = 1080f;
-		if ((float)Screen.width / (float)Screen.height < num / num2)
+		float targetWidth = 1920f;
+		float targetHeight = 1080f;
+		if ((float)Screen.width / Screen.height < targetWidth / targetHeight)
 		{
-			height = (float)Screen.width * (num2 / num) / (float)Screen.height;
+			height = Screen.width * (targetHeight / targetWidth) / Screen.height;
 			y = (1f - height) / 2f;
 			height -= 1E-05f;
 		}
 		else
 		{
-			width = (float)Screen.height * (num / num2) / (float)Screen.width;
+			width = Screen.height * (targetWidth / targetHeight) / Screen.width;
 			x = (1f - width) / 2f;
 			width -= 1E-05f;
 		}
@@ -368,53 +368,51 @@ public class ApplicationManager : MonoBehaviour
 	/// </summary>
 	public static void UpdateResolution()
 	{
-		Camera[] array = null;
-		array = new Camera[1];
-		array[0] = Object.FindObjectOfType<ApplicationManager>().m_UiCamera;
-		array[0].rect = new Rect(0f, 0f, 1f, 1f);
+		Camera[] uiCameras = null;
+		uiCameras = new Camera[1];
+		uiCameras[0] = Object.FindObjectOfType<ApplicationManager>().m_UiCamera;
+		uiCameras[0].rect = new Rect(0f, 0f, 1f, 1f);
 		Object.FindObjectOfType<ApplicationManager>().m_TopScissorCamera.gameObject.SetActive(false);
 		Object.FindObjectOfType<ApplicationManager>().m_BottomScissorCamera.gameObject.SetActive(false);
 		Object.FindObjectOfType<ApplicationManager>().m_LeftScissorCamera.gameObject.SetActive(false);
 		Object.FindObjectOfType<ApplicationManager>().m_RightCamera.gameObject.SetActive(false);
-		float num = (float)Screen.width / 16f;
-		float num2 = (float)Screen.height / 9f;
-		if (num > num2)
+		float widthUnit = Screen.width / 16f;
+		float heightUnit = Screen.height / 9f;
+		if (widthUnit > heightUnit)
 		{
-			// num3 is the bar width as a viewport fraction. Example 2560x1080: 160 vs 120 gives
+			// sideBarFraction is the bar width as a viewport fraction. Example 2560x1080: 160 vs 120 gives
 			// 0.125, so the UI spans x 0.125 to 0.875 (1920 px wide).
-			float num3 = (num - num2) * 0.5f;
-			num3 /= num;
-			Camera[] array2 = array;
-			foreach (Camera camera in array2)
+			float sideBarFraction = (widthUnit - heightUnit) * 0.5f;
+			sideBarFraction /= widthUnit;
+			foreach (Camera uiCamera in uiCameras)
 			{
-				// The rect was just reset to full, so this gives x = num3 and width = 1 - 2*num3.
-				camera.rect = new Rect((float)Screen.width * num3 / (float)Screen.width + camera.rect.x * (1f - 2f * num3), camera.rect.y, camera.rect.width * (1f - 2f * num3), camera.rect.height);
+				// The rect was just reset to full, so this gives x = sideBarFraction and width = 1 - 2*sideBarFraction.
+				uiCamera.rect = new Rect(Screen.width * sideBarFraction / Screen.width + uiCamera.rect.x * (1f - 2f * sideBarFraction), uiCamera.rect.y, uiCamera.rect.width * (1f - 2f * sideBarFraction), uiCamera.rect.height);
 			}
-			Camera m_LeftScissorCamera = Object.FindObjectOfType<ApplicationManager>().m_LeftScissorCamera;
-			m_LeftScissorCamera.rect = new Rect(0f, 0f, (float)Screen.width * num3 / (float)Screen.width, 1f);
-			m_LeftScissorCamera.gameObject.SetActive(true);
-			Camera m_RightCamera = Object.FindObjectOfType<ApplicationManager>().m_RightCamera;
-			m_RightCamera.rect = new Rect(((float)Screen.width - (float)Screen.width * num3) / (float)Screen.width, 0f, (float)Screen.width * num3 / (float)Screen.width, 1f);
-			m_RightCamera.gameObject.SetActive(true);
+			Camera leftCamera = Object.FindObjectOfType<ApplicationManager>().m_LeftScissorCamera;
+			leftCamera.rect = new Rect(0f, 0f, Screen.width * sideBarFraction / Screen.width, 1f);
+			leftCamera.gameObject.SetActive(true);
+			Camera rightCamera = Object.FindObjectOfType<ApplicationManager>().m_RightCamera;
+			rightCamera.rect = new Rect((Screen.width - Screen.width * sideBarFraction) / Screen.width, 0f, Screen.width * sideBarFraction / Screen.width, 1f);
+			rightCamera.gameObject.SetActive(true);
 		}
-		else if (num < num2)
+		else if (widthUnit < heightUnit)
 		{
-			// Example 1280x1024: num4 = 0.1484, so the UI spans y 0.1484 with height 0.703.
+			// Example 1280x1024: topBarFraction = 0.1484, so the UI spans y 0.1484 with height 0.703.
 			// m_TopScissorCamera takes the strip at viewport y=0, and m_BottomScissorCamera takes
 			// the opposite edge.
-			float num4 = (num2 - num) * 0.5f;
-			num4 /= num2;
-			Camera[] array3 = array;
-			foreach (Camera camera2 in array3)
+			float topBarFraction = (heightUnit - widthUnit) * 0.5f;
+			topBarFraction /= heightUnit;
+			foreach (Camera uiCamera in uiCameras)
 			{
-				camera2.rect = new Rect(camera2.rect.x, (float)Screen.height * num4 / (float)Screen.height + camera2.rect.y * (1f - 2f * num4), camera2.rect.width, camera2.rect.height * (1f - 2f * num4));
+				uiCamera.rect = new Rect(uiCamera.rect.x, Screen.height * topBarFraction / Screen.height + uiCamera.rect.y * (1f - 2f * topBarFraction), uiCamera.rect.width, uiCamera.rect.height * (1f - 2f * topBarFraction));
 			}
-			Camera m_TopScissorCamera = Object.FindObjectOfType<ApplicationManager>().m_TopScissorCamera;
-			m_TopScissorCamera.rect = new Rect(0f, 0f, 1f, (float)Screen.height * num4 / (float)Screen.height);
-			m_TopScissorCamera.gameObject.SetActive(true);
-			Camera m_BottomScissorCamera = Object.FindObjectOfType<ApplicationManager>().m_BottomScissorCamera;
-			m_BottomScissorCamera.rect = new Rect(0f, ((float)Screen.height - (float)Screen.height * num4) / (float)Screen.height, 1f, (float)Screen.height * num4 / (float)Screen.height);
-			m_BottomScissorCamera.gameObject.SetActive(true);
+			Camera topCamera = Object.FindObjectOfType<ApplicationManager>().m_TopScissorCamera;
+			topCamera.rect = new Rect(0f, 0f, 1f, Screen.height * topBarFraction / Screen.height);
+			topCamera.gameObject.SetActive(true);
+			Camera bottomCamera = Object.FindObjectOfType<ApplicationManager>().m_BottomScissorCamera;
+			bottomCamera.rect = new Rect(0f, (Screen.height - Screen.height * topBarFraction) / Screen.height, 1f, Screen.height * topBarFraction / Screen.height);
+			bottomCamera.gameObject.SetActive(true);
 		}
 	}
 }
