@@ -440,33 +440,33 @@ public class ArrowSelecter : MonoBehaviour
     /// Repeated hover events on the same object are ignored so the highlight is not reset each
     /// frame.
     /// </summary>
-    public void ArrowHover(GameObject gameobject)
+    public void ArrowHover(GameObject hoveredObject)
     {
-        if(goSelectHoverBtn == gameobject)
+        if(goSelectHoverBtn == hoveredObject)
         {
             return;
         }
 
-        goSelectHoverBtn = gameobject;
+        goSelectHoverBtn = hoveredObject;
 
         // An object that matches no arrow leaves SelectedArrow unchanged and re-highlights it.
-        if (gameobject == New_Arrow)
+        if (hoveredObject == New_Arrow)
         {
             SelectedArrow = EArrow.eNewArrow;
         }
-        else if (gameobject == Load_Arrow)
+        else if (hoveredObject == Load_Arrow)
         {
             SelectedArrow = EArrow.eLoadArrow;
         }
-        else if (gameobject == Ach_Arrow)
+        else if (hoveredObject == Ach_Arrow)
         {
             SelectedArrow = EArrow.eAchArrow;
         }
-        else if (gameobject == Option_Arrow)
+        else if (hoveredObject == Option_Arrow)
         {
             SelectedArrow = EArrow.eOptionArrow;
         }
-        else if (gameobject == Exit_Arrow)
+        else if (hoveredObject == Exit_Arrow)
         {
             SelectedArrow = EArrow.eExitArrow;
         }
