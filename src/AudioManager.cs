@@ -148,28 +148,28 @@ public class AudioManager : MonoBehaviour
 	/// <summary>
 	/// Plays the BGM clip of that name. The BGM already playing under the same name keeps playing.
 	/// </summary>
-	public void Play2dBGM(string name, ulong delay = 0)
+	public void Play2dBGM(string soundName, ulong delay = 0)
 	{
-		if (string.IsNullOrEmpty(name))
+		if (string.IsNullOrEmpty(soundName))
 		{
 			StopBGM();
 			return;
 		}
 
-		name = GetSoundName(name);
+		soundName = GetSoundName(soundName);
 
-		if (name.Equals(bgmName) && bgmAudioSource != null && bgmAudioSource.isPlaying)
+		if (soundName.Equals(bgmName) && bgmAudioSource != null && bgmAudioSource.isPlaying)
 		{
 			return;
 		}
 
-		AudioClip clip = LoadClip(BgmPathPrefix + name);
+		AudioClip clip = LoadClip(BgmPathPrefix + soundName);
 		if (clip == null)
 		{
 			return;
 		}
 
-		PlayBGM(clip, name, delay);
+		PlayBGM(clip, soundName, delay);
 	}
 
 	/// <summary>
@@ -192,7 +192,7 @@ public class AudioManager : MonoBehaviour
 		PlayBGM(clip, clip.name, delay);
 	}
 
-	private void PlayBGM(AudioClip clip, string name, ulong delay)
+	private void PlayBGM(AudioClip clip, string soundName, ulong delay)
 	{
 		if (bgmAudioSource == null)
 		{
@@ -206,9 +206,9 @@ public class AudioManager : MonoBehaviour
 		bgmAudioSource.volume = bgmVolume;
 		bgmAudioSource.mute = IsBgmMute();
 		bgmAudioSource.Play(delay);
-		bgmName = name;
+		bgmName = soundName;
 
-		Utility.Log("Play BGM : " + name);
+		Utility.Log("Play BGM : " + soundName);
 	}
 
 	public void StopBGM()
