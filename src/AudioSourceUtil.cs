@@ -44,23 +44,23 @@ public class AudioSourceUtil
             return;
         }
 
-        EventSound[] arrmEventSound = goMap.GetComponentsInChildren<EventSound>();
+        EventSound[] eventSounds = goMap.GetComponentsInChildren<EventSound>();
 
-        if (arrmEventSound == null || arrmEventSound.Length < 1)
+        if (eventSounds == null || eventSounds.Length < 1)
         {
             return;
         }
 
-        for (int i = 0; i < arrmEventSound.Length; i++)
+        for (int i = 0; i < eventSounds.Length; i++)
         {
             // Sound types other than BGM and FX are left unchanged.
-            if (arrmEventSound[i].m_SoundType == AudioManager.E_SoundType.BGM)
+            if (eventSounds[i].m_SoundType == AudioManager.E_SoundType.BGM)
             {
-                arrmEventSound[i].SetVolume(bgmVolume);
+                eventSounds[i].SetVolume(bgmVolume);
             }
-            else if (arrmEventSound[i].m_SoundType == AudioManager.E_SoundType.FX)
+            else if (eventSounds[i].m_SoundType == AudioManager.E_SoundType.FX)
             {
-                arrmEventSound[i].SetVolume(fxVolume);
+                eventSounds[i].SetVolume(fxVolume);
             }
         }
     }
