@@ -212,9 +212,9 @@ public class Camera2DFollow : MonoBehaviour
 
         // Compares X and Y only. Follow mode is on while the camera is 1.5 units or more away in
         // that plane.
-        Vector3 v = new Vector3(newPos.x, newPos.y);
-        Vector3 v2 = new Vector3(targetVec3.x, targetVec3.y);
-        float distance = Vector3.Distance(v, v2);
+        Vector3 cameraPlanePos = new Vector3(newPos.x, newPos.y);
+        Vector3 targetPlanePos = new Vector3(targetVec3.x, targetVec3.y);
+        float distance = Vector3.Distance(cameraPlanePos, targetPlanePos);
         m_isFollowMode = Mathf.Abs(distance) < 1.5f ? false : true;
     }
 }
