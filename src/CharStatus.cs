@@ -402,20 +402,20 @@ public class CharStatus : MonoBehaviour
 
         int nLoopCount = 0;
 
-        int nCurLife = _status.nCurLife;
+        int prevLife = _status.nCurLife;
         if (isPlus)
         {
             // Healing is clamped to the maximum. For example with 3 of 5 lives, +4 becomes +2 and
             // two None slots are added.
-            if (nCurLife >= _status.nMaxLife)
+            if (prevLife >= _status.nMaxLife)
             {
                 return;
             }
 
             nLoopCount = addValue;
-            if (nCurLife + addValue > _status.nMaxLife)
+            if (prevLife + addValue > _status.nMaxLife)
             {
-                nLoopCount = _status.nMaxLife - nCurLife;
+                nLoopCount = _status.nMaxLife - prevLife;
                 addValue = nLoopCount;
             }
 
@@ -437,7 +437,7 @@ public class CharStatus : MonoBehaviour
                 return;
             }
 
-            if (nCurLife <= 0)
+            if (prevLife <= 0)
             {
                 return;
             }
@@ -445,9 +445,9 @@ public class CharStatus : MonoBehaviour
             nLoopCount = (-addValue);
 
             // Damage is clamped at zero. For example with 2 lives, -5 becomes -2.
-            if (nCurLife + addValue < 0)
+            if (prevLife + addValue < 0)
             {
-                nLoopCount = nCurLife;
+                nLoopCount = prevLife;
                 addValue = -nLoopCount;
             }
 
@@ -490,9 +490,9 @@ public class CharStatus : MonoBehaviour
 
         if (isPlayer && ((lifeDisplayManager != null)))
         {
-            // nCurLife holds the value from before the change, so the heart animation is skipped
+            // prevLife holds the value from before the change, so the heart animation is skipped
             // when the character started at zero.
-            if (nCurLife > 0)
+            if (prevLife > 0)
             {
                 StartCoroutine(LifeShowCoroutine(isPlus,nLoopCount)); 
             }
@@ -620,23 +620,23 @@ public class CharStatus : MonoBehaviour
 
     IEnumerator StaminaDecreaseCoroutine()
     {
-        bool isLoop = false;
+        bool isExit = false;
 
         // If running or evading is already locked out, the drain ends at once without changing
         // stamina.
         if (isRunPossible == false || isEvadePossible == false)
         {
-            isLoop = true;
+            isExit = true;
         }
 
-        while (!isLoop)
+        while (!isExit)
         {
             yield return new WaitForSeconds(this.staminaAddSecond);
             SetDecreaseStamina();
             // Stamina at zero locks both running and evading until recovery climbs back over each
             // threshold.
-            isLoop = (_status.nCurStamina > 0) ? false : true;
-            if (isLoop)
+            isExit = (_status.nCurStamina > 0) ? false : true;
+            if (isExit)
             {
                 isRunPossible = false; // H roll
                 isEvadePossible = false;
@@ -691,15 +691,15 @@ public class CharStatus : MonoBehaviour
 
     IEnumerator StaminaIncreaseCoroutine()
     {
-        bool isLoop = false;
+        bool isExit = false;
 
-        while (!isLoop)
+        while (!isExit)
         {
             yield return new WaitForSeconds(this.staminaAddSecond);
             SetIncreaseStamina();
             // Recovery goes on until the maximum. Each flag unlocks separately: with the defaults
             // running returns at 30 and evading at 50.
-            isLoop = (_status.nCurStamina < _status.nMaxStamina) ? false : true;
+            isExit = (_status.nCurStamina < _status.nMaxStamina) ? false : true;
             if (isRunPossible == false && CheckRunPossibleStamina())
             {
                 isRunPossible = true;
@@ -734,13 +734,13 @@ public class CharStatus : MonoBehaviour
 
     public void SetStamina(int staminaValue)
     {
-        int nCurStamina = _status.nCurStamina;
+        int prevStamina = _status.nCurStamina;
 
         _status.nCurStamina = staminaValue;
 
         // The clamp and the sound and UI event depend on the direction of change; an equal value
         // fires no event.
-        if (nCurStamina < staminaValue)
+        if (prevStamina < staminaValue)
         {
             if (_status.nCurStamina > _status.nMaxStamina)
             {
@@ -749,7 +749,7 @@ public class CharStatus : MonoBehaviour
 
             PlusStaminaEvent();
         }
-        else if (nCurStamina > staminaValue)
+        else if (prevStamina > staminaValue)
         {
             if (_status.nCurStamina < 0)
             {
@@ -820,19 +820,19 @@ public class CharStatus : MonoBehaviour
             return;
         }
 
-        int nValue = this._status.nMinusCureStamina;
+        int decreaseValue = this._status.nMinusCureStamina;
         // Holding uses reduceHoldStamina in place of nMinusCureStamina; evading changes nothing,
         // so nMinusCureStamina is used.
         if (charControl.CheckHoldState() == true)
         {
-            nValue = this.reduceHoldStamina;
+            decreaseValue = this.reduceHoldStamina;
         }
         else if (charControl.CheckEvadeState() == true)
         {
             //회피 상태라면
         }
 
-        AddStamina(nValue);
+        AddStamina(decreaseValue);
     }
 
     private void MinusStaminaEvent()
