@@ -109,11 +109,11 @@ public class CheatManager : MonoBehaviour
 					return;
 				}
 
-				System.Collections.Generic.List<string> valList = SettingManager.QuestDefineInstance.getUiQuestList();
-				for (int i = 0; i < valList.Count; i++)
+				System.Collections.Generic.List<string> uiQuestList = SettingManager.QuestDefineInstance.getUiQuestList();
+				for (int i = 0; i < uiQuestList.Count; i++)
 				{
-					QuestManager.Instance.ClearQuest(valList[i]);
-					Utility.Log("QuestClear :" + valList[i]);
+					QuestManager.Instance.ClearQuest(uiQuestList[i]);
+					Utility.Log("QuestClear :" + uiQuestList[i]);
 				}
 				
 			}
