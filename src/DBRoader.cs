@@ -18,26 +18,26 @@ public class DBRoader : MonoBehaviour
             // the load cost and any later access reuses the same object.
             if (instance_ == null)
             {
-                GameObject obj = UnityEngine.Object.Instantiate(Resources.Load("DB/ComaDBRoader")) as GameObject;
-                obj.name = "ComaDBRoader";
+                GameObject loaderObject = UnityEngine.Object.Instantiate(Resources.Load("DB/ComaDBRoader")) as GameObject;
+                loaderObject.name = "ComaDBRoader";
                 ApplicationManager appMgr = FindObjectOfType<ApplicationManager>();
                 if (appMgr != null)
                 {
-                    obj.transform.parent = appMgr.transform;
+                    loaderObject.transform.parent = appMgr.transform;
                 }
 
                 // Resets the offset after reparenting so the loader sits at its parent's origin.
-                obj.transform.localPosition = Vector3.zero;
+                loaderObject.transform.localPosition = Vector3.zero;
 
                 // instance_ is set before the reparenting below, so a second access during this
                 // block finds the existing object instead of instantiating another.
-                instance_ = obj.GetComponent<DBRoader>();
+                instance_ = loaderObject.GetComponent<DBRoader>();
                 // Reparenting under "_DontDestroy" overrides the ApplicationManager parent set
                 // above whenever both exist; the later assignment wins.
                 GameObject dontDestoryObj = GameObject.Find("_DontDestroy");
                 if (dontDestoryObj != null)
                 {
-                    obj.transform.parent = dontDestoryObj.transform;
+                    loaderObject.transform.parent = dontDestoryObj.transform;
                 }
             }
 
