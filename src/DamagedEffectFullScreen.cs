@@ -41,13 +41,8 @@ public class DamagedEffectFullScreen : MonoBehaviour
 		// whichever comes first.
 		TweenAlpha.Begin(DamagedEffectFullObject, ScaleingTime, 0);
 
-        float waitTimer = 0;
-
-        waitTimer = OpacityTime;
-         
-
         StopCoroutine("StopDamage");
-        StartCoroutine("StopDamage", waitTimer);
+        StartCoroutine("StopDamage", OpacityTime);
     }
 
     IEnumerator StopDamage(float waitTime)
