@@ -47,11 +47,11 @@ public class DamagedEffectParts : MonoBehaviour
         
         int nCount = GameUIObj.transform.childCount;
         
-        for (int current2 = 0; current2 < nCount; current2++)
+        for (int childIndex = 0; childIndex < nCount; childIndex++)
         {
-            if ("UIAnchor" == GameUIObj.transform.GetChild(current2).transform.tag)
+            if ("UIAnchor" == GameUIObj.transform.GetChild(childIndex).transform.tag)
             {
-                DamagedEffectPositionList.Add(GameUIObj.transform.GetChild(current2));
+                DamagedEffectPositionList.Add(GameUIObj.transform.GetChild(childIndex));
             }
         }
 
@@ -143,13 +143,13 @@ public class DamagedEffectParts : MonoBehaviour
 
         // One UIAnchor is picked at random; Random.Range with int bounds excludes the upper bound,
         // so both index ranges stay inside.
-        int nValue = UnityEngine.Random.Range(0, childCount);
+        int positionIndex = UnityEngine.Random.Range(0, childCount);
 
-        m_SelecetedEffectPosition = (Transform)DamagedEffectPositionList[nValue];
+        m_SelecetedEffectPosition = (Transform)DamagedEffectPositionList[positionIndex];
 
-        int nRandomValue = UnityEngine.Random.Range(0, MAX_EFFECT_GROUP_COUNT);
+        int groupIndex = UnityEngine.Random.Range(0, MAX_EFFECT_GROUP_COUNT);
 
-        switch (nRandomValue)
+        switch (groupIndex)
         {
             case 0:
                 SelectedDamagedEffectPartsList = DamagedEffectPartsList_1;
