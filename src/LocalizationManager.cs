@@ -76,7 +76,7 @@ public class LocalizationManager : MonoBehaviour
 	public int GetActiveLanguegeValueFromLoadData(int value)
     {
         // A language past the end of a shorter list counts as active, as in GetTextArray.
-        int maxLength = 11;
+        int maxLength = (int)ApplicationManager.E_Languege.MAX;
 
         // Counts active languages up to and including value, so the result is value's position
         // among active ones; e.g. active flags 1,0,1 and value 2 give 1.
@@ -107,19 +107,19 @@ public class LocalizationManager : MonoBehaviour
     {
         // Position in this list is the index shown in the language selector built by GetTextArray,
         // so both must skip the same inactive entries.
-        List<ApplicationManager.E_Languege> localEnglish = new List<ApplicationManager.E_Languege>();
-        int maxLength = 11;
+        List<ApplicationManager.E_Languege> activeLanguages = new List<ApplicationManager.E_Languege>();
+        int maxLength = (int)ApplicationManager.E_Languege.MAX;
 
         for (int i = 0; i < maxLength; i++)
         {
             if (localDataList.Count <= i || localDataList[i].isActive)
-                localEnglish.Add((ApplicationManager.E_Languege)i);
+                activeLanguages.Add((ApplicationManager.E_Languege)i);
         }
 
         // An index past the active languages falls back to English instead of throwing.
-        if (localEnglish.Count <= value) return ApplicationManager.E_Languege.English;
+        if (activeLanguages.Count <= value) return ApplicationManager.E_Languege.English;
 
-        return localEnglish[value];
+        return activeLanguages[value];
     }
     /// <summary>
     /// 보유하고있는 액티브 상태인 컨트리 스트링을 리턴한다.
@@ -127,7 +127,7 @@ public class LocalizationManager : MonoBehaviour
     /// <returns>The localization array.</returns>
 	public string[] GetTextArray()
     {
-        int maxLength = 11;
+        int maxLength = (int)ApplicationManager.E_Languege.MAX;
 
         List<string> retStringArray = new List<string>();
 
@@ -212,17 +212,17 @@ public class LocalizationManager : MonoBehaviour
     /// <param name="eLanguage">Language.</param>
     Texture2D[] GetLocalTextureArray(ApplicationManager.E_Languege eLanguage)
     {
-        Texture2D[] localTextArray = textureArray_Eng;
+        Texture2D[] localTextureArray = textureArray_Eng;
 
         if (localDataList != null)
         {
             LocalizationData localData = GetLocalizationData(eLanguage);
             if (localData != null)
             {
-                localTextArray = localData.textureArray;
+                localTextureArray = localData.textureArray;
             }
         }
-        return localTextArray;
+        return localTextureArray;
     }    
     /// <summary>
     /// Korean  Encoding처리 Atlas를 구해오고, nomal , eng 인경우 Eng처리
@@ -268,9 +268,9 @@ public class LocalizationManager : MonoBehaviour
             Utility.LogError("Texture Null");
             return;
         }
-        Texture2D[] textArray = GetLocalTextureArray(ApplicationManager.forceLanguege);
+        Texture2D[] textureArray = GetLocalTextureArray(ApplicationManager.forceLanguege);
 
-        if (textArray == null || textArray.Length == 0)
+        if (textureArray == null || textureArray.Length == 0)
         {
             Utility.LogError("Not Setting LocalizationManager Texture Array");
             return;
@@ -278,12 +278,12 @@ public class LocalizationManager : MonoBehaviour
 
         // Matching is by texture name: the localized texture must share the name of the one placed
         // in the prefab, and a texture with no match is left as is.
-        for (int i = 0; i < textArray.Length; i++)
+        for (int i = 0; i < textureArray.Length; i++)
         {
             // Throws if the UITexture has no mainTexture assigned.
-            if (texture.mainTexture.name.Equals(textArray[i].name))
+            if (texture.mainTexture.name.Equals(textureArray[i].name))
             {
-                texture.mainTexture = textArray[i];
+                texture.mainTexture = textureArray[i];
                 return ;
             }
         }

@@ -4,11 +4,11 @@ public class LocalizationSpriteAtlas : MonoBehaviour
 {
 	void Awake()
 	{
-		UISprite m_Sprite = GetComponent<UISprite>();
-		if (m_Sprite == null) return;
+		UISprite sprite = GetComponent<UISprite>();
+		if (sprite == null) return;
 		// Only text-image button atlases listen for input changes; the same name test must run in
 		// OnDestroy so the handler is removed.
-		if(m_Sprite.atlas.name.Contains("AtlasTextImageBtn"))
+		if(sprite.atlas.name.Contains(LocalizationManager.btnAtlasNameFormat))
 		{
 			InputManager.Instance.OnInputChange += new InputManager.InputManagerOnInputChange(OnInputChange);
 		}
@@ -16,9 +16,9 @@ public class LocalizationSpriteAtlas : MonoBehaviour
 	}
 	void OnDestroy()
 	{
-		UISprite m_Sprite = GetComponent<UISprite>();
-		if (m_Sprite == null) return;
-		if (m_Sprite.atlas.name.Contains("AtlasTextImageBtn"))
+		UISprite sprite = GetComponent<UISprite>();
+		if (sprite == null) return;
+		if (sprite.atlas.name.Contains(LocalizationManager.btnAtlasNameFormat))
 		{
 			InputManager.Instance.OnInputChange -= new InputManager.InputManagerOnInputChange(OnInputChange);
 		}
@@ -36,25 +36,25 @@ public class LocalizationSpriteAtlas : MonoBehaviour
 
 	public void Reset()
 	{
-		UISprite m_Sprite = GetComponent<UISprite>();
-		if (m_Sprite == null) return;
+		UISprite sprite = GetComponent<UISprite>();
+		if (sprite == null) return;
 
 		
 		if (LocalizationManager.Instance != null)
 		{
 			
-			LocalizationManager.Instance.SetLocalAtlas(m_Sprite);
+			LocalizationManager.Instance.SetLocalAtlas(sprite);
 
 			//다국어 설정시 이미지 크기 변경
-			TweenScale m_Tween = m_Sprite.GetComponent<TweenScale>();
+			TweenScale tween = sprite.GetComponent<TweenScale>();
 			// Removing the tween stops it from setting the scale back after the language change.
-			if (m_Tween != null)
-				Destroy(m_Tween);
-			UIButtonScale m_ButtonScale = m_Sprite.GetComponent<UIButtonScale>();
+			if (tween != null)
+				Destroy(tween);
+			UIButtonScale buttonScale = sprite.GetComponent<UIButtonScale>();
 			// Stores the scale left after the language swap as the button's rest scale, so
 			// pressing scales from the resized image.
-			if (m_ButtonScale != null)
-				m_ButtonScale.mScale = m_Sprite.transform.localScale;
+			if (buttonScale != null)
+				buttonScale.mScale = sprite.transform.localScale;
 		}
 
 	}

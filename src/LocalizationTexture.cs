@@ -13,13 +13,13 @@ public class LocalizationTexture : MonoBehaviour
 	/// </summary>
 	public void Reset()
 	{
-		UITexture m_Texture = GetComponent<UITexture>();
-		if (m_Texture == null) return;
+		UITexture uiTexture = GetComponent<UITexture>();
+		if (uiTexture == null) return;
 
 		if (LocalizationManager.Instance != null)
 		{
 			
-			LocalizationManager.Instance.SetLocalTexture(m_Texture);
+			LocalizationManager.Instance.SetLocalTexture(uiTexture);
 		}
 
 
