@@ -65,11 +65,11 @@ public class MainGameUIButtonHandler : MonoBehaviour
     {
         // Slots 0 to 4 follow ENUM_SelectedButton: Note, Bag, Map, Vision, Tutorial.
         btnArray = new GameObject[5];
-        btnArray[0] = NoteObject;
-        btnArray[1] = BagObject;
-        btnArray[2] = MapObject;
-        btnArray[3] = VisionObject;
-        btnArray[4] = TutorialObject;
+        btnArray[(int)ENUM_SelectedButton.E_SELECTED_NOTE] = NoteObject;
+        btnArray[(int)ENUM_SelectedButton.E_SELECTED_BAG] = BagObject;
+        btnArray[(int)ENUM_SelectedButton.E_SELECTED_MAP] = MapObject;
+        btnArray[(int)ENUM_SelectedButton.E_SELECTED_VISION] = VisionObject;
+        btnArray[(int)ENUM_SelectedButton.E_SELECTED_TUTORIAL] = TutorialObject;
 
         for (int i = 0; i < btnArray.Length; i++)
         {
