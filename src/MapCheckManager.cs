@@ -96,12 +96,12 @@ public class MapCheckManager : MonoBehaviour
         }
     }
 
-    void OnMap(GameObject obj, bool on)
+    void OnMap(GameObject mapSection, bool on)
     {
         // A section is switched by its "ground" and "wall" children only; if either is missing the
         // section is left untouched.
-        Transform groud = obj.transform.Find("ground");
-        Transform wall = obj.transform.Find("wall");
+        Transform groud = mapSection.transform.Find("ground");
+        Transform wall = mapSection.transform.Find("wall");
 
         if (groud == null)
         {
@@ -138,7 +138,7 @@ public class MapCheckManager : MonoBehaviour
             {
                 // Set only when the entered section exists in mapArray; otherwise the nearest
                 // MapManager is turned on and its name taken as current.
-                bool isInvalidMap = false;
+                bool isCurrentMapFound = false;
                 for (int i = 0; i < mapArray.Length; i++)
                 {
                     if (mapArray[i] != null)
@@ -146,7 +146,7 @@ public class MapCheckManager : MonoBehaviour
                         if (mapArray[i].name.Equals(currentMapName) || mapArray[i].name.Equals(prevMapName))
                         {
                             if (mapArray[i].name.Equals(currentMapName))
-                                isInvalidMap = true;
+                                isCurrentMapFound = true;
                             OnMap(mapArray[i], true);
                         }
                         else
@@ -156,12 +156,12 @@ public class MapCheckManager : MonoBehaviour
                     }
                 }
 
-                if(!isInvalidMap)
+                if(!isCurrentMapFound)
                 {
-                    GameObject goMap = GameObject.Find("Map");
-                    if (goMap != null)
+                    GameObject mapRoot = GameObject.Find("Map");
+                    if (mapRoot != null)
                     {
-                        MapManager[] maps = goMap.GetComponentsInChildren<MapManager>(true);
+                        MapManager[] maps = mapRoot.GetComponentsInChildren<MapManager>(true);
 
                         MapManager nearestMap = null;
 
