@@ -169,12 +169,12 @@ public class MiniMapManger : UiBase
             GameObject player = GameObject.FindGameObjectWithTag("Player");
             MapCheckManager mapChecker = player.GetComponentInChildren<MapCheckManager>();
 
-            MiniMapObject t = currentMiniMapCheckList.FirstOrDefault(item => item.GetMapName().Equals(mapChecker.currentMapName));
+            MiniMapObject playerPlace = currentMiniMapCheckList.FirstOrDefault(item => item.GetMapName().Equals(mapChecker.currentMapName));
 
-            if (t != null)
+            if (playerPlace != null)
             {
                 goPlayerPos.SetActive(true);
-                goPlayerPos.transform.position = t.GetMiniMapPosition();
+                goPlayerPos.transform.position = playerPlace.GetMiniMapPosition();
             }
         }
     }
@@ -189,7 +189,7 @@ public class MiniMapManger : UiBase
             return false;
         }
 
-        Dictionary<int, Google2u.MiniMapListRow> tDic = new Dictionary<int, Google2u.MiniMapListRow>();
+        Dictionary<int, Google2u.MiniMapListRow> openRowsBySortValue = new Dictionary<int, Google2u.MiniMapListRow>();
         for (int i = 0; i < miniMapDB.Rows.Count; i++)
         {
             // Open and close quest ids are paired by position; a map is open when some pair has
@@ -216,7 +216,7 @@ public class MiniMapManger : UiBase
             if (canOpenMap)
             {
                 // SortValue orders the maps; two open maps with the same value make Add throw.
-                tDic.Add(miniMapDB.Rows[i].SortValue, miniMapDB.Rows[i]);
+                openRowsBySortValue.Add(miniMapDB.Rows[i].SortValue, miniMapDB.Rows[i]);
             }
         }
 
@@ -226,10 +226,10 @@ public class MiniMapManger : UiBase
         {
             // Only SortValues from 0 up to row count - 1 are picked up, in that order; others are
             // left out.
-            if (tDic.ContainsKey(i) )
+            if (openRowsBySortValue.ContainsKey(i) )
             {
                 MiniMapInfo miniMapInfo = new MiniMapInfo();
-                miniMapInfo.row = tDic[i];
+                miniMapInfo.row = openRowsBySortValue[i];
                 openMiniMapRowList.Add(miniMapInfo);
             }
         }

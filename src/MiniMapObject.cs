@@ -16,7 +16,7 @@ public class MiniMapObject : MonoBehaviour {
     private string endQuestViewQuestIds; 
 
     BoxCollider boxCollider = null;
-    UISprite goQuest = null;
+    UISprite questSprite = null;
     GameObject goMap = null;
 
 
@@ -36,7 +36,7 @@ public class MiniMapObject : MonoBehaviour {
             mapName = this.gameObject.name;
 
         goMap = GameObject.Find(mapName);   
-        goQuest = gameObject.GetComponentInChildren<UISprite>(true);
+        questSprite = gameObject.GetComponentInChildren<UISprite>(true);
 
         ActiveQuest();
     }
@@ -44,10 +44,10 @@ public class MiniMapObject : MonoBehaviour {
 
     void ActiveQuest()
     {
-        if( null == goQuest )
+        if( null == questSprite )
             return; 
 
-        goQuest.gameObject.SetActive( false );
+        questSprite.gameObject.SetActive( false );
 
         // The two lists are read pairwise; entry i of the end list closes entry i of the start
         // list, and a start entry with no end entry is never closed.
@@ -76,7 +76,7 @@ public class MiniMapObject : MonoBehaviour {
             }
         }
 
-        goQuest.gameObject.SetActive( questView );
+        questSprite.gameObject.SetActive( questView );
     }
 
 
@@ -90,8 +90,8 @@ public class MiniMapObject : MonoBehaviour {
         if( null == goMap )
             return Vector3.zero;
 
-        var find = GameObject.FindGameObjectWithTag( "Player" );
-        if( null == find )
+        var player = GameObject.FindGameObjectWithTag( "Player" );
+        if( null == player )
             return Vector3.zero;
 
         var underBox = goMap.transform.Find( "UnderBox" );
@@ -102,7 +102,7 @@ public class MiniMapObject : MonoBehaviour {
         // width 1000 starting at 0, so player x 250 maps to 0.25.
         float underBoxSizeX = underBox.localScale.x - 160.0f;
         float underBoxPosX = underBox.position.x - underBoxSizeX * 0.5f;
-        float distNormalize = ( find.transform.position.x - underBoxPosX ) / underBoxSizeX;
+        float distNormalize = ( player.transform.position.x - underBoxPosX ) / underBoxSizeX;
         float size = boxCollider.size.x;
         // Positions outside the trimmed span give values below 0 or above 1, placing the marker
         // beyond the tile edge.
