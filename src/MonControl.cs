@@ -80,7 +80,7 @@ public class MonControl : ObjectEventNavi {
 	private GroupAnimator _animator					= null;
 	private CharacterController _char_con			= null;
 	private MonAttack		_mon_attack				= null;						// 몬스터 공격
-	float playerScaleX;
+	float monsterScaleX;
 
 	//////////////////////////////////////
 	// 웨이포인트 무브
@@ -108,8 +108,8 @@ public class MonControl : ObjectEventNavi {
 	IEnumerator IdleRotate(float delayTime) {
 		yield return new WaitForSeconds(delayTime);
 		int nIndex = GetNextWayPointIndex(m_bCurWayIsReverse);
-		MonWayPoint GetMonWayPoint = (MonWayPoint)m_WayPointList[nIndex];
-		MoveToX(GetMonWayPoint.GetPosition(), 0.0f);
+		MonWayPoint nextWayPoint = (MonWayPoint)m_WayPointList[nIndex];
+		MoveToX(nextWayPoint.GetPosition(), 0.0f);
 		yield break;
 	}
 
@@ -129,12 +129,12 @@ public class MonControl : ObjectEventNavi {
 					if(false == playerMapCheckManager.IsMonsterAccessBan()) {
 						// Consumes one queue entry per room change, so a player crossing several
 						// rooms is followed door by door.
-						EventNavigator enveventNavi = (EventNavigator)DequeueChaseObj();
-						if(null != enveventNavi) {
+						EventNavigator chaseEventNavi = (EventNavigator)DequeueChaseObj();
+						if(null != chaseEventNavi) {
 							GameObject goEventNavi = null;
 
-							if(null != enveventNavi) {
-								goEventNavi = enveventNavi.moveTarget;
+							if(null != chaseEventNavi) {
+								goEventNavi = chaseEventNavi.moveTarget;
 							}
 
 							if(null != goEventNavi) {
@@ -366,7 +366,7 @@ public class MonControl : ObjectEventNavi {
 		_animator = GetComponent<GroupAnimator>();
 		_char_con = GetComponent<CharacterController>();
 		_mon_attack = GetComponent<MonAttack>();
-		playerScaleX = Mathf.Abs(this.transform.localScale.x);
+		monsterScaleX = Mathf.Abs(this.transform.localScale.x);
 
 		m_WayPointList = new ArrayList();
 		ChasePosQueue = new Queue();
@@ -472,10 +472,10 @@ public class MonControl : ObjectEventNavi {
 	/// </summary>
 	private void SetDirection() {
 		if(m_vDestDir.x < 0) {
-			this.transform.localScale = new Vector3(-playerScaleX ,this.transform.localScale.y ,this.transform.localScale.z);
+			this.transform.localScale = new Vector3(-monsterScaleX ,this.transform.localScale.y ,this.transform.localScale.z);
 		}
 		else if(m_vDestDir.x > 0){
-			this.transform.localScale = new Vector3(playerScaleX ,this.transform.localScale.y ,this.transform.localScale.z);
+			this.transform.localScale = new Vector3(monsterScaleX ,this.transform.localScale.y ,this.transform.localScale.z);
 		}
 		if(EMonsterMode.eMonFind == currentMonsterMode) {
 		Utility.LogError("SetDirection : "+m_vDestDir.x);
