@@ -97,12 +97,12 @@ public class MoveChar : MonoBehaviour
 
     public static MoveChar FindPlayer()
     {
-        var obj = GameObject.FindWithTag("Player");
-        if (obj == null)
+        var player = GameObject.FindWithTag("Player");
+        if (player == null)
         {
             return null;
         }
-        return obj.GetComponent<MoveChar>();
+        return player.GetComponent<MoveChar>();
     }
 
 	// AudioListener를 Player붙어있는 AudioListener로 연결시켜준다.
@@ -191,27 +191,27 @@ public class MoveChar : MonoBehaviour
 
 	private void SetCollision(E_CollisionState eCollisionState, bool isActive)
 	{
-		GameObject goTemp = null;
+		GameObject goCollision = null;
 
 		switch(eCollisionState)
 		{
 			case E_CollisionState.STAND:
-				goTemp = goStandCollision;
+				goCollision = goStandCollision;
 				break;
 			case E_CollisionState.WALK:
-				goTemp = goWalkCollision;
+				goCollision = goWalkCollision;
 				break;
 			case E_CollisionState.RUN:
-				goTemp = goRunCollision;
+				goCollision = goRunCollision;
 				break;
 			case E_CollisionState.LIGHT:
-				goTemp = goLightCollision;
+				goCollision = goLightCollision;
 				break;
 		}
 
-		if(goTemp != null)
+		if(goCollision != null)
 		{
-			goTemp.SetActive(isActive);
+			goCollision.SetActive(isActive);
 		}
 	}
 
@@ -306,14 +306,14 @@ public class MoveChar : MonoBehaviour
 
     IEnumerator TestCoroutine()
     {
-        IEnumerator testcoco = Test1Coroutine();
-        StartCoroutine(testcoco);
+        IEnumerator test1Coroutine = Test1Coroutine();
+        StartCoroutine(test1Coroutine);
 
         Debug.LogWarning("StartTEst");
         yield return new WaitForSeconds(5);
         
 
-        StopCoroutine(testcoco);
+        StopCoroutine(test1Coroutine);
         Debug.LogWarning("TEstEnd");
     }
 
@@ -680,10 +680,10 @@ public class MoveChar : MonoBehaviour
 	/// <summary>
 	/// The parameter turns running on when true; it sets both the flag and the RUN noise collider.
 	/// </summary>
-	private void SetMoveRun(bool isStop)
+	private void SetMoveRun(bool isRunOn)
 	{
-		isRun = isStop;
-		SetCollision(E_CollisionState.RUN, isStop);
+		isRun = isRunOn;
+		SetCollision(E_CollisionState.RUN, isRunOn);
 	}
 
 	void Update()
@@ -967,7 +967,7 @@ public class MoveChar : MonoBehaviour
 
 	private void PushNaviEventForMonster(EventNavigator eventNavigator)
 	{
-		MonControl monControl = FindObjectOfType<MonControl>() as MonControl;
+		MonControl monControl = FindObjectOfType<MonControl>();
 		if(monControl != null)
 		{
 			monControl.PushPlayerUseNaviEvent(eventNavigator, this.gameObject);
@@ -1224,7 +1224,7 @@ public class MoveChar : MonoBehaviour
 
     public void OnCameraShakeForMonster(bool isShake)
     {
-	    MonControl monControl = FindObjectOfType<MonControl>() as MonControl;
+	    MonControl monControl = FindObjectOfType<MonControl>();
 	    
         if(null == monControl)
         {
