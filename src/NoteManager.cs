@@ -82,7 +82,7 @@ public class NoteManager : UiBase
         {
             // One clone is made per note, all under the grid. Switching pages only toggles these
             // objects active; none are rebuilt.
-            GameObject go = GameObject.Instantiate(noteItemTemp) as GameObject;
+            GameObject go = GameObject.Instantiate(noteItemTemp);
             go.name = "Note_" + i.ToString();
             go.SetActive(true);
             totalNoteItemList[i].go = go;
@@ -324,13 +324,13 @@ public class NoteManager : UiBase
     /// <summary>
     /// The clamp keeps Left on the first page and Right on the last page where they are.
     /// </summary>
-    private void SetCategoryPage(int num)
+    private void SetCategoryPage(int categoryIndex)
     {
-        num = Mathf.Clamp(num, 0, categoryMax - 1);
+        categoryIndex = Mathf.Clamp(categoryIndex, 0, categoryMax - 1);
          
         // Picking the current category again changes nothing, so the grid, the visible window and
         // the selection stay in step.
-        if (selectCategoryNum == num)
+        if (selectCategoryNum == categoryIndex)
         {
             return;
         }
@@ -341,21 +341,21 @@ public class NoteManager : UiBase
             categoryBtnArray[i].isEnabled = false;
         }
 
-        categoryBtnArray[num].isEnabled = true;
+        categoryBtnArray[categoryIndex].isEnabled = true;
         
         for (int i = 0; i < totalNoteItemList.Count; i++)
         {
             totalNoteItemList[i].go.SetActive(false);
         }
 
-        curNoteItemList = dicNoteItemList[num] as List<NoteItem>;
+        curNoteItemList = dicNoteItemList[categoryIndex];
 
         for (int i = 0; i < curNoteItemList.Count; i++)
         {
             curNoteItemList[i].go.SetActive(true);
         }
 
-        selectCategoryNum = num;
+        selectCategoryNum = categoryIndex;
 
         uiGrid.repositionNow = true;
 
