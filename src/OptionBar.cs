@@ -102,7 +102,7 @@ public class OptionBar : MonoBehaviour
             return;
         }
          
-        SetLabelText(1);
+        SetLabelText(textRightValue);
     }
 
     private void ArrowPress()
@@ -121,12 +121,12 @@ public class OptionBar : MonoBehaviour
         // been set.
         if (isInputCheck == false && goSelectText != null)
         {
-            OptionUiManager dirUiManager = base.gameObject.GetComponentInParent<OptionUiManager>();
-            if (dirUiManager == null)
+            OptionUiManager optionUiManager = base.gameObject.GetComponentInParent<OptionUiManager>();
+            if (optionUiManager == null)
             {
                 return;
             }
-            dirUiManager.ClickBtn(goSelectText);
+            optionUiManager.ClickBtn(goSelectText);
         }
     }
 
@@ -146,18 +146,18 @@ public class OptionBar : MonoBehaviour
             return;
         }
 
-        GameObject Object = GameObject.Find("UICamera");
-        if (Object == null)
+        GameObject goUICamera = GameObject.Find("UICamera");
+        if (goUICamera == null)
         {
             return;
         }
-        Vector3 mouPos = Object.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+        Vector3 mousePos = goUICamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
 
-        mouPos = new Vector3(mouPos.x, tmArrow.position.y, tmArrow.position.z);
+        mousePos = new Vector3(mousePos.x, tmArrow.position.y, tmArrow.position.z);
 
         float totalOffset = tmRightArrowTarget.localPosition.x - tmLeftArrowTarget.localPosition.x;
  
-        tmArrow.position = mouPos;
+        tmArrow.position = mousePos;
 
         // The fill is the handle's share of the distance between targets. For example, left -100,
         // right 100 and handle at 0 give 0.5.
@@ -296,9 +296,9 @@ public class OptionBar : MonoBehaviour
 
         float totalOffset = tmRightArrowTarget.localPosition.x - tmLeftArrowTarget.localPosition.x;
 
-        Vector3 addVec = new Vector3(tmLeftArrowTarget.localPosition.x + (totalOffset * rate), tmLeftArrowTarget.localPosition.y, tmLeftArrowTarget.localPosition.z);
+        Vector3 arrowLocalPos = new Vector3(tmLeftArrowTarget.localPosition.x + (totalOffset * rate), tmLeftArrowTarget.localPosition.y, tmLeftArrowTarget.localPosition.z);
 
-        tmArrow.localPosition = addVec;
+        tmArrow.localPosition = arrowLocalPos;
         
 
         if (updateFunc != null)
