@@ -121,7 +121,7 @@ public class OptionUiManager : UiBase
     {
         // Sized 3 to match btnGroupType.MAX, but only slots 0 (video) and 1 (audio) are filled and
         // read.
-        this.btnLabelGroupArray = new UILabel[3];
+        this.btnLabelGroupArray = new UILabel[(int)btnGroupType.MAX];
         this.btnLabelGroupArray[0] = this.labelBtnVideo;
         this.btnLabelGroupArray[1] = this.labelBtnAudio;
         // The row layout follows the live screen mode at open, not the saved windowed value.
@@ -140,8 +140,8 @@ public class OptionUiManager : UiBase
         {
             // Changing windowed rebuilds the row arrays and resets the selection to row 0, which
             // becomes the windowed row in full screen.
-            bool statue = this.optionWindowed.GetSelectTextValue() <= 0;
-            this.SwitchBtnSetting(statue);
+            bool isFullScreen = this.optionWindowed.GetSelectTextValue() <= 0;
+            this.SwitchBtnSetting(isFullScreen);
         });
         this.optionWindowed.SetSelectText(this.labelBtnWindowed.gameObject);
         this.optionResolution.SetSelectText(this.labelBtnResolution.gameObject);
@@ -156,16 +156,16 @@ public class OptionUiManager : UiBase
     /// </summary>
     private void SaveData()
     {
-        int num = this.optionResolution.GetSelectTextValue();
-        int num2 = this.optionWindowed.GetSelectTextValue();
+        int resolutionValue = this.optionResolution.GetSelectTextValue();
+        int windowedValue = this.optionWindowed.GetSelectTextValue();
         // In full screen the saved resolution index is forced to 3 whatever is selected; the
         // selection itself is still used further down to size the window.
-        if (num2 == 0)
+        if (windowedValue == 0)
         {
-            num = 3;
+            resolutionValue = 3;
         }
-        int num3 = (int)LocalizationManager.Instance.GetActiveLanguegeEnumValue(this.optionLanguage.GetSelectTextValue());
-        DataManager.Instance.SaveOption(num, num2, this.optionMusic.GetSelectBarFillValue(), this.optionSound.GetSelectBarFillValue(), num3);
+        int languageValue = (int)LocalizationManager.Instance.GetActiveLanguegeEnumValue(this.optionLanguage.GetSelectTextValue());
+        DataManager.Instance.SaveOption(resolutionValue, windowedValue, this.optionMusic.GetSelectBarFillValue(), this.optionSound.GetSelectBarFillValue(), languageValue);
         // Volumes are reapplied to live and event audio sources here, not only through the bar
         // update events.
         if (AudioManager.Instance != null)
@@ -179,40 +179,40 @@ public class OptionUiManager : UiBase
         // Every LocalizationLabel and LocalizationSpriteAtlas in the scene is reset so open UI
         // redraws in the chosen language.
         ApplicationManager.forceLanguege = LocalizationManager.Instance.GetActiveLanguegeEnumValue(this.optionLanguage.GetSelectTextValue());
-        LocalizationLabel[] array = Object.FindObjectsOfType<LocalizationLabel>();
-        LocalizationSpriteAtlas[] array2 = Object.FindObjectsOfType<LocalizationSpriteAtlas>();
-        if (array != null)
+        LocalizationLabel[] localizationLabels = Object.FindObjectsOfType<LocalizationLabel>();
+        LocalizationSpriteAtlas[] spriteAtlases = Object.FindObjectsOfType<LocalizationSpriteAtlas>();
+        if (localizationLabels != null)
         {
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < localizationLabels.Length; i++)
             {
-                array[i].Reset();
+                localizationLabels[i].Reset();
             }
         }
-        if (array2 != null)
+        if (spriteAtlases != null)
         {
-            for (int j = 0; j < array2.Length; j++)
+            for (int j = 0; j < spriteAtlases.Length; j++)
             {
-                array2[j].Reset();
+                spriteAtlases[j].Reset();
             }
         }
-        int num4 = this.optionResolution.GetSelectTextValue();
+        int screenIndex = this.optionResolution.GetSelectTextValue();
         // Guards the row lookup; when the index is out of range the rest of the method is skipped,
         // so the screen mode is not applied and the option texts are not rebuilt.
-        if (DBRoader.Instance.GetScreenListDB().Rows.Count <= num4)
+        if (DBRoader.Instance.GetScreenListDB().Rows.Count <= screenIndex)
         {
             Utility.LogError("Out Lenge SelectScreenValue");
             return;
         }
-        int width = DBRoader.Instance.GetScreenListDB().Rows[num4].Width;
-        int height = DBRoader.Instance.GetScreenListDB().Rows[num4].Height;
-        bool flag = this.optionWindowed.GetSelectTextValue() > 0;
+        int width = DBRoader.Instance.GetScreenListDB().Rows[screenIndex].Width;
+        int height = DBRoader.Instance.GetScreenListDB().Rows[screenIndex].Height;
+        bool isWindowed = this.optionWindowed.GetSelectTextValue() > 0;
         // The resolution row is active only in windowed layout; the table resolution is applied
         // with full screen set to the opposite of the windowed flag.
         if (this.optionResolution.gameObject.activeSelf)
         {
-            ApplicationManager.SetScreen(width, height, !flag);
+            ApplicationManager.SetScreen(width, height, !isWindowed);
         }
-        else if (!Screen.fullScreen && !flag)
+        else if (!Screen.fullScreen && !isWindowed)
         {
             ApplicationManager.SetScreen(Screen.currentResolution.width, Screen.currentResolution.height, true);
         }
@@ -232,21 +232,21 @@ public class OptionUiManager : UiBase
     {
         this.UiInit();
         this.SetBaseBg();
-        int num = 0;
+        int resolutionValue = 0;
         int windowedValue = 0;
         float musicValue = 0f;
         float soundValue = 0f;
         int languageValue = 0;
-        DataManager.Instance.LoadOption(ref num, ref windowedValue, ref musicValue, ref soundValue, ref languageValue);
-        string[] array = new string[DBRoader.Instance.GetScreenListDB().Rows.Count];
+        DataManager.Instance.LoadOption(ref resolutionValue, ref windowedValue, ref musicValue, ref soundValue, ref languageValue);
+        string[] resolutionTexts = new string[DBRoader.Instance.GetScreenListDB().Rows.Count];
         string format = "{0} x {1}";
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < resolutionTexts.Length; i++)
         {
             // Each entry reads like "1920 x 1080"; its index is the value stored as the resolution
             // option.
-            array[i] = string.Format(format, DBRoader.Instance.GetScreenListDB().Rows[i].Width, DBRoader.Instance.GetScreenListDB().Rows[i].Height);
+            resolutionTexts[i] = string.Format(format, DBRoader.Instance.GetScreenListDB().Rows[i].Width, DBRoader.Instance.GetScreenListDB().Rows[i].Height);
         }
-        this.optionResolution.SetInitText(array, num);
+        this.optionResolution.SetInitText(resolutionTexts, resolutionValue);
         this.SetOptionWindowed(windowedValue);
         this.optionMusic.SetInitBar(musicValue);
         this.optionSound.SetInitBar(soundValue);
@@ -266,20 +266,20 @@ public class OptionUiManager : UiBase
     private void SetOptionWindowed(int windowedValue)
     {
         // Same text keys as the yes and no labels in SaveDataUi, with index 0 showing S_S_18.
-        string text = "S_S_17";
-        string text2 = "S_S_18";
+        string yesTextId = "S_S_17";
+        string noTextId = "S_S_18";
         string[] initArray = new string[]
         {
-            DBRoader.Instance.GetText(text2),
-            DBRoader.Instance.GetText(text)
+            DBRoader.Instance.GetText(noTextId),
+            DBRoader.Instance.GetText(yesTextId)
         };
         this.optionWindowed.SetInitText(initArray, windowedValue);
     }
 
     public void ClickBtn(GameObject go)
     {
-        UILabel component = go.GetComponent<UILabel>();
-        if (component == null)
+        UILabel clickedLabel = go.GetComponent<UILabel>();
+        if (clickedLabel == null)
         {
             return;
         }
@@ -287,7 +287,7 @@ public class OptionUiManager : UiBase
         // colours are refreshed.
         for (int i = 0; i < this.btnLabelArray.Length; i++)
         {
-            if (component == this.btnLabelArray[i])
+            if (clickedLabel == this.btnLabelArray[i])
             {
                 this.selectBtnNum = i;
                 break;
