@@ -380,13 +380,14 @@ public class ApplicationManager : MonoBehaviour
 		float heightUnit = Screen.height / 9f;
 		if (widthUnit > heightUnit)
 		{
-			// sideBarFraction is the bar width as a viewport fraction. Example 2560x1080: 160 vs 120 gives
-			// 0.125, so the UI spans x 0.125 to 0.875 (1920 px wide).
+			// sideBarFraction is the bar width as a viewport fraction. Example 2560x1080: 160 vs 120
+			// gives 0.125, so the UI spans x 0.125 to 0.875 (1920 px wide).
 			float sideBarFraction = (widthUnit - heightUnit) * 0.5f;
 			sideBarFraction /= widthUnit;
 			foreach (Camera uiCamera in uiCameras)
 			{
-				// The rect was just reset to full, so this gives x = sideBarFraction and width = 1 - 2*sideBarFraction.
+				// The rect was just reset to full, so this gives x = sideBarFraction and
+				// width = 1 - 2*sideBarFraction.
 				uiCamera.rect = new Rect(Screen.width * sideBarFraction / Screen.width + uiCamera.rect.x * (1f - 2f * sideBarFraction), uiCamera.rect.y, uiCamera.rect.width * (1f - 2f * sideBarFraction), uiCamera.rect.height);
 			}
 			Camera leftCamera = Object.FindObjectOfType<ApplicationManager>().m_LeftScissorCamera;
